@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Has no members, so attaching it changes nothing.
+/// </summary>
+public class ShowFPS : MonoBehaviour
+{
+   
+}

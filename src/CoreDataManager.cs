@@ -5,7 +5,6 @@ using ProtoBuf;
 using IxrilorCustom;
 using tframework;
 using UnityEngine;
-using PureMVC.Patterns;
 using UIFrameWork;
 using monster;
 using Debug = IxrilorCustom.Debug;
@@ -208,7 +207,7 @@ public class CoreDataManager : MessageHandlerController
         // The server echoes client_tick back, so the reply handler can measure the round trip
         // against it.
         m_HeratBeatReq.sync = new oTickSync() { client_tick = GetLocalTick() };
-        NetWorkManager.instance.SendMessage((int)SFPID.SFPID_TICK_SYNC_REQ, m_HeratBeatReq);
+        NetWorkManager.instance.SendMessage((int)CFPID.CFPID_TICK_SYNC_REQ, m_HeratBeatReq);
     }
 
 
@@ -257,7 +256,7 @@ public class CoreDataManager : MessageHandlerController
         var req = new oCFPID_RAPID_LOGIN_REQ();
         // Needs Login_Aws. Calling this before the login reply has arrived dereferences null.
         req.rapidtoken = m_login_aws.rapidtoken;
-        NetWorkManager.instance.SendMessage((int)SFPID.SFPID_RAPID_LOGIN_REQ, req);
+        NetWorkManager.instance.SendMessage((int)CFPID.CFPID_RAPID_LOGIN_REQ, req);
     }
 
 
@@ -268,7 +267,7 @@ public class CoreDataManager : MessageHandlerController
     public void SendLoginMsg()
     {
         // ClientReqCheck can refuse the request; when it does, nothing is registered or sent.
-        if (!MessageHandlerManager.Instance.ClientReqCheck((int)(SFPID.SFPID_LOGIN_REQ)))
+        if (!MessageHandlerManager.Instance.ClientReqCheck((int)(CFPID.CFPID_LOGIN_REQ)))
         {
             return;
         }
@@ -276,7 +275,7 @@ public class CoreDataManager : MessageHandlerController
 
         // The login request is answered by the character info push, not by a login reply, so that
         // push is registered as its response.
-        MessageHandlerManager.Instance.AddServerAwsCheck((int)SFPID.SFPID_LOGIN_REQ, (int)ServerProtoID.SERVER_MSG_CHARACTER_INFO_PUSH);//登陆回复,角色信息
+        MessageHandlerManager.Instance.AddServerAwsCheck((int)CFPID.CFPID_LOGIN_REQ, (int)ServerProtoID.SERVER_MSG_CHARACTER_INFO_PUSH);//登陆回复,角色信息
 
         oCFPID_LOGIN_REQ _msg = new oCFPID_LOGIN_REQ();
         // The device's unique id is the account key. The same device therefore always logs in to
@@ -284,7 +283,7 @@ public class CoreDataManager : MessageHandlerController
         _msg.guid = SystemInfo.deviceUniqueIdentifier;
         _msg.platform = ePlatform.ePlatform_Default;
         Debug.Info(_msg.guid);
-        NetWorkManager.instance.SendMessage((int)SFPID.SFPID_LOGIN_REQ, _msg);
+        NetWorkManager.instance.SendMessage((int)CFPID.CFPID_LOGIN_REQ, _msg);
     }
 
     /// <summary>

@@ -49,6 +49,21 @@ public class DataStatisticsManager : Singleton<DataStatisticsManager>
         }
     }
 
+    /// <summary>
+    /// Tutorial steps of the guidance window, numbered among the other GuidancePlayerMisson steps
+    /// (9 shows the single-mode tutorial, 12 starts the first single match).
+    /// </summary>
+    public enum eGuidance
+    {
+        Guidance_SingleDontDisplay = 10,
+        Guidance_SingleSure = 11,
+    }
+
+    public void GuidancePlayerMisson(eGuidance step)
+    {
+        GuidancePlayerMisson((int)step);
+    }
+
     // 登录
     public void LoginSuccess(string _playerId)
     {

@@ -19,7 +19,7 @@ public class EffectManager : Singleton<EffectManager>
     {
         return this.m_effectPath + _name;
     }
-    public ParticleSystem GetEffect(long owner, Transform _tran, int _particleid, float _scale, bool _loop, bool _needDestory = false)
+    public ParticleSystem GetEffect(long owner, Transform _tran, int _particleid, float _scale, bool _loop = false, bool _needDestory = false)
     {
         // An id of 0 means no effect. The resourceDic lookup below throws for any other id it
         // lacks.

@@ -1,7 +1,5 @@
 using IxrilorCustom;
-using IxrilorMonster;
 using monster;
-using Ohter;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;

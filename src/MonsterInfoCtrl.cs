@@ -1,8 +1,6 @@
 using System.Text;
 using DG.Tweening;
-using ExitGames.Client.Photon.StructWrapping;
 using Spine.Unity;
-using Tasharen;
 using UnityEngine;
 using UnityEngine.UI;
 

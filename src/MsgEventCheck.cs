@@ -1,7 +1,7 @@
 using UnityEngine;
 /// <summary>
-/// Holds a callback with a counter that starts at zero; the second constructor argument is not
-/// stored.
+/// Holds a retry callback with a counter that starts at zero, and the fallback to run when the
+/// retries give up.
 /// </summary>
 public class MsgEventCheck
 {
@@ -13,5 +13,6 @@ public class MsgEventCheck
     {
         checkTime = 0;
         checkEvent = _ac;
+        OnDestoryEvent = destoryAc;
     }
 }

@@ -1,7 +1,7 @@
 using tframework;
 using UnityEngine;
 
-public class NetObject
+public partial class NetObject
 {
 
     public oObject oObject { get; private set; }
@@ -9,6 +9,7 @@ public class NetObject
     public NetObject(oObject obj)
     {
         oObject = obj;
+        Init(obj);
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using tframework;
 /// Holds a keyed set of attributes for one server object, and lets callers register callbacks for
 /// changes to a named attribute.
 /// </summary>
-public class NetObject
+public partial class NetObject
 {
     public long ID = 0;
 
@@ -105,6 +105,13 @@ public class NetObject
         else
         {
             m_Attrs.Add(attr.name, attr);
+        }
+
+        // A name that is an eEntityAttr member also updates that key of the int-keyed map.
+        eEntityAttr key;
+        if (oObject != null && System.Enum.TryParse(attr.name, out key))
+        {
+            SetAttr((int)key, GetValueString(attr.value));
         }
 
         // The callback receives the incoming attribute, not the stored one. Named callbacks fire

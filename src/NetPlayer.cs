@@ -267,4 +267,61 @@ public class NetPLAYER : NetObject
             return m_weaponRecord;
         }
     }
+
+
+    /// <summary>
+    /// Attributes synced by name; each reads 0, with a logged warning, until the server has sent it.
+    /// state is an ePlayerState value.
+    /// </summary>
+    public long state { get { return GetAttrInt64("state"); } }
+
+    public long skinid { get { return GetAttrInt64("skinid"); } }
+
+    public long cur_point { get { return GetAttrInt64("cur_point"); } }
+
+    public long cur_point_max { get { return GetAttrInt64("cur_point_max"); } }
+
+    public long own_item_id { get { return GetAttrInt64("own_item_id"); } }
+
+    public long kill_food { get { return GetAttrInt64("kill_food"); } }
+
+    public long kill_enemy { get { return GetAttrInt64("kill_enemy"); } }
+
+    public long killed_enemy { get { return GetAttrInt64("killed_enemy"); } }
+
+    public long kill_streak { get { return GetAttrInt64("kill_streak"); } }
+
+    public long kill_streakmax { get { return GetAttrInt64("kill_streakmax"); } }
+
+    public long use_item_count { get { return GetAttrInt64("use_item_count"); } }
+
+    public long attr_invincible { get { return GetAttrInt64("attr_invincible"); } }
+
+    public long attr_anchorage { get { return GetAttrInt64("attr_anchorage"); } }
+
+    public long attr_cloaking { get { return GetAttrInt64("attr_cloaking"); } }
+
+    public long attr_reverse { get { return GetAttrInt64("attr_reverse"); } }
+
+    public long diamond { get { return GetAttrInt64("diamond"); } }
+
+    public long seasonhonormax { get { return GetAttrInt64("seasonhonormax"); } }
+
+    public long historyhonormax { get { return GetAttrInt64("historyhonormax"); } }
+
+    public long last_dan { get { return GetAttrInt64("last_dan"); } }
+
+    public long killtotal { get { return GetAttrInt64("killtotal"); } }
+
+    public long weightpointmax { get { return GetAttrInt64("weightpointmax"); } }
+
+    public long signcount { get { return GetAttrInt64("signcount"); } }
+
+    public long meleebattlecount { get { return GetAttrInt64("meleebattlecount"); } }
+
+    public long meleechampioncount { get { return GetAttrInt64("meleechampioncount"); } }
+
+    public long teambattlecount { get { return GetAttrInt64("teambattlecount"); } }
+
+    public long teamchampioncount { get { return GetAttrInt64("teamchampioncount"); } }
 }

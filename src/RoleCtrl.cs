@@ -2,7 +2,6 @@ using DG.Tweening;
 using Spine;
 using Spine.Unity;
 using UnityEngine;
-using Tasharen;
 
 /// <summary>
 /// 角色Monobehaviour类

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 #if !UNITY_EDITOR
-using IxrilorSDK;
 #endif
 using YunvaIM;
 using UIFrameWork;

@@ -51,4 +51,21 @@ public class TimeTransform
         // result is UTC milliseconds since 1970.
         return (long)(dt.ToUniversalTime().Ticks - 621355968000000000) / (long)10000;
     }
+
+    /// <summary>
+    /// Whole local calendar days from the first time to the second (both UTC milliseconds since
+    /// 1970); 0 on the same day.
+    /// </summary>
+    public int GetDelDays(long from, long to)
+    {
+        return (ConvertLocalIntDateTime(to).Date - ConvertLocalIntDateTime(from).Date).Days;
+    }
+
+    /// <summary>
+    /// Local date and time of UTC milliseconds since 1970.
+    /// </summary>
+    public DateTime ConvertLocalIntDateTime(long time)
+    {
+        return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(time).ToLocalTime();
+    }
 }

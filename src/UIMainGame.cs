@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UIFrameWork;
 using monster;
-using cmd;
-using Beetle;
 using Spine.Unity;
 using DG.Tweening;
 using System;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using eRROR_CODE;
 using monster;
 using Spine;
 using Spine.Unity;

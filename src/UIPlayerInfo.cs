@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UIFrameWork;
 using System;
 using DG.Tweening;
-using KXSGCodec;
 
 /// <summary>
 /// 个人资料界面

@@ -4,8 +4,6 @@ using DG.Tweening;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;
-using KXSGCodec;
-using KXTools;
 
 public class UIRank : UIBaseWindow, IWindowAnimation
 {

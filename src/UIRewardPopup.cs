@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Umeng.GA;
+using static Umeng.GA;
 
 /// <summary>
 /// Popup that presents queued rewards one at a time; each close shows the next until the queue is

@@ -1,4 +1,3 @@
-using GameState;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.UI;

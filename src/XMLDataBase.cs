@@ -1,0 +1,20 @@
+using System;
+using System.Xml;
+
+/// <summary>
+/// Base of the table row classes: each row is built from one XML element's attributes, read by position.
+/// </summary>
+public class XMLDataBase
+{
+    public XMLDataBase(XmlAttributeCollection _attributes)
+    {
+    }
+
+    /// <summary>
+    /// Splits a comma list of ints, skipping empty entries: "1,2" gives {1, 2}, "" gives an empty array.
+    /// </summary>
+    protected int[] GetIntArray(string _value)
+    {
+        return Array.ConvertAll(_value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), s => int.Parse(s.Trim()));
+    }
+}

@@ -1,0 +1,295 @@
+// Part of the stand-in for the Unity engine: coroutines, yield instructions, Invoke, AsyncOperation.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour m_owner;
+        internal IEnumerator m_routine;
+        internal bool m_done;
+        internal Scheduler.Wait m_kind;
+        internal float m_until;
+        internal int m_frame;
+        internal object m_wait;
+        internal List<Coroutine> m_waiters;
+
+        internal Coroutine() { }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction
+    {
+    }
+
+    public sealed class WaitForFixedUpdate : YieldInstruction
+    {
+    }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+        public virtual void Reset() { }
+    }
+
+    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        private readonly float m_until;
+
+        public WaitForSecondsRealtime(float time) { m_until = Time.realtimeSinceStartup + time; }
+
+        public override bool keepWaiting => Time.realtimeSinceStartup < m_until;
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> m_predicate;
+
+        public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
+
+        public override bool keepWaiting => !m_predicate();
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        private readonly Func<bool> m_predicate;
+
+        public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
+
+        public override bool keepWaiting => m_predicate();
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; private set; }
+        public float progress { get; private set; }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+        public event Action<AsyncOperation> completed;
+
+        internal void Finish()
+        {
+            isDone = true;
+            progress = 1;
+            completed?.Invoke(this);
+        }
+    }
+}
+
+namespace UnityEngine.StandIn
+{
+    /// <summary>Runs coroutines and Invoke timers for the frame loop.</summary>
+    internal static class Scheduler
+    {
+        internal enum Wait { Frame, Time, EndOfFrame, Coroutine, Custom, Async }
+
+        private sealed class InvokeCall
+        {
+            public MonoBehaviour Owner;
+            public string Method;
+            public float Due, Repeat;
+            public int Frame;
+            public bool Cancelled;
+        }
+
+        private static readonly List<Coroutine> s_running = new List<Coroutine>();
+        private static readonly List<InvokeCall> s_invokes = new List<InvokeCall>();
+
+        internal static void Clear()
+        {
+            foreach (Coroutine c in s_running)
+                c.m_done = true;
+            s_running.Clear();
+            s_invokes.Clear();
+        }
+
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
+        {
+            Coroutine co = new Coroutine { m_owner = owner, m_routine = routine };
+            s_running.Add(co);
+            Advance(co);
+            return co;
+        }
+
+        /// <summary>Runs the coroutine to its next yield and records what it waits for.</summary>
+        private static void Advance(Coroutine co)
+        {
+            if (co.m_done)
+                return;
+            bool more;
+            try
+            {
+                more = co.m_routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                more = false;
+                co.m_done = true;
+                Finish(co);
+                Host.Report(e);
+                return;
+            }
+            if (co.m_done)
+                return;
+            if (!more)
+            {
+                Finish(co);
+                return;
+            }
+            object y = co.m_routine.Current;
+            co.m_frame = Time.frameCount;
+            co.m_wait = null;
+            co.m_kind = Wait.Frame;
+            switch (y)
+            {
+                case WaitForSeconds w:
+                    co.m_kind = Wait.Time;
+                    co.m_until = Time.time + w.m_Seconds;
+                    break;
+                case WaitForEndOfFrame _:
+                    co.m_kind = Wait.EndOfFrame;
+                    break;
+                case Coroutine c:
+                    WaitOn(co, c);
+                    break;
+                case CustomYieldInstruction custom:
+                    co.m_kind = Wait.Custom;
+                    co.m_wait = custom;
+                    break;
+                case AsyncOperation op:
+                    co.m_kind = Wait.Async;
+                    co.m_wait = op;
+                    break;
+                case IEnumerator nested:
+                    WaitOn(co, Start(co.m_owner, nested));
+                    break;
+            }
+        }
+
+        private static void WaitOn(Coroutine co, Coroutine child)
+        {
+            if (child == null || child.m_done)
+                return;
+            co.m_kind = Wait.Coroutine;
+            co.m_wait = child;
+            (child.m_waiters ?? (child.m_waiters = new List<Coroutine>())).Add(co);
+        }
+
+        /// <summary>A finished coroutine resumes those waiting on it in the same frame.</summary>
+        private static void Finish(Coroutine co)
+        {
+            co.m_done = true;
+            if (co.m_waiters == null)
+                return;
+            foreach (Coroutine w in co.m_waiters.ToArray())
+                if (!w.m_done && w.m_kind == Wait.Coroutine && ReferenceEquals(w.m_wait, co) && Object.Alive(w.m_owner) && w.m_owner.m_go.activeInHierarchy)
+                    Advance(w);
+        }
+
+        private static bool Ready(Coroutine co, bool endOfFrame)
+        {
+            if (endOfFrame)
+                return co.m_kind == Wait.EndOfFrame;
+            switch (co.m_kind)
+            {
+                case Wait.Frame: return Time.frameCount > co.m_frame;
+                case Wait.Time: return Time.frameCount > co.m_frame && Time.time >= co.m_until - 1e-5f;
+                case Wait.Coroutine: return ((Coroutine)co.m_wait).m_done;
+                case Wait.Custom: return Time.frameCount > co.m_frame && !((CustomYieldInstruction)co.m_wait).keepWaiting;
+                case Wait.Async: return ((AsyncOperation)co.m_wait).isDone;
+                default: return false;
+            }
+        }
+
+        internal static void RunCoroutines(bool endOfFrame)
+        {
+            foreach (Coroutine co in s_running.ToArray())
+            {
+                if (co.m_done)
+                    continue;
+                if (!Object.Alive(co.m_owner) || !co.m_owner.m_go.activeInHierarchy)
+                    co.m_done = true;
+                else if (Ready(co, endOfFrame))
+                    Advance(co);
+            }
+            s_running.RemoveAll(c => c.m_done);
+        }
+
+        internal static void Stop(Coroutine co)
+        {
+            if (co != null)
+                co.m_done = true;
+        }
+
+        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
+        {
+            foreach (Coroutine co in s_running)
+                if (ReferenceEquals(co.m_owner, owner) && ReferenceEquals(co.m_routine, routine))
+                    co.m_done = true;
+        }
+
+        internal static void StopAll(MonoBehaviour owner)
+        {
+            foreach (Coroutine co in s_running)
+                if (ReferenceEquals(co.m_owner, owner))
+                    co.m_done = true;
+        }
+
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        {
+            s_invokes.Add(new InvokeCall { Owner = owner, Method = method, Due = Time.time + time, Repeat = repeat, Frame = Time.frameCount });
+        }
+
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        {
+            foreach (InvokeCall c in s_invokes)
+                if (ReferenceEquals(c.Owner, owner) && (method == null || c.Method == method))
+                    c.Cancelled = true;
+        }
+
+        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
+            s_invokes.Exists(c => !c.Cancelled && ReferenceEquals(c.Owner, owner) && (method == null || c.Method == method));
+
+        internal static void RunInvokes()
+        {
+            foreach (InvokeCall c in s_invokes.ToArray())
+            {
+                if (c.Cancelled)
+                    continue;
+                if (!Object.Alive(c.Owner))
+                {
+                    c.Cancelled = true;
+                    continue;
+                }
+                if (Time.frameCount <= c.Frame || Time.time < c.Due - 1e-5f)
+                    continue;
+                if (c.Repeat >= 0)
+                    c.Due += Math.Max(c.Repeat, 1e-4f);
+                else
+                    c.Cancelled = true;
+                MethodInfo m = Host.FindMethod(c.Owner.GetType(), c.Method, null);
+                if (m == null)
+                    Debug.LogError("Trying to Invoke method: " + c.Owner.GetType().Name + "." + c.Method + " couldn't be called.");
+                else
+                    Host.Invoke(c.Owner, m, null);
+            }
+            s_invokes.RemoveAll(c => c.Cancelled);
+        }
+    }
+}

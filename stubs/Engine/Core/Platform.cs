@@ -1,0 +1,300 @@
+// Part of the stand-in for the Unity engine: Time, Input, KeyCode, Debug, Application, Screen, SystemInfo, PlayerPrefs.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        private static float s_deltaTime, s_unscaledDeltaTime;
+        internal static bool s_inFixed;
+        internal static float s_fixedAccumulator;
+
+        public static float deltaTime => s_inFixed ? fixedDeltaTime : s_deltaTime;
+        public static float unscaledDeltaTime => s_unscaledDeltaTime;
+        public static float smoothDeltaTime => s_deltaTime;
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float timeSinceLevelLoad { get; internal set; }
+        public static float fixedTime { get; internal set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+        public static float timeScale { get; set; } = 1;
+        public static int frameCount { get; private set; }
+
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            s_unscaledDeltaTime = dt;
+            s_deltaTime = dt * timeScale;
+            time += s_deltaTime;
+            unscaledTime += dt;
+            realtimeSinceStartup += dt;
+            timeSinceLevelLoad += s_deltaTime;
+        }
+
+        internal static void Reset()
+        {
+            s_deltaTime = s_unscaledDeltaTime = s_fixedAccumulator = 0;
+            time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0;
+            timeScale = 1;
+            fixedDeltaTime = 0.02f;
+            frameCount = 0;
+            s_inFixed = false;
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        Mouse0 = 323, Mouse1, Mouse2
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    /// <summary>State set by Host.Press/Release/Key; "down" and "up" last one frame.</summary>
+    public static class Input
+    {
+        private static bool s_held, s_pendingDown, s_pendingUp, s_down, s_up;
+        private static Vector3 s_position, s_lastPosition;
+        private static readonly HashSet<KeyCode> s_pendingKeys = new HashSet<KeyCode>(), s_keys = new HashSet<KeyCode>();
+
+        public static Vector3 mousePosition => s_position;
+        public static int touchCount => s_held || s_up ? 1 : 0;
+        public static bool touchSupported => true;
+        public static bool multiTouchEnabled { get; set; }
+        public static bool anyKey => s_held || s_keys.Count > 0;
+        public static bool anyKeyDown => s_down || s_keys.Count > 0;
+
+        public static bool GetMouseButton(int button) => button == 0 && s_held;
+        public static bool GetMouseButtonDown(int button) => button == 0 && s_down;
+        public static bool GetMouseButtonUp(int button) => button == 0 && s_up;
+        public static bool GetKeyDown(KeyCode key) => s_keys.Contains(key) || (key == KeyCode.Mouse0 && s_down);
+        public static bool GetKey(KeyCode key) => s_keys.Contains(key) || (key == KeyCode.Mouse0 && s_held);
+        public static bool GetKeyUp(KeyCode key) => s_keys.Contains(key) || (key == KeyCode.Mouse0 && s_up);
+        public static float GetAxis(string axis) => 0;
+
+        public static Touch GetTouch(int index)
+        {
+            if (index != 0 || touchCount == 0)
+                throw new ArgumentException("Index out of bounds.");
+            TouchPhase phase = s_down ? TouchPhase.Began : s_up ? TouchPhase.Ended : s_position != s_lastPosition ? TouchPhase.Moved : TouchPhase.Stationary;
+            return new Touch { position = s_position, deltaPosition = s_position - s_lastPosition, phase = phase, tapCount = 1 };
+        }
+
+        internal static void Press(float x, float y)
+        {
+            s_position = new Vector3(x, y, 0);
+            if (!s_held)
+                s_pendingDown = true;
+            s_held = true;
+        }
+
+        internal static void Release()
+        {
+            if (s_held || s_pendingDown)
+                s_pendingUp = true;
+        }
+
+        internal static void KeyTap(KeyCode k) { s_pendingKeys.Add(k); }
+
+        internal static void BeginFrame()
+        {
+            s_down = s_pendingDown;
+            s_up = s_pendingUp;
+            if (s_up)
+                s_held = false;
+            s_pendingDown = s_pendingUp = false;
+            s_keys.Clear();
+            s_keys.UnionWith(s_pendingKeys);
+            s_pendingKeys.Clear();
+        }
+
+        internal static void EndFrame()
+        {
+            s_down = s_up = false;
+            s_keys.Clear();
+            s_lastPosition = s_position;
+        }
+
+        internal static void Reset()
+        {
+            s_held = s_pendingDown = s_pendingUp = s_down = s_up = false;
+            s_position = s_lastPosition = Vector3.zero;
+            s_pendingKeys.Clear();
+            s_keys.Clear();
+        }
+    }
+
+    /// <summary>Writes to standard error, or nothing when the environment variable UNITY_QUIET is set.</summary>
+    public static class Debug
+    {
+        private static readonly bool s_quiet = Environment.GetEnvironmentVariable("UNITY_QUIET") != null;
+
+        public static bool isDebugBuild => true;
+        public static bool developerConsoleVisible { get; set; }
+
+        private static void Write(string kind, object message, Object context)
+        {
+            if (!s_quiet)
+                Console.Error.WriteLine(kind + (context is null ? ": " : " [" + context.name + "]: ") + message);
+        }
+
+        public static void Log(object message) { Write("Log", message, null); }
+        public static void Log(object message, Object context) { Write("Log", message, context); }
+        public static void LogWarning(object message) { Write("Warning", message, null); }
+        public static void LogWarning(object message, Object context) { Write("Warning", message, context); }
+        public static void LogError(object message) { Write("Error", message, null); }
+        public static void LogError(object message, Object context) { Write("Error", message, context); }
+        public static void LogException(Exception exception) { Write("Exception", exception, null); }
+        public static void LogException(Exception exception, Object context) { Write("Exception", exception, context); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) { }
+        public static void Break() { }
+    }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+
+    public static class Application
+    {
+        public static string persistentDataPath => Host.DataPath;
+        public static string temporaryCachePath => Path.GetTempPath();
+        public static string dataPath => AppContext.BaseDirectory;
+        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static bool isMobilePlatform => false;
+        public static string version => "1.0";
+        public static string unityVersion => "5.6.0f3";
+        public static string identifier => "com.standin.game";
+        public static string productName => "Game";
+        public static string companyName => "";
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+
+        public static void OpenURL(string url) { }
+
+        public static void Quit() { Host.QuitRequested = true; }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier => Host.DeviceId;
+        public static string deviceModel => "StandIn";
+        public static string deviceName => "StandIn";
+        public static string operatingSystem => Environment.OSVersion.ToString();
+        public static int systemMemorySize => 4096;
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1280;
+        public static int height { get; private set; } = 720;
+        public static float dpi => 160;
+
+        public static void SetResolution(int w, int h, bool fullscreen)
+        {
+            width = w;
+            height = h;
+        }
+    }
+
+    /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, written through on each change.</summary>
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, string> s_values;
+        private static string s_file;
+
+        private static Dictionary<string, string> Values
+        {
+            get
+            {
+                if (s_values != null)
+                    return s_values;
+                s_file = Path.Combine(Host.DataPath, "PlayerPrefs.json");
+                s_values = new Dictionary<string, string>();
+                if (File.Exists(s_file))
+                {
+                    try
+                    {
+                        s_values = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(s_file)) ?? s_values;
+                    }
+                    catch (Exception e)
+                    {
+                        Debug.LogWarning("PlayerPrefs: unreadable " + s_file + ": " + e.Message);
+                    }
+                }
+                return s_values;
+            }
+        }
+
+        internal static void Reload() { s_values = null; }
+
+        private static void Put(string key, string value)
+        {
+            Values[key] = value;
+            Save();
+        }
+
+        private static string Get(string key, char kind) =>
+            Values.TryGetValue(key, out string v) && v.Length > 0 && v[0] == kind ? v.Substring(1) : null;
+
+        public static void SetInt(string key, int value) { Put(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
+        public static void SetFloat(string key, float value) { Put(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
+        public static void SetString(string key, string value) { Put(key, "s" + value); }
+        public static int GetInt(string key) => GetInt(key, 0);
+        public static int GetInt(string key, int defaultValue) => int.TryParse(Get(key, 'i'), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
+        public static float GetFloat(string key) => GetFloat(key, 0);
+        public static float GetFloat(string key, float defaultValue) => float.TryParse(Get(key, 'f'), NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
+        public static string GetString(string key) => GetString(key, "");
+        public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+
+        public static void DeleteKey(string key)
+        {
+            if (Values.Remove(key))
+                Save();
+        }
+
+        public static void DeleteAll()
+        {
+            Values.Clear();
+            Save();
+        }
+
+        public static void Save()
+        {
+            Dictionary<string, string> values = Values;
+            Directory.CreateDirectory(Path.GetDirectoryName(s_file));
+            File.WriteAllText(s_file, JsonSerializer.Serialize(values));
+        }
+    }
+}

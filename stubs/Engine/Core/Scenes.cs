@@ -1,0 +1,66 @@
+// Part of the stand-in for the Unity engine: UnityEngine.SceneManagement (scene loads at the start of the next frame).
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.StandIn;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        internal string m_name;
+
+        public string name => m_name ?? "";
+        public string path => "Assets/Scenes/" + name + ".unity";
+        public int buildIndex => -1;
+        public bool isLoaded => true;
+        public bool IsValid() => m_name != null;
+
+        public GameObject[] GetRootGameObjects() => new List<GameObject>(Host.Roots).ToArray();
+
+        public static bool operator ==(Scene a, Scene b) => a.m_name == b.m_name;
+        public static bool operator !=(Scene a, Scene b) => a.m_name != b.m_name;
+        public override bool Equals(object o) => o is Scene s && s == this;
+        public override int GetHashCode() => name.GetHashCode();
+    }
+
+    public static class SceneManager
+    {
+        private static Scene s_active = new Scene { m_name = "" };
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+        public static int sceneCount => 1;
+
+        public static Scene GetActiveScene() => s_active;
+
+        /// <summary>Takes effect at the start of the next frame: the roots not kept by DontDestroyOnLoad go, then sceneLoaded.</summary>
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode); }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            Host.s_pendingScene = sceneName;
+            Host.s_pendingMode = mode;
+            return Host.s_pendingOp = new AsyncOperation();
+        }
+
+        internal static void Loaded(string sceneName, LoadSceneMode mode)
+        {
+            Scene scene = new Scene { m_name = sceneName };
+            if (mode == LoadSceneMode.Single)
+                s_active = scene;
+            sceneLoaded?.Invoke(scene, mode);
+        }
+
+        internal static void ResetState()
+        {
+            s_active = new Scene { m_name = "" };
+            sceneLoaded = null;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the Tencent Bugly crash-report agent (BuglyAgent, LogSeverity): there is no crash service, so logs go nowhere.
+public enum LogSeverity { Log, LogDebug, LogInfo, LogWarning, LogAssert, LogError, LogException }
+
+public static class BuglyAgent
+{
+    public static void PrintLog(LogSeverity level, string format, params object[] args) { }
+}

@@ -59,11 +59,14 @@ public static class Program
             lines.Add("quit");
         }) { IsBackground = true }.Start();
 
-        // Frames in real time, about 30 a second; commands run between frames, on this thread.
+        // Frames in real time, about 30 a second; commands run after each frame, on this thread.
         Stopwatch clock = Stopwatch.StartNew();
         double last = 0;
         while (true)
         {
+            double now = clock.Elapsed.TotalSeconds;
+            Host.Step((float)(now - last));
+            last = now;
             string command;
             while (clock.Elapsed.TotalSeconds >= waitUntil && lines.TryTake(out command))
             {
@@ -80,9 +83,6 @@ public static class Program
                     Console.WriteLine("error: " + e.Message);
                 }
             }
-            double now = clock.Elapsed.TotalSeconds;
-            Host.Step((float)(now - last));
-            last = now;
             Thread.Sleep(Math.Max(1, 33 - (int)((clock.Elapsed.TotalSeconds - now) * 1000)));
         }
     }
@@ -122,7 +122,7 @@ public static class Program
         }
     }
 
-    /// <summary>Each shown window under the UI root: its name, then its visible texts and buttons.</summary>
+    /// <summary>Each shown window under the UI root: its name, then its visible texts, inputs and buttons.</summary>
     private static void Show()
     {
         foreach (GameObject root in Host.Roots)
@@ -157,6 +157,11 @@ public static class Program
             if (text != null && text.text.Length > 0)
             {
                 Console.WriteLine("  text " + child.name + ": " + text.text);
+            }
+            InputField input = child.GetComponent<InputField>();
+            if (input != null)
+            {
+                Console.WriteLine("  input " + child.name + ": " + input.text);
             }
             if (child.GetComponent<Button>() != null)
             {

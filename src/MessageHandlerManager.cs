@@ -87,7 +87,7 @@ public class MessageHandlerManager : Singleton<MessageHandlerManager>
     }
 
     /// <summary>
-    /// Releases every awaited request, for a link that went down.
+    /// Releases every awaited request, for a new link.
     /// </summary>
     public void ClearServerAwsCheck()
     {
@@ -95,7 +95,9 @@ public class MessageHandlerManager : Singleton<MessageHandlerManager>
     }
 
     /// <summary>
-    /// Handles one received message. An id without a handler is skipped.
+    /// Handles one received message. An id without a handler is skipped. An exception from the
+    /// handler or a callback is logged and goes no further, so the frame still counts as read and
+    /// the link goes on; the callbacks still run if the handler had read the message.
     /// </summary>
     public void Dispatch(int msgId, MemoryStream ms)
     {
@@ -105,8 +107,15 @@ public class MessageHandlerManager : Singleton<MessageHandlerManager>
             UnityEngine.Debug.LogWarning("no handler for message " + msgId);
             return;
         }
-        IExtensible msg;
-        handler(ms, out msg);
+        IExtensible msg = null;
+        try
+        {
+            handler(ms, out msg);
+        }
+        catch (Exception e)
+        {
+            UnityEngine.Debug.LogException(e);
+        }
 
         List<int> answered = new List<int>();
         foreach (KeyValuePair<int, int> check in m_serverAwsChecks)
@@ -122,7 +131,7 @@ public class MessageHandlerManager : Singleton<MessageHandlerManager>
         }
 
         List<MsgCallBack> list;
-        if (m_callBacks.TryGetValue(msgId, out list))
+        if (msg != null && m_callBacks.TryGetValue(msgId, out list))
         {
             foreach (MsgCallBack callBack in list.ToArray())
             {
@@ -130,7 +139,14 @@ public class MessageHandlerManager : Singleton<MessageHandlerManager>
                 {
                     list.Remove(callBack);
                 }
-                callBack.action(msg);
+                try
+                {
+                    callBack.action(msg);
+                }
+                catch (Exception e)
+                {
+                    UnityEngine.Debug.LogException(e);
+                }
             }
         }
     }
@@ -154,7 +170,7 @@ public class MessageHandlerManager : Singleton<MessageHandlerManager>
             catch (Exception e)
             {
                 // A try that throws counts as failed, so it cannot stop the checks after it.
-                UnityEngine.Debug.LogError(e);
+                UnityEngine.Debug.LogException(e);
                 EventCheckResult = false;
             }
             if (EventCheckResult)

@@ -207,8 +207,8 @@ public class NetPLAYER : NetObject
     /// </summary>
     public long signlasttime
     {
-        // Stored as milliseconds. It is read through the int getter, so it is 0 when missing.
-        get { return (long)GetAttr_int(eEntityAttr.attr_sign_last_time); }
+        // Stored as milliseconds, past the int range, so it is parsed as a long; 0 when missing.
+        get { long value; long.TryParse(GetAttr_str(eEntityAttr.attr_sign_last_time), out value); return value; }
     }
 
     /// <summary>

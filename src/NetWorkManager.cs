@@ -94,6 +94,8 @@ public class NetWorkManager : MonoBehaviour
             m_session = session;
             m_connected = true;
             m_heartBeatTime = 0;
+            // Answers awaited from an earlier link never come.
+            MessageHandlerManager.Instance.ClearServerAwsCheck();
             if (OnEvtConnected != null)
             {
                 OnEvtConnected();
@@ -170,8 +172,6 @@ public class NetWorkManager : MonoBehaviour
         {
             m_session = null;
             m_connected = false;
-            // No answer comes on a closed link.
-            MessageHandlerManager.Instance.ClearServerAwsCheck();
         }
         TcpSession.TcpSessionEvent handler = OnEvtDisconnect;
         if (handler != null)

@@ -11,7 +11,7 @@ using tframework;
 namespace GameServer
 {
     /// <summary>Task condition types (TASK.conditiontype, as the task texts read); 2 is sharing, which nothing sends.</summary>
-    public enum Goal
+    internal enum Goal
     {
         SignIn = 1,
         PlayMatch = 3,
@@ -37,18 +37,20 @@ namespace GameServer
             return Regex.Matches(text ?? "", "-?\\d+").Select(m => int.Parse(m.Value)).ToList();
         }
 
-        /// <summary>Level for points: the highest evolve row whose FoodPoint is reached (at least 1).</summary>
+        /// <summary>
+        /// Level for points, as the client's RoleEvolveManager reads the evolve table: the first row whose
+        /// FoodPoint is above the points, else the last row.
+        /// </summary>
         public static int LevelOf(long points)
         {
-            int level = 1;
             foreach (EVOLVE row in Tables.evolveList)
             {
-                if (points >= row.FoodPoint)
+                if (points < row.FoodPoint)
                 {
-                    level = Math.Max(level, row.EvolveLv);
+                    return row.EvolveLv;
                 }
             }
-            return level;
+            return Tables.evolveList.Count > 0 ? Tables.evolveList[Tables.evolveList.Count - 1].EvolveLv : 1;
         }
 
         /// <summary>The monster's base speed (1000 when the table has none).</summary>
@@ -145,7 +147,7 @@ namespace GameServer
     }
 
     /// <summary>One account: the character's attributes by name, cards, skins, mails and tasks.</summary>
-    public class Account
+    internal class Account
     {
         private static long nextId = 10001;
 

@@ -11,7 +11,7 @@ using tframework;
 namespace GameServer
 {
     /// <summary>A player or robot in a match. A player's attributes are its account's.</summary>
-    public class Fighter
+    internal class Fighter
     {
         private static long nextRobotId = 900001;
 
@@ -66,7 +66,7 @@ namespace GameServer
     }
 
     /// <summary>One match room; all of it runs on the server's loop thread.</summary>
-    public class Match
+    internal class Match
     {
         private static long nextId = 1;
 

@@ -20,7 +20,7 @@ namespace GameServer
     /// One TCP connection. Frames are written by the loop thread only and read by the link's own
     /// reader thread, which posts each one to the loop.
     /// </summary>
-    public class Link
+    internal class Link
     {
         private readonly TcpClient tcp;
         private readonly NetworkStream stream;
@@ -349,7 +349,6 @@ namespace GameServer
 
         private void Dispatch(Link link, int id, byte[] body)
         {
-            Log("TRACE in " + id + " (" + body.Length + ")");
             if (!link.IsOpen)
             {
                 return;

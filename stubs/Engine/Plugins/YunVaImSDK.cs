@@ -134,11 +134,11 @@ namespace YunvaIM
             m_RecordPath = null;
             float seconds = Math.Max(0f, Time.time - m_RecordStart);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-            File.WriteAllBytes(path, new byte[(int)(seconds * BytesPerSecond)]);
+            File.WriteAllBytes(path, new byte[(int)Math.Round(seconds * BytesPerSecond)]);
             Directory.CreateDirectory(Store);
             string name = Path.GetFileName(path);
             File.Copy(path, Path.Combine(Store, name), true);
-            ImRecordStopResp stop = new ImRecordStopResp { time = (uint)(seconds * 1000), strfilepath = path };
+            ImRecordStopResp stop = new ImRecordStopResp { time = (uint)Math.Round(seconds * 1000), strfilepath = path };
             ImUploadFileResp upload = new ImUploadFileResp { fileurl = UrlPrefix + name };
             ImSpeechStopResp speech = new ImSpeechStopResp { result = 1, msg = "no speech recognition", text = string.Empty };
             Later(0f, () =>

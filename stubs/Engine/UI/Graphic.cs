@@ -3,6 +3,7 @@ using System;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : MonoBehaviour
     {
         [SerializeField] private Color m_Color = Color.white;

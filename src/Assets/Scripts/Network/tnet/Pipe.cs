@@ -36,9 +36,11 @@ namespace Assets.Scripts.Network.tnet
 
         public void Send(byte[] data, int len, bool immediately)
         {
-            if (connectstatus.Connected != _status)
+            // A local copy: the socket thread may clear _socket while the link closes.
+            Socket socket = _socket;
+            if (connectstatus.Connected != _status || socket == null)
                 return;
-            lock (_socket)
+            lock (socket)
             {
                 if (!_send_buff.Write(data, len))
                 {
@@ -52,8 +54,8 @@ namespace Assets.Scripts.Network.tnet
                     {
                         byte[] cache = new byte[_send_buff.MaxSize()];
                         int size = _send_buff.Read(ref cache);
-                        _socket.BeginSend(cache, 0, size, 0, OnSendRes, this);
                         _is_sending = true;
+                        _socket.BeginSend(cache, 0, size, 0, OnSendRes, this);
                     }
                     catch (Exception ex)
                     {
@@ -66,13 +68,14 @@ namespace Assets.Scripts.Network.tnet
 
         public void Close()
         {
-            if (_status != connectstatus.Connected)
+            Socket socket = _socket;
+            if (_status != connectstatus.Connected || socket == null)
             {
                 return;
             }
-            lock (_socket)
+            lock (socket)
             {
-                _socket.Close();
+                socket.Close();
 
                 if (!_is_sending && !_is_recving)
                 {
@@ -217,15 +220,19 @@ namespace Assets.Scripts.Network.tnet
 
         private void OnClose()
         {
-           
-            lock (_socket)
+            Socket socket = _socket;
+            if (socket == null)
+            {
+                return;
+            }
+            lock (socket)
             {
                 if (_status != connectstatus.Connected)
                 {
                     return;
                 }
 
-                _socket.Close();
+                socket.Close();
                 _socket = null;                
  
                 NetEventUnit unit = ((TNet)TNet.GetInstance()).CreateEventUnit();

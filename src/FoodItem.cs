@@ -37,7 +37,8 @@ public class FoodItem : ItemBase
     protected override void OnBeAte(RoleBase _eater)
     {
         PlayEffect(foodInfo.Particle);
-        if (_eater != null && foodInfo.EatMouth > 0 && _eater.CanChangeState && _eater.roleBehaveState == eBehaveState.none)
+        // Only an eater in view plays the animation whose end closes the eat state.
+        if (_eater != null && foodInfo.EatMouth > 0 && _eater.InPlayerView && _eater.CanChangeState && _eater.roleBehaveState == eBehaveState.none)
         {
             _eater.SetBehaveState(eBehaveState.eat);
         }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Food, props and plots: registered by serial id, shown on the minimap (food and props), and
 /// removed when a role eats or picks them up.

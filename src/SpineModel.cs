@@ -15,6 +15,8 @@ public class SpineModel : MonoBehaviour
 
     private string m_loopAnim = "daiji";
     private bool m_dead;
+    /// <summary>Counts Resets, so an animation of the pooled object's last role reports nothing to the next.</summary>
+    private int m_life;
 
     private SpineHandle Handle
     {
@@ -44,11 +46,12 @@ public class SpineModel : MonoBehaviour
 
     public void Eat()
     {
+        int life = m_life;
         if (Handle != null)
         {
             Handle.Play(1, Stage("chi"), false, () =>
             {
-                if (EatEvent != null)
+                if (life == m_life && EatEvent != null)
                 {
                     EatEvent();
                 }
@@ -59,11 +62,12 @@ public class SpineModel : MonoBehaviour
     public void Dead()
     {
         m_dead = true;
+        int life = m_life;
         if (Handle != null)
         {
             Handle.Play(0, Stage("siwang"), false, () =>
             {
-                if (DeadCompleteEvent != null)
+                if (life == m_life && DeadCompleteEvent != null)
                 {
                     DeadCompleteEvent();
                 }
@@ -80,6 +84,7 @@ public class SpineModel : MonoBehaviour
     /// <summary>A pooled role starts over: no handlers, first stage, idle, facing left.</summary>
     public void Reset()
     {
+        m_life++;
         EatEvent = null;
         DeadCompleteEvent = null;
         monsterLevel = 1;

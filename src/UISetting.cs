@@ -273,6 +273,9 @@ public class UISetting : UIBaseWindow, IWindowAnimation
 
     public void SetLanguage()
     {
+        // Flips between the two text languages; every text looked up from now on uses the new one.
+        PersonalSettingData.GetInstance().language = PersonalSettingData.GetInstance().language == LanguageType.CN ? LanguageType.EN : LanguageType.CN;
+        InitLanguageUI(PersonalSettingData.GetInstance().language);
     }
 
     private void InitLanguageUI(LanguageType type)

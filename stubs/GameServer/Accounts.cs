@@ -506,6 +506,7 @@ namespace GameServer
             }
             oSERVER_MSG_SELECT_MONSTER_AWS aws = new oSERVER_MSG_SELECT_MONSTER_AWS();
             aws.code = (int)(ok ? ErrorCode.ERROR_NO_ERROR : ErrorCode.ERROR_SELECT_MONSTER);
+            aws.MonsterID = req.MonsterID;
             a.Send(ServerProtoID.SERVER_MSG_SELECT_MONSTER_AWS, aws);
             if (ok)
             {

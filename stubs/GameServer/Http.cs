@@ -13,7 +13,7 @@ namespace GameServer
     /// <summary>
     /// GET /monster/ladder/getseasonladder and /monster/ladder/gethistoryladder ?account=&amp;name=&amp;page=N:
     /// the characters ordered by season or history honour, pages of 100 from page 0, and the asking
-    /// account's own rank (0-based, -1 when absent). A plain HTTP/1.1 server on a TcpListener.
+    /// account's own rank (0-based); an account with no character gets code 1. A plain HTTP/1.1 server on a TcpListener.
     /// </summary>
     internal class Http
     {
@@ -119,11 +119,15 @@ namespace GameServer
             return (200, server.Invoke(() => Ladder(kind, accountId, page)));
         }
 
-        /// <summary>One page of the ladder; runs on the server's loop thread.</summary>
+        /// <summary>One page of the ladder (code 1 for an account with no character); runs on the server's loop thread.</summary>
         private string Ladder(string kind, long accountId, int page)
         {
             string attr = kind + "honormax";
             List<Account> order = server.Characters.OrderByDescending(a => a.Get(attr)).ThenBy(a => a.Id).ToList();
+            if (!order.Any(a => a.Id == accountId))
+            {
+                return Json(1, "no such account", null);
+            }
             Dictionary<string, object> value = new Dictionary<string, object>()
             {
                 { "res", order.Count },

@@ -186,10 +186,10 @@ public class BattleTests : IDisposable
         Assert.False(ui.obj_SingleBattleView.activeSelf);
         Assert.Equal(scene.camp_count, ui.teamItemList.Count);
         Assert.Contains(scene.Victory.ToString(), ui.txt_condition.text);
-        Assert.EndsWith(Data.CurrentPlayer.cur_point.ToString(), ui.txt_currPoint.text);
         Assert.Equal(Data.CurrentPlayer.team_tag, Game.CurrRole.teamTag);
-        // The rows share out every player's points, refreshed twice a second.
-        Until(() => ui.teamItemList.Sum(t => long.Parse(t.txt_Score.text)) == Data.GetAllpLayers().Sum(p => p.cur_point), "team scores");
+        // The rows share out every player's points and the own points show below, refreshed twice a second.
+        Until(() => ui.teamItemList.Sum(t => long.Parse(t.txt_Score.text)) == Data.GetAllpLayers().Sum(p => p.cur_point)
+            && ui.txt_currPoint.text.EndsWith(Data.CurrentPlayer.cur_point.ToString()), "team scores");
     }
 
     [Fact]
@@ -217,8 +217,11 @@ public class BattleTests : IDisposable
         }, "corrected position");
         Assert.Equal(edge, role.objTran.position.x);
         Host.Release();
-        Run(0.1f);
+        Run(1f);
         Assert.Equal(eMoveState.idle, role.roleMoveState);
+        // The camera has caught up with the role.
+        Assert.InRange(Camera.main.transform.position.x - role.objTran.position.x, -1f, 1f);
+        Assert.InRange(Camera.main.transform.position.y - role.objTran.position.y, -1f, 1f);
     }
 
     static bool Live(long serial)
@@ -230,6 +233,23 @@ public class BattleTests : IDisposable
     {
         SCENE scene = CoreStaticData.GetInstance().sceneDic[Data.EnterGameInfo.scene_config_id];
         return CoreStaticData.GetInstance().mapDic[scene.Maps[0]].MapWidth;
+    }
+
+    [Fact]
+    public void TheFollowingStickHeadsFromWhereThePressBegan()
+    {
+        EnterSingleMatch();
+        PersonalSettingData.GetInstance().MoveCtrlType = eCtrlType.followType;
+        RoleBase role = Game.CurrRole;
+        Vector3 start = role.objTran.position;
+        Host.Press(600, 300);
+        Run(0.2f);
+        Assert.Equal(eMoveState.idle, role.roleMoveState);
+        Host.Press(600, 500);
+        Run(0.3f);
+        Host.Release();
+        Assert.True(role.objTran.position.y > start.y);
+        Assert.Equal(start.x, role.objTran.position.x, 3);
     }
 
     [Fact]
@@ -287,19 +307,19 @@ public class BattleTests : IDisposable
     public void PickingUpAPropFillsTheButtonAndClickingItUsesIt()
     {
         EnterSingleMatch();
+        // The role may already be taking one where it was placed.
         Until(() => ObjectManager.GetInstance().AllObjects.OfType<PropItem>().Any(), "a prop");
-        PropItem prop = ObjectManager.GetInstance().AllObjects.OfType<PropItem>().First();
-        UIMainGame ui = Window<UIMainGame>(WindowID.WindowID_MainGame);
-        StandOn(prop.objTran.position);
+        StandOn(ObjectManager.GetInstance().AllObjects.OfType<PropItem>().First().objTran.position);
         Until(() => Game.CurrRole.currProp != null, "pick-up");
-        Assert.Equal(prop.staticID, Game.CurrRole.currProp.ItemID);
+        Assert.Equal(Data.CurrentPlayer.own_item_id, Game.CurrRole.currProp.ItemID);
+        UIMainGame ui = Window<UIMainGame>(WindowID.WindowID_MainGame);
         Assert.True(ui.tran_prop.gameObject.activeSelf);
-        Assert.Equal(CoreStaticData.GetInstance().GetText(prop.propInfo.ItemName), ui.txt_PropName.text);
+        Assert.Equal(CoreStaticData.GetInstance().GetText(Game.CurrRole.currProp.ItemName), ui.txt_PropName.text);
 
         Host.Click(Part(ui, "N_Btn_UseProp"));
-        Until(() => Game.CurrRole.currProp == null, "use");
+        Until(() => Data.CurrentPlayer.use_item_count == 1, "use");
+        Until(() => Game.CurrRole.currProp == null, "emptied button");
         Assert.False(ui.tran_prop.gameObject.activeSelf);
-        Until(() => Data.CurrentPlayer.use_item_count == 1, "use count");
     }
 
     [Fact]

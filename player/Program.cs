@@ -171,7 +171,10 @@ public static class Program
         }
     }
 
-    /// <summary>The active object of that name, depth-first over the active objects.</summary>
+    /// <summary>
+    /// The active object of that name, depth-first over the active objects, last child first: the
+    /// one drawn on top, as a tap would reach it.
+    /// </summary>
     private static GameObject Find(string name)
     {
         foreach (GameObject root in Host.Roots)
@@ -195,9 +198,9 @@ public static class Program
         {
             return t.gameObject;
         }
-        foreach (Transform child in t)
+        for (int i = t.childCount - 1; i >= 0; i--)
         {
-            GameObject found = Find(child, name);
+            GameObject found = Find(t.GetChild(i), name);
             if (found != null)
             {
                 return found;

@@ -1885,12 +1885,13 @@ public class CoreDataManager : MessageHandlerController
 
 
     /// <summary>
-    /// Registers in NetObjectDic only if the id is not already there. An older object with the same
-    /// id would stay there while m_CurrentPlayer points to the new one.
+    /// Registers in NetObjectDic in place of an older object with the same id (a rapid login), so
+    /// attribute syncs reach the object m_CurrentPlayer points to.
     /// </summary>
     public void SetCurrPlayer(long id, oObject oObject)
     {
         NetPLAYER player = new NetPLAYER(oObject);
+        RemoveNetObjDic(id);
         AddToNetObjDic(id, player);
         m_CurrentPlayer = player;
         // The attribute event is hooked up after m_CurrentPlayer is set.

@@ -72,6 +72,19 @@ public class GameRankItem : MonoBehaviour {
     public Sprite GetMedalByRank(int _rank)
     {
         // Stays null for any rank outside 1..3.
-        return Singleton<UIArithmeticManager>.GetInstance().GetMedalByRank(_rank);
+        Sprite spr = null;
+        switch (_rank)
+        {
+            case 1:
+                spr = Singleton<ResourcesManager>.GetInstance().GetSprite("guanjunda");
+                break;
+            case 2:
+                spr = Singleton<ResourcesManager>.GetInstance().GetSprite("yajunda");
+                break;
+            case 3:
+                spr = Singleton<ResourcesManager>.GetInstance().GetSprite("jijunda");
+                break;
+        }
+        return spr;
     }
 }

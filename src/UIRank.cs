@@ -147,11 +147,11 @@ public class UIRank : UIBaseWindow, IWindowAnimation
                     // The server rank counts from 0, so 1 is added for display; a negative value
                     // means unranked and shows text 2606.
                     txt_myRank.text = content.your_season_rank < 0 ? Singleton<CoreStaticData>.GetInstance().GetText(2606) : (content.your_season_rank + 1).ToString();
-                    // A medal is shown only for stored ranks 1 to 3; any other value hides it.
-                    if (content.your_season_rank > 0 && content.your_season_rank < 4)
+                    // A medal is shown only for stored ranks 0 to 2 (places 1 to 3); any other value hides it.
+                    if (content.your_season_rank >= 0 && content.your_season_rank < 3)
                     {
                         ObjSetActive(img_medal.gameObject, true);
-                        img_medal.sprite = Singleton<UIArithmeticManager>.GetInstance().GetMedalByRank(content.your_season_rank);
+                        img_medal.sprite = Singleton<UIArithmeticManager>.GetInstance().GetMedalByRank(content.your_season_rank + 1);
                     }
                     else
                     {
@@ -178,10 +178,10 @@ public class UIRank : UIBaseWindow, IWindowAnimation
                 {
                     HistoryRankContent content = HttpDataManager.Instance.historyRankInfo[0].value;
                     txt_myRank.text = content.your_history_rank < 0 ? Singleton<CoreStaticData>.GetInstance().GetText(2606) : (content.your_history_rank + 1).ToString();
-                    if (content.your_history_rank > 0 && content.your_history_rank < 4)
+                    if (content.your_history_rank >= 0 && content.your_history_rank < 3)
                     {
                         ObjSetActive(img_medal.gameObject, true);
-                        img_medal.sprite = Singleton<UIArithmeticManager>.GetInstance().GetMedalByRank(content.your_history_rank);
+                        img_medal.sprite = Singleton<UIArithmeticManager>.GetInstance().GetMedalByRank(content.your_history_rank + 1);
                     }
                     else
                     {

@@ -22,6 +22,9 @@ namespace GameServer
         public int X;
         public int Y;
         public bool Dead;
+        /// <summary>When a move of this fighter was last received and last logged (ms).</summary>
+        public long MovedAt;
+        public long MoveLoggedAt;
 
         public Fighter(Account account)
         {
@@ -214,6 +217,8 @@ namespace GameServer
             f.MoveTo(x, y);
             Fighters.Add(f);
             a.Match = this;
+            Server.Log(a.Name + " joins match " + Id + " at " + f.X + "," + f.Y + "; in it: "
+                + string.Join(", ", Fighters.Where(o => o != f).Select(o => o.Attrs["attr_name"] + " " + o.X + "," + o.Y)));
             oSERVER_ENTER_GAME_PUSH push = new oSERVER_ENTER_GAME_PUSH();
             push.code = (int)ErrorCode.ERROR_NO_ERROR;
             push.BattleInitPlayer = InitOf(f);
@@ -558,6 +563,7 @@ namespace GameServer
             victim.Set("kill_streak", 0L);
             Sync(f, "cur_point", "cur_point_max", "kill_enemy", "kill_streak", "kill_streakmax");
             Sync(victim, "killed_enemy", "kill_streak");
+            Server.Log(f.Attrs["attr_name"] + " eats " + victim.Attrs["attr_name"] + " (kills " + f.Get("kill_enemy") + ")");
             if (victim.IsRobot)
             {
                 After(5000, () => Revive(victim));
@@ -585,6 +591,7 @@ namespace GameServer
             f.Set("cur_point", (long)Data.Init.InitialWeight);
             (int x, int y) = RandomPos();
             f.MoveTo(x, y);
+            Server.Log(f.Attrs["attr_name"] + " revives at " + x + "," + y);
             oSERVER_MSG_PLAYER_REVIVE_AWS aws = new oSERVER_MSG_PLAYER_REVIVE_AWS()
             {
                 code = (int)ErrorCode.ERROR_NO_ERROR, Account = f.Id, X = x, Y = y,
@@ -623,6 +630,13 @@ namespace GameServer
             int x = Math.Clamp(req.pos.x, -w, w);
             int y = Math.Clamp(req.pos.y, -h, h);
             f.MoveTo(x, y);
+            // Logged where a walk starts and once a second along it.
+            if (server.Now - f.MovedAt >= 300 || server.Now - f.MoveLoggedAt >= 1000)
+            {
+                f.MoveLoggedAt = server.Now;
+                Server.Log(f.Attrs["attr_name"] + " at " + x + "," + y);
+            }
+            f.MovedAt = server.Now;
             if (x != req.pos.x || y != req.pos.y)
             {
                 oSERVER_CORRECTED_POSITION_PUSH fix = new oSERVER_CORRECTED_POSITION_PUSH() { id = f.Id, pos = new oPosition() { x = x, y = y } };

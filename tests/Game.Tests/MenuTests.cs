@@ -414,6 +414,7 @@ public class MenuTests : IDisposable
         Assert.True(season.Zip(season.Skip(1), (a, b) => a.val >= b.val).All(x => x));
         int mine = season.FindIndex(r => r.name == name);
         Assert.Equal((mine + 1).ToString(), Label(window, "txt_myRank"));
+        Assert.Equal(mine < 3, window.img_medal.gameObject.activeSelf);
         Assert.Equal(Text(Data.gradeList[0].dan_name), rows[mine].txt_score.text);
         Click(window, "btn_historyRank");
         Assert.Equal(HttpDataManager.Instance.historyRankInfo[0].value.zrevrange.Count, window.GetComponentsInChildren<UIRankItem>().Length);
@@ -488,6 +489,10 @@ public class MenuTests : IDisposable
         UIGradeSettlement grade = Window<UIGradeSettlement>(WindowID.WindowID_GradeSettlement);
         Assert.True(grade.gameObject.activeSelf);
         Assert.Equal(Text(mine.Honor > 0 ? 3008 : mine.Honor == 0 ? 3009 : 3010), Label(grade, "txt_describe"));
+        // Once the stars have moved: the grade's slots, lit up to the stars held in it.
+        Run(2f);
+        Assert.Equal(RankDataManager.GetInstance().GetGradeDataBySatiation((int)Me.seasonhonormax).all_star, grade.starParentList.Count(s => s.gameObject.activeSelf));
+        Assert.Equal(RankDataManager.GetInstance().GetStarsInRank((int)Me.seasonhonormax), grade.starList.Count(s => s.gameObject.activeSelf));
 
         Click(settlement, "B_Btn_Back");
         Until(() => Shown<UIMainMenu>(WindowID.WindowID_MainMenu) && !MainGameManager.GetInstance().IsGameStart);

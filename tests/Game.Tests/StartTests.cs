@@ -186,6 +186,8 @@ public class StartTests : IDisposable
         Until(() => !Shown(WindowID.WindowID_Reconnection));
         Assert.True(Shown(WindowID.WindowID_MainMenu));
         Assert.Equal(id, CoreDataManager.instance.CurrentPlayer.ID);
+        // Attribute syncs after the rapid login reach the player object now in use.
+        Assert.Same(CoreDataManager.instance.CurrentPlayer, CoreDataManager.instance.NetObjectDic[id]);
         Assert.Empty(Host.Errors);
     }
 

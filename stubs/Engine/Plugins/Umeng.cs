@@ -1,4 +1,4 @@
-// Stand-in for the Umeng analytics SDK (Umeng.Analytics, Umeng.GA): events are kept in Analytics.Events instead of being sent.
+// Stand-in for the Umeng analytics SDK (Umeng.Analytics, Umeng.GA): events are kept in Analytics.Events and logged instead of being sent.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -13,7 +13,7 @@ namespace Umeng
 
         static Analytics() { Host.Resetting += Events.Clear; }
 
-        internal static void Record(string entry) { Events.Add(entry); }
+        internal static void Record(string entry) { Events.Add(entry); UnityEngine.Debug.Log("Umeng " + entry); }
 
         public static void StartWithAppKeyAndChannelId(string appKey, string channelId) { Record("Start:" + appKey + "," + channelId); }
 

@@ -54,6 +54,11 @@ public class AppInit : MonoBehaviour
     void Start()
     {
         UICenterMasterManager.Instance.ShowWindow(WindowID.WindowID_Login);
+        // Bot mode needs no input: Play is pressed at once.
+        if (isAutoEnterGame)
+        {
+            UICenterMasterManager.Instance.GetGameWindowScript<UILogin>(WindowID.WindowID_Login).ConnectGame();
+        }
     }
 
     void OnDestroy()

@@ -502,6 +502,19 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
+    public void AutoModeNamesANewDeviceAndPlaysMatchAfterMatchWithNoInput()
+    {
+        Host.DeviceId = NewDevice();
+        new GameObject("AppInit").AddComponent<AppInit>().isAutoEnterGame = true;
+        NetWorkManager.instance.m_defaultPort = server.Value.BalancerPort;
+        Until(() => MainGameManager.GetInstance().IsGameStart && Shown<UIMainGame>(WindowID.WindowID_MainGame));
+        Assert.True(Data.nameList.Exists(n => n.NickName == Me.name));
+        server.Value.EndMatches();
+        Until(() => Shown<UISettlement>(WindowID.WindowID_Settlement));
+        Until(() => MainGameManager.GetInstance().IsGameStart && !Shown<UISettlement>(WindowID.WindowID_Settlement));
+    }
+
+    [Fact]
     public void OnlyTheFirstThreeSingleStartsAndEndsAreCounted()
     {
         LogIn(NewDevice());

@@ -100,10 +100,6 @@ public class GameCtrl : MonoBehaviour
     public static void FollowRole(Transform target)
     {
         Camera cam = Camera.main;
-        if (cam == null)
-        {
-            return;
-        }
         if (cam.GetComponent<CameraCtrl>() == null)
         {
             BattleTopCamera top = ScriptableObject.CreateInstance<BattleTopCamera>();
@@ -121,9 +117,6 @@ public class GameCtrl : MonoBehaviour
 
     public static void ShakeCamera(float time, float strength)
     {
-        if (Camera.main != null && Camera.main.GetComponent<CameraCtrl>() != null)
-        {
-            CameraManager.instance.SetCameraShake(CameraName, FollowKey, time, strength);
-        }
+        CameraManager.instance.SetCameraShake(CameraName, FollowKey, time, strength);
     }
 }

@@ -120,10 +120,6 @@ public class MainGameManager : Singleton<MainGameManager>
     /// <summary>A spawned role joins the list; the local one becomes CurrRole and the camera follows it.</summary>
     public void AddRoleToList(RoleCtrl ctrl)
     {
-        if (ctrl == null || ctrl.role == null)
-        {
-            return;
-        }
         if (!m_roleList.Contains(ctrl))
         {
             m_roleList.Add(ctrl);

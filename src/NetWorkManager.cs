@@ -68,7 +68,7 @@ public class NetWorkManager : MonoBehaviour
         TNet.GetInstance().Loop();
         MessageHandlerManager.Instance.CheckMsgEvent();
 
-        if (m_connected && isLoginSuccess && CoreDataManager.instance != null)
+        if (m_connected && isLoginSuccess)
         {
             m_heartBeatTime += Time.unscaledDeltaTime;
             if (m_heartBeatTime >= heartBeatInterval)

@@ -73,7 +73,7 @@ public class ObjectBase
     /// <summary>Sounds are heard only from objects in view.</summary>
     public void ObjPlaySound(int soundId)
     {
-        if (soundId != 0 && InPlayerView && SoundManager.instance != null)
+        if (soundId != 0 && InPlayerView)
         {
             SoundManager.instance.PlaySound(soundId);
         }

@@ -20,10 +20,7 @@ public class PlotItemManager : Singleton<PlotItemManager>
             return;
         }
         PlayEffect(plot.PlotPoisonParticle, pos);
-        if (GameCtrl.Instance != null)
-        {
-            GameCtrl.Instance.StartCoroutine(PlotEffect(plot, pos));
-        }
+        GameCtrl.Instance.StartCoroutine(PlotEffect(plot, pos));
     }
 
     /// <summary>A fixed plot fires: its trigger animation, then idle again.</summary>

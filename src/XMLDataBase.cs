@@ -1,4 +1,3 @@
-using System;
 using System.Xml;
 
 /// <summary>
@@ -15,6 +14,6 @@ public class XMLDataBase
     /// </summary>
     protected int[] GetIntArray(string _value)
     {
-        return Array.ConvertAll(_value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), s => int.Parse(s.Trim()));
+        return GameUtility.StringToIntList(_value).ToArray();
     }
 }

@@ -30,24 +30,7 @@ namespace UnityEngine
     {
         public readonly float height;
 
-        public SpaceAttribute() { height = 8; }
         public SpaceAttribute(float height) { this.height = height; }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : PropertyAttribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : PropertyAttribute
-    {
-        public readonly float min, max;
-
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -36,10 +36,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -48,39 +44,10 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly float m_until;
-
-        public WaitForSecondsRealtime(float time) { m_until = Time.realtimeSinceStartup + time; }
-
-        public override bool keepWaiting => Time.realtimeSinceStartup < m_until;
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-
-        public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
-
-        public override bool keepWaiting => !m_predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-
-        public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
-
-        public override bool keepWaiting => m_predicate();
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
         public float progress { get; private set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Finish()

@@ -34,9 +34,6 @@ namespace UnityEngine.StandIn
         /// <summary>When set, an exception from game code is rethrown out of Step/Click after being recorded.</summary>
         public static bool Rethrow { get; set; }
 
-        /// <summary>Set by Application.Quit.</summary>
-        public static bool QuitRequested { get; internal set; }
-
         /// <summary>SystemInfo.deviceUniqueIdentifier.</summary>
         public static string DeviceId { get; set; } = "device-0";
 
@@ -113,13 +110,6 @@ namespace UnityEngine.StandIn
             }
         }
 
-        /// <summary>Steps frames of deltaTime until seconds have passed.</summary>
-        public static void Run(float seconds, float deltaTime = 1f / 30)
-        {
-            for (float t = 0; t < seconds - 1e-4f; t += deltaTime)
-                Step(deltaTime);
-        }
-
         /// <summary>Destroys every object at once (no messages) and clears coroutines, invokes, scene handlers, input and time.</summary>
         public static void Reset()
         {
@@ -141,7 +131,6 @@ namespace UnityEngine.StandIn
             Camera.s_all.Clear();
             Physics2D.Clear();
             Errors.Clear();
-            QuitRequested = false;
             Resetting?.Invoke();
         }
 
@@ -161,17 +150,6 @@ namespace UnityEngine.StandIn
 
         public static bool Up(GameObject go) => Object.Alive(go) && Send<IPointerUpHandler>(go, h => h.OnPointerUp(Pointer(go)));
 
-        /// <summary>A drag on go by delta screen pixels.</summary>
-        public static bool Drag(GameObject go, Vector2 delta)
-        {
-            if (!Object.Alive(go) || !go.activeInHierarchy)
-                return false;
-            PointerEventData data = Pointer(go);
-            data.delta = delta;
-            data.position = data.pressPosition + delta;
-            return Send<IDragHandler>(go, h => h.OnDrag(data));
-        }
-
         /// <summary>Mouse (touch) button 0 goes down at screen x, y for the next frame.</summary>
         public static void Press(float x, float y) { Input.Press(x, y); }
 
@@ -181,7 +159,7 @@ namespace UnityEngine.StandIn
         public static void Key(KeyCode k) { Input.KeyTap(k); }
 
         private static PointerEventData Pointer(GameObject go) =>
-            new PointerEventData { position = Input.mousePosition, pressPosition = Input.mousePosition, pointerPress = go, button = PointerEventData.InputButton.Left };
+            new PointerEventData { position = Input.mousePosition, pointerPress = go, button = PointerEventData.InputButton.Left };
 
         private static bool Send<T>(GameObject go, Action<T> call)
         {

@@ -87,15 +87,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (Object o in Host.FindObjects(typeof(T)))
-                list.Add((T)o);
-            return list.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type) => new List<Object>(Host.FindObjects(type)).ToArray();
     }
 
     public sealed class GameObject : Object
@@ -139,8 +130,6 @@ namespace UnityEngine
         public bool activeInHierarchy => m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.m_go.activeInHierarchy);
         public bool isStatic { get; set; }
         internal bool IsLive => !m_asset && !m_destroyed;
-
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -311,17 +300,6 @@ namespace UnityEngine
                     yield return d;
         }
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject root in Host.Roots)
-                foreach (GameObject g in Descend(root))
-                    if (g.tag == tag)
-                        return g;
-            return null;
-        }
-
         public void SendMessage(string methodName, object value = null) { Host.SendMessage(this, methodName, value); }
     }
 
@@ -341,7 +319,6 @@ namespace UnityEngine
 
         public string tag { get => m_go.tag; set => m_go.tag = value; }
 
-        public bool CompareTag(string t) => m_go.tag == t;
         public T GetComponent<T>() => m_go.GetComponent<T>();
         public Component GetComponent(Type type) => m_go.GetComponent(type);
         public Component GetComponent(string type) => m_go.GetComponent(type);
@@ -378,10 +355,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) { Debug.Log(message); }
-
         /// <summary>Runs to the first yield now, then resumes each frame; null (as Unity) if the object is inactive.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -400,7 +373,6 @@ namespace UnityEngine
         public void StopAllCoroutines() { Scheduler.StopAll(this); }
 
         public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time, -1); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Scheduler.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Scheduler.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
         public bool IsInvoking() => Scheduler.IsInvoking(this, null);

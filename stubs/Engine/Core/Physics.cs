@@ -11,8 +11,6 @@ namespace UnityEngine
 
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-        public static int NameToLayer(string name) => name == "Default" ? 0 : name == "UI" ? 5 : -1;
-        public static string LayerToName(int layer) => layer == 0 ? "Default" : layer == 5 ? "UI" : "";
     }
 
     public struct Ray
@@ -26,7 +24,6 @@ namespace UnityEngine
             this.direction = direction.normalized;
         }
 
-        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct RaycastHit
@@ -49,15 +46,7 @@ namespace UnityEngine
         public static RaycastHit[] RaycastAll(Ray ray) => new RaycastHit[0];
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => new RaycastHit[0];
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => new RaycastHit[0];
-
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = -5)
-        {
-            hit = default;
-            return false;
-        }
     }
-
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     public class Collider2D : Behaviour
     {
@@ -75,13 +64,8 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity;
         public float gravityScale = 1;
-        public float mass = 1;
-        public bool isKinematic;
         public bool simulated = true;
-        public bool freezeRotation;
-        public RigidbodyType2D bodyType;
 
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public float rotation { get => transform.eulerAngles.z; set => transform.eulerAngles = new Vector3(0, 0, value); }

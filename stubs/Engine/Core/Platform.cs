@@ -16,14 +16,12 @@ namespace UnityEngine
 
         public static float deltaTime => s_inFixed ? fixedDeltaTime : s_deltaTime;
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
-        public static float smoothDeltaTime => s_deltaTime;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
 
@@ -61,46 +59,17 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
-    }
-
     /// <summary>State set by Host.Press/Release/Key; "down" and "up" last one frame.</summary>
     public static class Input
     {
         private static bool s_held, s_pendingDown, s_pendingUp, s_down, s_up;
-        private static Vector3 s_position, s_lastPosition;
+        private static Vector3 s_position;
         private static readonly HashSet<KeyCode> s_pendingKeys = new HashSet<KeyCode>(), s_keys = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition => s_position;
-        public static int touchCount => s_held || s_up ? 1 : 0;
-        public static bool touchSupported => true;
-        public static bool multiTouchEnabled { get; set; }
-        public static bool anyKey => s_held || s_keys.Count > 0;
-        public static bool anyKeyDown => s_down || s_keys.Count > 0;
 
         public static bool GetMouseButton(int button) => button == 0 && s_held;
-        public static bool GetMouseButtonDown(int button) => button == 0 && s_down;
-        public static bool GetMouseButtonUp(int button) => button == 0 && s_up;
         public static bool GetKeyDown(KeyCode key) => s_keys.Contains(key) || (key == KeyCode.Mouse0 && s_down);
-        public static bool GetKey(KeyCode key) => s_keys.Contains(key) || (key == KeyCode.Mouse0 && s_held);
-        public static bool GetKeyUp(KeyCode key) => s_keys.Contains(key) || (key == KeyCode.Mouse0 && s_up);
-        public static float GetAxis(string axis) => 0;
-
-        public static Touch GetTouch(int index)
-        {
-            if (index != 0 || touchCount == 0)
-                throw new ArgumentException("Index out of bounds.");
-            TouchPhase phase = s_down ? TouchPhase.Began : s_up ? TouchPhase.Ended : s_position != s_lastPosition ? TouchPhase.Moved : TouchPhase.Stationary;
-            return new Touch { position = s_position, deltaPosition = s_position - s_lastPosition, phase = phase, tapCount = 1 };
-        }
 
         internal static void Press(float x, float y)
         {
@@ -134,13 +103,12 @@ namespace UnityEngine
         {
             s_down = s_up = false;
             s_keys.Clear();
-            s_lastPosition = s_position;
         }
 
         internal static void Reset()
         {
             s_held = s_pendingDown = s_pendingUp = s_down = s_up = false;
-            s_position = s_lastPosition = Vector3.zero;
+            s_position = Vector3.zero;
             s_pendingKeys.Clear();
             s_keys.Clear();
         }
@@ -152,7 +120,6 @@ namespace UnityEngine
         private static readonly bool s_quiet = Environment.GetEnvironmentVariable("UNITY_QUIET") != null;
 
         public static bool isDebugBuild => true;
-        public static bool developerConsoleVisible { get; set; }
 
         private static void Write(string kind, object message, Object context)
         {
@@ -168,15 +135,8 @@ namespace UnityEngine
         public static void LogError(object message, Object context) { Write("Error", message, context); }
         public static void LogException(Exception exception) { Write("Exception", exception, null); }
         public static void LogException(Exception exception, Object context) { Write("Exception", exception, context); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) { }
         public static void Break() { }
     }
 
@@ -185,46 +145,23 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath => Host.DataPath;
-        public static string temporaryCachePath => Path.GetTempPath();
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => false;
         public static string version => "1.0";
-        public static string unityVersion => "5.6.0f3";
-        public static string identifier => "com.standin.game";
-        public static string productName => "Game";
-        public static string companyName => "";
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         public static void OpenURL(string url) { }
-
-        public static void Quit() { Host.QuitRequested = true; }
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier => Host.DeviceId;
-        public static string deviceModel => "StandIn";
-        public static string deviceName => "StandIn";
-        public static string operatingSystem => Environment.OSVersion.ToString();
-        public static int systemMemorySize => 4096;
     }
 
     public static class Screen
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static float dpi => 160;
-
-        public static void SetResolution(int w, int h, bool fullscreen)
-        {
-            width = w;
-            height = h;
-        }
     }
 
     /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, written through on each change.</summary>
@@ -268,7 +205,6 @@ namespace UnityEngine
             Values.TryGetValue(key, out string v) && v.Length > 0 && v[0] == kind ? v.Substring(1) : null;
 
         public static void SetInt(string key, int value) { Put(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Put(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Put(key, "s" + value); }
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => int.TryParse(Get(key, 'i'), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
@@ -277,12 +213,6 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-                Save();
-        }
 
         public static void DeleteAll()
         {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         internal static readonly List<Camera> s_all = new List<Camera>();
@@ -13,12 +11,7 @@ namespace UnityEngine
         public float fieldOfView = 60;
         public bool orthographic;
         public float orthographicSize = 5;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000;
         public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
         public Camera() { s_all.Add(this); }
 
@@ -41,11 +34,7 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras => s_all.FindAll(c => !c.m_destroyed && c.isActiveAndEnabled && c.m_go.IsLive).ToArray();
-
         public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         private float HalfHeight(float dist) =>
             orthographic || Math.Abs(dist) < 1e-4f ? orthographicSize : Math.Abs(dist) * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
@@ -57,73 +46,34 @@ namespace UnityEngine
             return new Vector3(l.x / (2 * h * aspect) + 0.5f, l.y / (2 * h) + 0.5f, l.z);
         }
 
-        public Vector3 ViewportToWorldPoint(Vector3 v)
-        {
-            float h = HalfHeight(v.z);
-            Vector3 l = new Vector3((v.x - 0.5f) * 2 * h * aspect, (v.y - 0.5f) * 2 * h, v.z);
-            return transform.position + transform.rotation * l;
-        }
-
         public Vector3 WorldToScreenPoint(Vector3 p) => ViewportToScreenPoint(WorldToViewportPoint(p));
-        public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(ScreenToViewportPoint(s));
         public Vector3 ViewportToScreenPoint(Vector3 v) => new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
 
         public Matrix4x4 worldToCameraMatrix =>
             Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
     public class Canvas : Behaviour
     {
         public int sortingOrder;
         public Camera worldCamera;
-        public RenderMode renderMode;
-        public bool overrideSorting;
-        public bool pixelPerfect;
-        public string sortingLayerName = "Default";
-        public float planeDistance = 100;
-        public float scaleFactor = 1;
-
-        public static void ForceUpdateCanvases() { }
     }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
-        public bool ignoreParentGroups;
     }
 
     public static class RectTransformUtility
     {
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam == null ? (Vector2)worldPoint : (Vector2)cam.WorldToScreenPoint(worldPoint);
-
-        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
-        {
-            Vector3 world = cam == null ? (Vector3)screenPoint : cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, rect.position.z - cam.transform.position.z));
-            localPoint = rect.InverseTransformPoint(world);
-            return true;
-        }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out Vector2 local);
-            return rect.rect.Contains(local);
-        }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public int sortingOrder;
-        public int sortingLayerID;
-        public string sortingLayerName = "Default";
         public Material[] sharedMaterials = new Material[0];
-
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
 
         public Material sharedMaterial
         {
@@ -153,7 +103,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class Shader : Object
@@ -161,8 +110,6 @@ namespace UnityEngine
         internal Shader() { }
 
         public static Shader Find(string name) => new Shader { name = name };
-
-        public static int PropertyToID(string name) => name.GetHashCode();
     }
 
     public class Material : Object
@@ -181,27 +128,20 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = 2000;
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
         private T Get<T>(string name, T fallback) => m_props.TryGetValue(name, out object v) && v is T t ? t : fallback;
 
-        public bool HasProperty(string name) => true;
         public void SetColor(string name, Color value) { m_props[name] = value; }
         public Color GetColor(string name) => Get(name, Color.white);
-        public void SetFloat(string name, float value) { m_props[name] = value; }
         public float GetFloat(string name) => Get(name, 0f);
         public void SetInt(string name, int value) { m_props[name] = value; }
         public int GetInt(string name) => Get(name, 0);
         public void SetVector(string name, Vector4 value) { m_props[name] = value; }
-        public Vector4 GetVector(string name) => Get(name, Vector4.zero);
         public void SetMatrix(string name, Matrix4x4 value) { m_props[name] = value; }
-        public Matrix4x4 GetMatrix(string name) => Get(name, Matrix4x4.identity);
         public void SetTexture(string name, Texture value) { m_props[name] = value; }
         public Texture GetTexture(string name) => Get<Texture>(name, null);
-        public void EnableKeyword(string keyword) { }
-        public void DisableKeyword(string keyword) { }
     }
 
     public class Texture : Object
@@ -220,7 +160,6 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public void Apply() { }
     }
 
     public class Sprite : Object
@@ -260,8 +199,6 @@ namespace UnityEngine
 
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
     public struct CharacterInfo
     {
         public int index;
@@ -275,7 +212,6 @@ namespace UnityEngine
     public class Font : Object
     {
         public int fontSize { get; set; } = 14;
-        public bool dynamic => true;
 
         public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
 
@@ -289,14 +225,10 @@ namespace UnityEngine
         }
     }
 
-    public enum ParticleSystemScalingMode { Hierarchy, Local, Shape }
-
     public class ParticleSystem : Component
     {
         internal bool m_loop = true, m_playing = true, m_paused;
         internal float m_duration = 5;
-        internal float m_simulationSpeed = 1;
-        internal ParticleSystemScalingMode m_scalingMode = ParticleSystemScalingMode.Local;
 
         public struct MainModule
         {
@@ -306,16 +238,10 @@ namespace UnityEngine
 
             public bool loop { get => m_ps.m_loop; set => m_ps.m_loop = value; }
             public float duration { get => m_ps.m_duration; set => m_ps.m_duration = value; }
-            public float simulationSpeed { get => m_ps.m_simulationSpeed; set => m_ps.m_simulationSpeed = value; }
-            public ParticleSystemScalingMode scalingMode { get => m_ps.m_scalingMode; set => m_ps.m_scalingMode = value; }
-            public bool playOnAwake { get; set; }
         }
 
         public MainModule main => new MainModule(this);
         public bool isPlaying => m_playing && !m_paused;
-        public bool isPaused => m_paused;
-        public bool isStopped => !m_playing;
-        public int particleCount => 0;
         public float time { get; set; }
 
         public void Play(bool withChildren = true) { Each(withChildren, p => { p.m_playing = true; p.m_paused = false; }); }
@@ -334,15 +260,6 @@ namespace UnityEngine
         }
     }
 
-    public struct AnimatorStateInfo
-    {
-        internal string m_name;
-
-        public float normalizedTime { get; internal set; }
-        public float length => 1;
-        public bool IsName(string name) => m_name == name || (m_name != null && m_name.EndsWith("." + name));
-    }
-
     public class Animator : Behaviour
     {
         private readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
@@ -351,35 +268,18 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1;
 
-        public static int StringToHash(string name) => name.GetHashCode();
-
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
             m_state = stateName;
             m_stateTime = Time.time;
         }
 
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1) { Play(stateName, layer); }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-            new AnimatorStateInfo { m_name = m_state, normalizedTime = Time.time - m_stateTime };
-
-        public void SetTrigger(string name) { m_params[name] = true; }
-        public void ResetTrigger(string name) { m_params.Remove(name); }
-        public void SetBool(string name, bool value) { m_params[name] = value; }
-        public bool GetBool(string name) => m_params.TryGetValue(name, out object v) && v is bool b && b;
-        public void SetFloat(string name, float value) { m_params[name] = value; }
         public float GetFloat(string name) => m_params.TryGetValue(name, out object v) && v is float f ? f : 0;
-        public void SetInteger(string name, int value) { m_params[name] = value; }
-        public int GetInteger(string name) => m_params.TryGetValue(name, out object v) && v is int i ? i : 0;
     }
 
     public class AudioClip : Object
     {
         public float length { get; internal set; }
-        public int samples => 0;
-        public int channels => 1;
-        public int frequency => 44100;
     }
 
     public class AudioSource : Behaviour
@@ -390,29 +290,18 @@ namespace UnityEngine
         public float volume = 1;
         public float pitch = 1;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake = true;
-        public float spatialBlend;
-        public int priority = 128;
 
         public bool isPlaying => m_playing && isActiveAndEnabled;
         public float time { get; set; }
 
         public void Play() { m_playing = true; }
         public void Play(ulong delay) { m_playing = true; }
-        public void PlayDelayed(float delay) { m_playing = true; }
         public void Stop() { m_playing = false; }
         public void Pause() { m_playing = false; }
-        public void UnPause() { m_playing = true; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1;
-        public static bool pause { get; set; }
     }
 }

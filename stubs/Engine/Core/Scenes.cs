@@ -13,11 +13,7 @@ namespace UnityEngine.SceneManagement
 
         public string name => m_name ?? "";
         public string path => "Assets/Scenes/" + name + ".unity";
-        public int buildIndex => -1;
-        public bool isLoaded => true;
         public bool IsValid() => m_name != null;
-
-        public GameObject[] GetRootGameObjects() => new List<GameObject>(Host.Roots).ToArray();
 
         public static bool operator ==(Scene a, Scene b) => a.m_name == b.m_name;
         public static bool operator !=(Scene a, Scene b) => a.m_name != b.m_name;
@@ -30,8 +26,6 @@ namespace UnityEngine.SceneManagement
         private static Scene s_active = new Scene { m_name = "" };
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-
-        public static int sceneCount => 1;
 
         public static Scene GetActiveScene() => s_active;
 

@@ -176,26 +176,9 @@ namespace Spine.Unity
     public class SkeletonAnimation : SkeletonRenderer
     {
         [System.NonSerialized] public Spine.AnimationState state;
-        [SerializeField] private string _animationName;
         public bool loop;
 
         public Spine.AnimationState AnimationState { get { return state; } }
-
-        /// <summary>Track 0's animation; setting it plays that animation with loop.</summary>
-        public string AnimationName
-        {
-            get { TrackEntry e = state != null ? state.GetCurrent(0) : null; return e != null ? e.Animation.Name : null; }
-            set
-            {
-                _animationName = value;
-                if (state == null)
-                    return;
-                if (string.IsNullOrEmpty(value))
-                    state.Clear();
-                else
-                    state.SetAnimation(0, value, loop);
-            }
-        }
 
         protected override bool IsValid { get { return base.IsValid && state != null && state.Owner == this; } }
 
@@ -205,8 +188,6 @@ namespace Spine.Unity
                 return;
             base.Initialize(overwrite);
             state = new Spine.AnimationState(this);
-            if (!string.IsNullOrEmpty(_animationName))
-                state.SetAnimation(0, _animationName, loop);
         }
 
         public static SkeletonAnimation AddToGameObject(GameObject gameObject, SkeletonDataAsset skeletonDataAsset)

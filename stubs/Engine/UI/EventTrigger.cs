@@ -21,8 +21,6 @@ namespace UnityEngine.EventSystems
 
         [SerializeField] private List<Entry> m_Delegates = new List<Entry>();
 
-        public List<Entry> triggers { get { return m_Delegates; } set { m_Delegates = value; } }
-
         /// <summary>The PointerDown entry's callback, made when missing (what a view wires with on="PointerDown=Type.Method").</summary>
         public TriggerEvent PointerDown { get { return Callback(EventTriggerType.PointerDown); } }
 

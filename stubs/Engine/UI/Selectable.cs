@@ -10,16 +10,12 @@ namespace UnityEngine.UI
         [SerializeField] private Graphic m_TargetGraphic;
         [SerializeField] private bool m_Interactable = true;
 
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-
         /// <summary>The target graphic as an Image; when none is set, this object's Image (what the editor assigns).</summary>
         public Image image
         {
             get { return m_TargetGraphic != null ? m_TargetGraphic as Image : GetComponent<Image>(); }
             set { m_TargetGraphic = value; }
         }
-
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 
         public virtual bool IsInteractable() { return m_Interactable; }
     }
@@ -51,27 +47,22 @@ namespace UnityEngine.UI
         public class OnChangeEvent : UnityEvent<string> { }
 
         [SerializeField] private string m_Text = string.Empty;
-        [SerializeField] private int m_CharacterLimit;
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
-        /// <summary>Setting a different text (cut to characterLimit) raises onValueChanged, as in Unity.</summary>
+        /// <summary>Setting a different text raises onValueChanged, as in Unity.</summary>
         public string text
         {
             get { return m_Text; }
             set
             {
                 value = value ?? string.Empty;
-                if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit)
-                    value = value.Substring(0, m_CharacterLimit);
                 if (m_Text == value)
                     return;
                 m_Text = value;
                 m_OnValueChanged.Invoke(m_Text);
             }
         }
-
-        public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = value; } }
 
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
 

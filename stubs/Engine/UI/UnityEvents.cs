@@ -20,8 +20,6 @@ namespace UnityEngine.Events
 
         protected void AddCall(Delegate d) { if (d != null) m_RuntimeCalls.Add(d); }
 
-        protected void RemoveCall(Delegate d) { m_RuntimeCalls.Remove(d); }
-
         /// <summary>Persistent calls first, then runtime ones, as a copy so listeners may change the lists.</summary>
         protected Delegate[] Calls() { return m_PersistentCalls.Concat(m_RuntimeCalls).ToArray(); }
 
@@ -41,8 +39,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) { AddCall(call); }
 
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
-
         public void Invoke()
         {
             foreach (Delegate d in Calls())
@@ -58,8 +54,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
 
         public void Invoke(T0 arg0)
         {

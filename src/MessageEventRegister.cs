@@ -86,6 +86,13 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
         // This id is passed as a raw number, not through MSG_ROOM. If the sign-in message id
         // changes, this line has to change with it.
         MessageHandlerManager.Instance.AddMsgCallBack(10401, PlayerSignEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_TASK_REWARD_AWS, TaskRewardEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_MAIL_OPEN_AWS, MailOpenEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_LADDER_REWARD_AWS, SeasonRewardEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_BUY_MONSTER_AWS, BuyMonsterEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_SELECT_MONSTER_AWS, SelectMonsterEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_CHANGE_SKIN_AWS, ChangeSkinEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_BUY_SKIN_AWS, BuySkinEvent, false);
 
         MessageHandlerManager.Instance.AddMsgCallBack((int)monster.MSG_ROOM.PLAYER_VOICE, VoicePushEvent, false);
 
@@ -988,20 +995,121 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
     private void PlayerSignEvent(IExtensible msg)
     {
         oSERVER_MSG_SIGN_AWS info = (oSERVER_MSG_SIGN_AWS)msg;
-        // A plain sign-in success needs nothing more here.
-        if (info.code == (int)ErrorCode.SIGN_SUCCESS)
-            return;
-
-        if (info.code == (int)ErrorCode.SIGN_EXTRAL_SUCCESS)
+        if (info.code == (int)ErrorCode.SIGN_SUCCESS || info.code == (int)ErrorCode.SIGN_EXTRAL_SUCCESS)
         {
             if (UICenterMasterManager.Instance != null)
             {
                 UISignIn script = UICenterMasterManager.Instance.GetGameWindowScript<UISignIn>(WindowID.WindowID_SignIn);
                 if (script != null)
                 {
-
+                    script.SignInSuccess();
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// 任务领奖回复
+    /// </summary>
+    /// <param name="msg"></param>
+    private void TaskRewardEvent(IExtensible msg)
+    {
+        oSERVER_MSG_TASK_REWARD_AWS info = (oSERVER_MSG_TASK_REWARD_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
+        UITask script = UICenterMasterManager.Instance.GetGameWindowScript<UITask>(WindowID.WindowID_Task);
+        if (script != null)
+        {
+            script.RewardSuccess(info);
+        }
+    }
+
+    /// <summary>
+    /// 打开邮件回复
+    /// </summary>
+    /// <param name="msg"></param>
+    private void MailOpenEvent(IExtensible msg)
+    {
+        oSERVER_MSG_MAIL_OPEN_AWS info = (oSERVER_MSG_MAIL_OPEN_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
+        UIMail script = UICenterMasterManager.Instance.GetGameWindowScript<UIMail>(WindowID.WindowID_Mail);
+        if (script != null)
+        {
+            script.OpenMailSuccess(info.MailID);
+        }
+    }
+
+    /// <summary>
+    /// 赛季奖励领取回复
+    /// </summary>
+    /// <param name="msg"></param>
+    private void SeasonRewardEvent(IExtensible msg)
+    {
+        oSERVER_MSG_LADDER_REWARD_AWS info = (oSERVER_MSG_LADDER_REWARD_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
+        UISeasonSettlement script = UICenterMasterManager.Instance.GetGameWindowScript<UISeasonSettlement>(WindowID.WindowID_SeasonSettlement);
+        if (script != null)
+        {
+            script.ReceiveSuccess(info);
+        }
+    }
+
+    /// <summary>
+    /// 购买怪兽回复
+    /// </summary>
+    /// <param name="msg"></param>
+    private void BuyMonsterEvent(IExtensible msg)
+    {
+        oSERVER_MSG_BUY_MONSTER_AWS info = (oSERVER_MSG_BUY_MONSTER_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
+        UIMonsters script = UICenterMasterManager.Instance.GetGameWindowScript<UIMonsters>(WindowID.WindowID_Monsters);
+        if (script != null)
+        {
+            script.GetMonsterAws(info);
+        }
+    }
+
+    /// <summary>
+    /// 选择怪兽回复
+    /// </summary>
+    /// <param name="msg"></param>
+    private void SelectMonsterEvent(IExtensible msg)
+    {
+        oSERVER_MSG_SELECT_MONSTER_AWS info = (oSERVER_MSG_SELECT_MONSTER_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
+        UIMonsters script = UICenterMasterManager.Instance.GetGameWindowScript<UIMonsters>(WindowID.WindowID_Monsters);
+        if (script != null)
+        {
+            script.SetCurrMonsterAws(info);
+        }
+    }
+
+    /// <summary>
+    /// 更换皮肤回复
+    /// </summary>
+    /// <param name="msg"></param>
+    private void ChangeSkinEvent(IExtensible msg)
+    {
+        oSERVER_MSG_CHANGE_SKIN_AWS info = (oSERVER_MSG_CHANGE_SKIN_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
+        UIMonsters script = UICenterMasterManager.Instance.GetGameWindowScript<UIMonsters>(WindowID.WindowID_Monsters);
+        if (script != null)
+        {
+            script.SetSkinAws(info);
+        }
+    }
+
+    /// <summary>
+    /// 购买皮肤回复
+    /// </summary>
+    /// <param name="msg"></param>
+    private void BuySkinEvent(IExtensible msg)
+    {
+        oSERVER_MSG_BUY_SKIN_AWS info = (oSERVER_MSG_BUY_SKIN_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
+        UIMonsters script = UICenterMasterManager.Instance.GetGameWindowScript<UIMonsters>(WindowID.WindowID_Monsters);
+        if (script != null)
+        {
+            script.BuyMonsterSkinAws(info);
         }
     }
 

@@ -35,7 +35,7 @@ public class SkillManager : Singleton<SkillManager>
                 break;
             case eObjType.Food:
                 method = Singleton<SkillBase>.GetInstance().foodSkillsBase;
-                InvokeMethod(method, new object[] { _itemBase.staticID, _tar });
+                InvokeMethod(method, new object[] { _itemBase.objInfo.DicID, _tar });
                 break;
             case eObjType.Prop:
                 // Prop items have a single MagicID; an unregistered one throws.

@@ -75,8 +75,6 @@ public class UIMail :UIBaseWindow,IWindowAnimation  {
         {
             Hide();
         });
-        // An opened mail reply shows the mail while the window is shown.
-        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_MAIL_OPEN_AWS, msg => { if (this != null && gameObject.activeSelf && ((oSERVER_MSG_MAIL_OPEN_AWS)msg).code == 1) OpenMailSuccess(((oSERVER_MSG_MAIL_OPEN_AWS)msg).MailID); }, false);
     }
     void InitCTxt()
     {

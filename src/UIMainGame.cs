@@ -2039,7 +2039,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     /// </summary>
     public void TalkOver()
     {
-
+        Singleton<SpeakManager>.GetInstance().RecordStop();
     }
     #endregion
 

@@ -145,11 +145,6 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
         {
             HideSkinView();
         });
-        // The buy, select and skin replies reach the window while it is shown; a destroyed one is skipped.
-        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_BUY_MONSTER_AWS, msg => { if (this != null && gameObject.activeSelf && ((oSERVER_MSG_BUY_MONSTER_AWS)msg).code == 1) GetMonsterAws((oSERVER_MSG_BUY_MONSTER_AWS)msg); }, false);
-        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_SELECT_MONSTER_AWS, msg => { if (this != null && gameObject.activeSelf && ((oSERVER_MSG_SELECT_MONSTER_AWS)msg).code == 1) SetCurrMonsterAws((oSERVER_MSG_SELECT_MONSTER_AWS)msg); }, false);
-        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_CHANGE_SKIN_AWS, msg => { if (this != null && gameObject.activeSelf && ((oSERVER_MSG_CHANGE_SKIN_AWS)msg).code == 1) SetSkinAws((oSERVER_MSG_CHANGE_SKIN_AWS)msg); }, false);
-        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_BUY_SKIN_AWS, msg => { if (this != null && gameObject.activeSelf && ((oSERVER_MSG_BUY_SKIN_AWS)msg).code == 1) BuyMonsterSkinAws((oSERVER_MSG_BUY_SKIN_AWS)msg); }, false);
     }
 
     //添加固定文字

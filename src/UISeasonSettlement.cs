@@ -93,8 +93,6 @@ public class UISeasonSettlement : UIBaseWindow, IWindowAnimation
         {
             SendRewardEvent();
         });
-        // A granted ladder reward reply shows the reward while the window is shown.
-        MessageHandlerManager.Instance.AddMsgCallBack((int)monster.ServerProtoID.SERVER_MSG_LADDER_REWARD_AWS, msg => { if (this != null && gameObject.activeSelf && ((monster.oSERVER_MSG_LADDER_REWARD_AWS)msg).code == 1) ReceiveSuccess((monster.oSERVER_MSG_LADDER_REWARD_AWS)msg); }, false);
     }
 
     protected override void InitWindowCoreData()

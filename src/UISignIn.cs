@@ -69,8 +69,6 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
             SendSign();
         });
         monsterInfo = Singleton<CoreStaticData>.GetInstance().MonsterSpineInfoDic;
-        // A successful sign-in reply shows the day's reward while the window is shown.
-        MessageHandlerManager.Instance.AddMsgCallBack((int)monster.ServerProtoID.SERVER_MSG_SIGN_AWS, msg => { if (this != null && gameObject.activeSelf && ((monster.oSERVER_MSG_SIGN_AWS)msg).code == 1) SignInSuccess(); }, false);
         // Items are collected once on awake, in child order, so child order under the parent
         // decides which slot shows which day.
         InitItem();

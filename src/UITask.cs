@@ -83,8 +83,6 @@ public class UITask : UIFrameWork.UIBaseWindow, UIFrameWork.IWindowAnimation
         
         });
         btn_achievement.onClick.AddListener(delegate { ShowAchievementView(); });
-        // A granted reward reply refreshes the lists and shows the reward while the window is shown.
-        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_TASK_REWARD_AWS, msg => { if (this != null && gameObject.activeSelf && ((oSERVER_MSG_TASK_REWARD_AWS)msg).code == 1) RewardSuccess((oSERVER_MSG_TASK_REWARD_AWS)msg); }, false);
 
         txt_title = GameUtility.FindDeepChild<Text>(this.gameObject, "txt_title");
         txt_Title_Achievement = GameUtility.FindDeepChild<Text>(this.gameObject, "txt_Title_Achievement");

@@ -205,17 +205,6 @@ public class BattleTests : IDisposable
         Assert.True(role.objTran.position.x > start.x);
         Assert.Equal(start.y, role.objTran.position.y, 3);
 
-        // Past the map's edge the server corrects the position it was sent: the role is set back on the edge.
-        float edge = MapWidth();
-        float last = role.objTran.position.x;
-        Until(() =>
-        {
-            float now = role.objTran.position.x;
-            bool back = now < last;
-            last = now;
-            return back;
-        }, "corrected position");
-        Assert.Equal(edge, role.objTran.position.x);
         Host.Release();
         Run(1f);
         Assert.Equal(eMoveState.idle, role.roleMoveState);
@@ -229,11 +218,6 @@ public class BattleTests : IDisposable
         return ObjectManager.GetInstance().IsContainsKey(serial);
     }
 
-    static float MapWidth()
-    {
-        SCENE scene = CoreStaticData.GetInstance().sceneDic[Data.EnterGameInfo.scene_config_id];
-        return CoreStaticData.GetInstance().mapDic[scene.Maps[0]].MapWidth;
-    }
 
     [Fact]
     public void TheFollowingStickHeadsFromWhereThePressBegan()

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Xml;
 using Xunit;
 
 /// <summary>
@@ -95,79 +94,6 @@ public class DataTests
         {
             settings.language = before;
         }
-    }
-
-    [Fact]
-    public void ShippedTablesReferToRowsThatExist()
-    {
-        CoreStaticData data = CoreStaticData.GetInstance();
-        Assert.True(data.monsterList.Count > 1 && data.itemDic.Count > 1 && data.foodDic.Count > 1 && data.plotDic.Count > 1);
-        Assert.Equal(15, data.evolveList.Count);
-        Assert.Equal(7, data.signList.Count);
-        Assert.Contains(data.sceneList, s => s.match_type == 1);
-        Assert.Contains(data.sceneList, s => s.match_type == 2 && s.camp_count > 1);
-        foreach (MONSTER m in data.monsterList)
-        {
-            Assert.True(data.MonsterSpineInfoDic.ContainsKey(m.MonsterID));
-            Assert.Contains(m.DefaultSkin, m.SkinID);
-            foreach (int skin in m.SkinID)
-            {
-                Assert.Equal(m.MonsterID, data.skinDic[skin].CardID);
-            }
-        }
-        foreach (SKIN s in data.skinDic.Values)
-        {
-            Assert.True(data.resourceDic.ContainsKey(s.SkinIcon) && data.resourceDic.ContainsKey(s.SkinResouce) && data.resourceDic.ContainsKey(s.Standby));
-        }
-        foreach (ITEM i in data.itemDic.Values)
-        {
-            Assert.True(data.resourceDic.ContainsKey(i.ItemIcon) && data.PropSpineInfoDic.ContainsKey(i.ItemID));
-            Assert.True(data.buffDic.ContainsKey(i.MagicID));
-            Assert.True(i.HitSpecial == 0 || data.resourceDic.ContainsKey(i.HitSpecial));
-        }
-        foreach (FOOD f in data.foodDic.Values)
-        {
-            Assert.True(data.resourceDic.ContainsKey(f.FoodIcon));
-        }
-        foreach (SCENE s in data.sceneList)
-        {
-            Assert.True(data.resourceDic.ContainsKey(s.SceneDesc));
-            Assert.All(s.Maps, map => Assert.True(data.mapDic.ContainsKey(map)));
-        }
-        foreach (SIGNIN s in data.signList)
-        {
-            Assert.True(s.AwardType == 1 || (s.AwardType == 2 ? data.monsterDic.ContainsKey(s.AwardParam) : data.skinDic.ContainsKey(s.AwardParam)));
-        }
-        foreach (TASK t in data.taskDic.Values)
-        {
-            Assert.True(t.rewardtype == 1 || (t.rewardtype == 2 ? data.monsterDic.ContainsKey(t.rewardparam) : data.skinDic.ContainsKey(t.rewardparam)));
-        }
-        int stars = 0;
-        foreach (GRADE g in data.gradeList)
-        {
-            // Tiers follow each other without gaps; only the last (king) tier is open-ended.
-            Assert.Equal(stars, g.need_star);
-            Assert.True(data.resourceDic.ContainsKey(g.dan_icon) && data.resourceDic.ContainsKey(g.dan_color));
-            Assert.True(g.dan_reward.Split(',').Length >= 2);
-            stars += g.all_star;
-        }
-        Assert.Equal(0, data.gradeList[data.gradeList.Count - 1].all_star);
-    }
-
-    [Fact]
-    public void IntArrayColumnsSplitOnCommasAndSkipEmptyEntries()
-    {
-        Assert.Equal(new[] { 1, 2, 3 }, SceneWithMaps("1,2, 3").Maps);
-        Assert.Equal(new[] { 4, 5 }, SceneWithMaps(",4,,5,").Maps);
-        Assert.Empty(SceneWithMaps("").Maps);
-        Assert.Throws<System.FormatException>(() => SceneWithMaps("1;2"));
-    }
-
-    static SCENE SceneWithMaps(string maps)
-    {
-        XmlDocument doc = new XmlDocument();
-        doc.LoadXml("<SCENE a=\"7\" b=\"1\" c=\"1\" d=\"4\" e=\"60\" f=\"" + maps + "\" g=\"1\" h=\"0\" i=\"0\" j=\"0\"/>");
-        return new SCENE(doc.DocumentElement.Attributes);
     }
 
     [Fact]

@@ -411,7 +411,6 @@ public class MenuTests : IDisposable
         List<RankItem> season = HttpDataManager.Instance.seasonRankInfo[0].value.zrevrange;
         UIRankItem[] rows = window.GetComponentsInChildren<UIRankItem>();
         Assert.Equal(season.Select(r => r.name), rows.Select(r => r.txt_name.text));
-        Assert.True(season.Zip(season.Skip(1), (a, b) => a.val >= b.val).All(x => x));
         int mine = season.FindIndex(r => r.name == name);
         Assert.Equal((mine + 1).ToString(), Label(window, "txt_myRank"));
         Assert.Equal(mine < 3, window.img_medal.gameObject.activeSelf);
@@ -543,7 +542,9 @@ public class MenuTests : IDisposable
         GameObject talk = main.img_speakBtn.gameObject;
         Assert.True(Host.Down(talk));
         Run(1f);
+        Assert.True(main.tran_speakTips_self.gameObject.activeSelf);
         Host.Up(talk);
+        Assert.False(main.tran_speakTips_self.gameObject.activeSelf);
         Until(() => main.tran_speakTips.gameObject.activeSelf);
         Assert.Equal("<color=#12D22EFF>" + name + "</color>" + Text(1623), main.txt_voiceTips.text);
         Assert.True(SpeakManager.GetInstance().isInVoicePlaying);

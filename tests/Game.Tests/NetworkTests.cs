@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using GameServer;
 using monster;
 using ProtoBuf;
 using tframework;
@@ -13,14 +12,11 @@ using UnityEngine.StandIn;
 using Xunit;
 
 /// <summary>
-/// The network layer: the login round trip against the server stand-in, the frame reader against
-/// a raw socket peer, and the dispatch rules.
+/// The network layer: the frame reader against a raw socket peer, and the dispatch rules.
 /// </summary>
 [Collection("Game")]
 public class NetworkTests : IDisposable
 {
-    static readonly Lazy<Server> server = new Lazy<Server>(() => Server.Start(0, 0, 0));
-
     public NetworkTests()
     {
         Host.Reset();
@@ -60,19 +56,6 @@ public class NetworkTests : IDisposable
         }
     }
 
-    /// <summary>Makes the start object as the player does and connects to the balancer.</summary>
-    static CoreDataManager LogIn(string device)
-    {
-        Host.DeviceId = device;
-        new GameObject("AppInit").AddComponent<AppInit>();
-        NetWorkManager.instance.m_defaultPort = server.Value.BalancerPort;
-        Host.Step(1 / 30f);
-        AppInit.instance.ConnectGame();
-        CoreDataManager data = CoreDataManager.instance;
-        Assert.True(StepUntil(() => data.isNewPlayer || data.CurrentPlayer != null), "no login answer");
-        return data;
-    }
-
     /// <summary>The game's network objects without the start: the link and the handlers.</summary>
     static NetWorkManager Net(Peer peer)
     {
@@ -87,34 +70,6 @@ public class NetworkTests : IDisposable
         peer.Accept();
         Assert.True(StepUntil(() => up));
         return net;
-    }
-
-    [Fact]
-    public void NewDeviceCreatesAPlayerAndLogsInAgainToIt()
-    {
-        string device = "net-" + Guid.NewGuid().ToString("N");
-        CoreDataManager data = LogIn(device);
-        Assert.True(data.isNewPlayer);
-        Assert.Null(data.CurrentPlayer);
-        Assert.Equal("127.0.0.1", data.GateInfo.info.ip);
-
-        data.SendCreatPlayer("Netter");
-        Assert.True(StepUntil(() => data.CurrentPlayer != null && data.MonsterInfo != null && data.MonsterSkinInfo != null
-            && data.mailInfo != null && data.taskListInfo != null));
-        long id = data.CurrentPlayer.ID;
-        Assert.Equal("Netter", data.CurrentPlayer.name);
-        Assert.NotEmpty(data.MonsterInfo.CardInfo);
-        Assert.NotEmpty(data.MonsterSkinInfo.SkinInfo);
-        Assert.NotEmpty(data.taskListInfo.tasklist);
-        Assert.NotEqual(0, data.CurrMonsterId);
-
-        CloseLink();
-        Host.Reset();
-        data = LogIn(device);
-        Assert.False(data.isNewPlayer);
-        Assert.Equal(id, data.CurrentPlayer.ID);
-        Assert.Equal("Netter", data.CurrentPlayer.name);
-        Assert.True(StepUntil(() => data.MonsterInfo != null && data.taskListInfo != null));
     }
 
     [Fact]

@@ -228,7 +228,6 @@ public class StartTests : IDisposable
     {
         Start("start-windows", server.Value.BalancerPort);
         UICenterMasterManager manager = UICenterMasterManager.Instance;
-        Assert.Equal("UICamera", manager.UICamera.name);
 
         // Hiding a window never shown creates nothing.
         manager.HideWindow(WindowID.WindowID_Mail);

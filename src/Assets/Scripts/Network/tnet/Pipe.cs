@@ -55,7 +55,7 @@ namespace Assets.Scripts.Network.tnet
                         byte[] cache = new byte[_send_buff.MaxSize()];
                         int size = _send_buff.Read(ref cache);
                         _is_sending = true;
-                        _socket.BeginSend(cache, 0, size, 0, OnSendRes, this);
+                        socket.BeginSend(cache, 0, size, 0, OnSendRes, this);
                     }
                     catch (Exception ex)
                     {

@@ -1,6 +1,7 @@
 // The Unity player's part: makes the start object and runs the frame loop, reading typed commands.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Threading;
@@ -10,9 +11,9 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 
 /// <summary>
-/// player [--device=ID] [--auto] [--server=IP:PORT]. Commands, one a line: show, click NAME,
-/// type NAME TEXT, press X Y, release, key CODE, wait SECONDS, quit. At the end of input it quits
-/// once the pending commands are done.
+/// player [--device=ID] [--auto] [--server=IP:PORT]. Commands, one a line: show, world,
+/// click NAME [N], down NAME, up NAME, type NAME TEXT, press X Y, release, key CODE, wait SECONDS,
+/// quit. At the end of input it quits once the pending commands are done.
 /// </summary>
 public static class Program
 {
@@ -98,8 +99,17 @@ public static class Program
             case "show":
                 Show();
                 break;
+            case "world":
+                World();
+                break;
             case "click":
-                Host.Click(Find(words[1]));
+                Host.Click(words.Length > 2 ? Find(words[1], int.Parse(words[2])) : Find(words[1]));
+                break;
+            case "down":
+                Host.Down(Find(words[1]));
+                break;
+            case "up":
+                Host.Up(Find(words[1]));
                 break;
             case "type":
                 UIInput.Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
@@ -117,7 +127,7 @@ public static class Program
                 waitUntil = now + double.Parse(words[1], CultureInfo.InvariantCulture);
                 break;
             default:
-                Console.WriteLine("commands: show, click NAME, type NAME TEXT, press X Y, release, key CODE, wait SECONDS, quit");
+                Console.WriteLine("commands: show, world, click NAME [N], down NAME, up NAME, type NAME TEXT, press X Y, release, key CODE, wait SECONDS, quit");
                 break;
         }
     }
@@ -143,6 +153,43 @@ public static class Program
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Each monster on the field: its name, position, level label and the emote or prop shown over
+    /// it; then each plot with its position and animation.
+    /// </summary>
+    private static void World()
+    {
+        foreach (RoleBase role in ObjectManager.GetInstance().AllRoles)
+        {
+            MonsterInfoCtrl info = role.monsterInfo;
+            if (info != null)
+            {
+                Console.WriteLine("monster " + info.txt_name.text + " at " + Position(role.objTran) + " level " + info.txt_level.text
+                    + Over("emote", info.chatImage) + Over("prop", info.propImage));
+            }
+        }
+        foreach (ObjectBase obj in ObjectManager.GetInstance().AllObjects)
+        {
+            PlotItem plot = obj as PlotItem;
+            if (plot != null)
+            {
+                Spine.TrackEntry anim = plot.objCtrl.skeletonAnim != null && plot.objCtrl.skeletonAnim.state != null ? plot.objCtrl.skeletonAnim.state.GetCurrent(0) : null;
+                Console.WriteLine("plot " + plot.plotInfo.PlotName + " at " + Position(plot.objTran) + (anim != null ? " " + anim.Animation.Name : ""));
+            }
+        }
+    }
+
+    private static string Position(Transform t)
+    {
+        return Mathf.RoundToInt(t.position.x) + "," + Mathf.RoundToInt(t.position.y);
+    }
+
+    /// <summary>" kind sprite" when the image is shown over the monster, else nothing.</summary>
+    private static string Over(string kind, Image image)
+    {
+        return image.gameObject.activeInHierarchy ? " " + kind + " " + (image.sprite != null ? image.sprite.name : "") : "";
     }
 
     private static void ShowParts(Transform parent)
@@ -186,6 +233,37 @@ public static class Program
             }
         }
         throw new ArgumentException("no active object " + name);
+    }
+
+    /// <summary>The n-th active object of that name (1-based), in the order show prints them.</summary>
+    private static GameObject Find(string name, int n)
+    {
+        List<GameObject> found = new List<GameObject>();
+        foreach (GameObject root in Host.Roots)
+        {
+            FindAll(root.transform, name, found);
+        }
+        if (n < 1 || n > found.Count)
+        {
+            throw new ArgumentException(found.Count + " active objects " + name);
+        }
+        return found[n - 1];
+    }
+
+    private static void FindAll(Transform t, string name, List<GameObject> found)
+    {
+        if (!t.gameObject.activeSelf)
+        {
+            return;
+        }
+        if (t.name == name)
+        {
+            found.Add(t.gameObject);
+        }
+        foreach (Transform child in t)
+        {
+            FindAll(child, name, found);
+        }
     }
 
     private static GameObject Find(Transform t, string name)

@@ -513,7 +513,7 @@ namespace GameServer
             After(Seconds(refresh.Count > 0 ? refresh[0] : 0, 10), () => SpawnItem(true));
         }
 
-        /// <summary>The held item is used on the targets (the user when none): the reply to all, then its magic.</summary>
+        /// <summary>The held item is used on the listed targets (none when the list is empty): the reply to all, then its magic.</summary>
         public void UseItem(Fighter f, oCLIENT_MSG_USE_ITEM_REQ req)
         {
             bool ok = !f.Dead && req.ItemID != 0 && f.Get("own_item_id") == req.ItemID && Data.Tables.itemDic.ContainsKey(req.ItemID);
@@ -525,10 +525,6 @@ namespace GameServer
                 return;
             }
             List<Fighter> targets = req.WhoID.Select(Find).Where(t => t != null && !t.Dead).Distinct().ToList();
-            if (req.WhoID.Count == 0)
-            {
-                targets.Add(f);
-            }
             aws.WhoID.AddRange(targets.Select(t => t.Id));
             f.Set("own_item_id", 0L);
             f.Add("use_item_count", 1);

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: match rooms. A match holds the players and a few idle robots on a
 // map from the scene table, with food, items and plots from the map, food, item, plot and buff
-// tables, and ends with the settlement when the scene's time is up.
+// tables, and ends with the settlement when the scene's time is up or a team reaches its Victory points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -288,6 +288,16 @@ namespace GameServer
         {
             f.Add("cur_point", points);
             f.Set("cur_point_max", Math.Max(f.Get("cur_point_max"), f.Get("cur_point")));
+            // A team at the scene's Victory points ends the match, after this change is synced.
+            if (IsTeam && Scene.Victory > 0 && TeamPoints(f.Team) >= Scene.Victory)
+            {
+                After(0, Settle);
+            }
+        }
+
+        private long TeamPoints(int team)
+        {
+            return Fighters.Where(f => f.Team == team).Sum(f => f.Get("cur_point"));
         }
 
         /// <summary>A food of that id at a random place; after the start it is pushed as a refresh.</summary>
@@ -643,7 +653,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Time is up: ranks by points (teams by the sum of their points), honour from the grade
+        /// Time is up or a team won: ranks by points (teams by the sum of their points), honour from the grade
         /// table's star conditions, totals onto the accounts, then the settlement push.
         /// </summary>
         public void Settle()
@@ -655,7 +665,7 @@ namespace GameServer
             Dictionary<int, int> teamRank = new Dictionary<int, int>();
             if (IsTeam)
             {
-                List<int> teams = Enumerable.Range(0, Camps).OrderByDescending(t => Fighters.Where(f => f.Team == t).Sum(f => f.Get("cur_point"))).ToList();
+                List<int> teams = Enumerable.Range(0, Camps).OrderByDescending(TeamPoints).ToList();
                 for (int i = 0; i < teams.Count; i++)
                 {
                     teamRank[teams[i]] = i + 1;

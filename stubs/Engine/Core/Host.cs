@@ -18,6 +18,7 @@ namespace UnityEngine.StandIn
         private static readonly List<(Object obj, float due)> s_destroyQueue = new List<(Object, float)>();
         private static bool s_inStep;
         private static string s_dataPath;
+        private static string s_deviceId = "device-0";
         internal static string s_pendingScene;
         internal static LoadSceneMode s_pendingMode;
         internal static AsyncOperation s_pendingOp;
@@ -34,12 +35,20 @@ namespace UnityEngine.StandIn
         /// <summary>When set, an exception from game code is rethrown out of Step/Click after being recorded.</summary>
         public static bool Rethrow { get; set; }
 
-        /// <summary>SystemInfo.deviceUniqueIdentifier.</summary>
-        public static string DeviceId { get; set; } = "device-0";
+        /// <summary>SystemInfo.deviceUniqueIdentifier; each device keeps its own PlayerPrefs.</summary>
+        public static string DeviceId
+        {
+            get => s_deviceId;
+            set
+            {
+                s_deviceId = value;
+                PlayerPrefs.Reload();
+            }
+        }
 
         public static string ResourcesPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-        /// <summary>Application.persistentDataPath; PlayerPrefs are kept in a file there.</summary>
+        /// <summary>Application.persistentDataPath; PlayerPrefs are kept there in a file per device.</summary>
         public static string DataPath
         {
             get => s_dataPath ?? (s_dataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData"));

@@ -164,7 +164,7 @@ namespace UnityEngine
         public static int height { get; private set; } = 720;
     }
 
-    /// <summary>Kept in PlayerPrefs.json under Application.persistentDataPath, written through on each change.</summary>
+    /// <summary>Kept in PlayerPrefs-&lt;device id&gt;.json under Application.persistentDataPath, written through on each change.</summary>
     public static class PlayerPrefs
     {
         private static Dictionary<string, string> s_values;
@@ -176,7 +176,7 @@ namespace UnityEngine
             {
                 if (s_values != null)
                     return s_values;
-                s_file = Path.Combine(Host.DataPath, "PlayerPrefs.json");
+                s_file = Path.Combine(Host.DataPath, "PlayerPrefs-" + Host.DeviceId + ".json");
                 s_values = new Dictionary<string, string>();
                 if (File.Exists(s_file))
                 {

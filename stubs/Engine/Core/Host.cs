@@ -143,10 +143,10 @@ namespace UnityEngine.StandIn
             Resetting?.Invoke();
         }
 
-        /// <summary>A tap on go: pointer down, up and click go to the nearest object (go or a parent) with a handler of each kind.</summary>
+        /// <summary>A tap on go: pointer down, up and click go to the nearest object (go or a parent) with a handler of each kind; none when go's graphic has raycastTarget off.</summary>
         public static bool Click(GameObject go)
         {
-            if (!Object.Alive(go) || !go.activeInHierarchy)
+            if (!Object.Alive(go) || !go.activeInHierarchy || Blocked(go))
                 return false;
             PointerEventData data = Pointer(go);
             Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
@@ -155,9 +155,9 @@ namespace UnityEngine.StandIn
         }
 
         /// <summary>Pointer down on go only (a press held until Up).</summary>
-        public static bool Down(GameObject go) => Object.Alive(go) && go.activeInHierarchy && Send<IPointerDownHandler>(go, h => h.OnPointerDown(Pointer(go)));
+        public static bool Down(GameObject go) => Object.Alive(go) && go.activeInHierarchy && !Blocked(go) && Send<IPointerDownHandler>(go, h => h.OnPointerDown(Pointer(go)));
 
-        public static bool Up(GameObject go) => Object.Alive(go) && Send<IPointerUpHandler>(go, h => h.OnPointerUp(Pointer(go)));
+        public static bool Up(GameObject go) => Object.Alive(go) && !Blocked(go) && Send<IPointerUpHandler>(go, h => h.OnPointerUp(Pointer(go)));
 
         /// <summary>Mouse (touch) button 0 goes down at screen x, y for the next frame.</summary>
         public static void Press(float x, float y) { Input.Press(x, y); }
@@ -166,6 +166,8 @@ namespace UnityEngine.StandIn
 
         /// <summary>The key goes down for the next frame.</summary>
         public static void Key(KeyCode k) { Input.KeyTap(k); }
+
+        private static bool Blocked(GameObject go) => go.GetComponent<UI.Graphic>() is UI.Graphic g && !g.raycastTarget;
 
         private static PointerEventData Pointer(GameObject go) =>
             new PointerEventData { position = Input.mousePosition, pointerPress = go, button = PointerEventData.InputButton.Left };

@@ -59,10 +59,10 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2
     }
 
-    /// <summary>State set by Host.Press/Release/Key; "down" and "up" last one frame.</summary>
+    /// <summary>State set by Host.Press/Release/Key; "down" and "up" last one frame; a press after a pending release goes down the frame after it.</summary>
     public static class Input
     {
-        private static bool s_held, s_pendingDown, s_pendingUp, s_down, s_up;
+        private static bool s_held, s_pendingDown, s_pendingUp, s_downAfterUp, s_down, s_up;
         private static Vector3 s_position;
         private static readonly HashSet<KeyCode> s_pendingKeys = new HashSet<KeyCode>(), s_keys = new HashSet<KeyCode>();
 
@@ -74,7 +74,9 @@ namespace UnityEngine
         internal static void Press(float x, float y)
         {
             s_position = new Vector3(x, y, 0);
-            if (!s_held)
+            if (s_pendingUp)
+                s_downAfterUp = true;
+            else if (!s_held)
                 s_pendingDown = true;
             s_held = true;
         }
@@ -83,6 +85,7 @@ namespace UnityEngine
         {
             if (s_held || s_pendingDown)
                 s_pendingUp = true;
+            s_downAfterUp = false;
         }
 
         internal static void KeyTap(KeyCode k) { s_pendingKeys.Add(k); }
@@ -91,9 +94,12 @@ namespace UnityEngine
         {
             s_down = s_pendingDown;
             s_up = s_pendingUp;
+            if (s_down)
+                s_held = true;
             if (s_up)
                 s_held = false;
-            s_pendingDown = s_pendingUp = false;
+            s_pendingDown = s_downAfterUp;
+            s_pendingUp = s_downAfterUp = false;
             s_keys.Clear();
             s_keys.UnionWith(s_pendingKeys);
             s_pendingKeys.Clear();
@@ -107,7 +113,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_held = s_pendingDown = s_pendingUp = s_down = s_up = false;
+            s_held = s_pendingDown = s_pendingUp = s_downAfterUp = s_down = s_up = false;
             s_position = Vector3.zero;
             s_pendingKeys.Clear();
             s_keys.Clear();

@@ -230,9 +230,6 @@ namespace UnityEngine.StandIn
                     c.Cancelled = true;
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            s_invokes.Exists(c => !c.Cancelled && ReferenceEquals(c.Owner, owner) && (method == null || c.Method == method));
-
         internal static void RunInvokes()
         {
             foreach (InvokeCall c in s_invokes.ToArray())

@@ -504,7 +504,6 @@ namespace UnityEngine.StandIn
                 foreach (Transform t in RootTransforms.ToArray())
                     if (!t.m_go.m_dontDestroy)
                         DestroyNow(t.m_go, true);
-            Time.timeSinceLevelLoad = 0;
             SceneManager.Loaded(name, mode);
             if (op != null)
                 op.Finish();

@@ -1,6 +1,5 @@
 // Part of the stand-in for the Unity engine: WWW over real HTTP (HttpClient, on a background task) and Ping (never answers).
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -31,10 +30,6 @@ namespace UnityEngine
                     : await s_client.PostAsync(url, new ByteArrayContent(postData)).ConfigureAwait(false))
                 {
                     m_bytes = await r.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    Dictionary<string, string> headers = new Dictionary<string, string> { ["STATUS"] = "HTTP/1.1 " + (int)r.StatusCode + " " + r.ReasonPhrase };
-                    foreach (KeyValuePair<string, IEnumerable<string>> h in r.Headers)
-                        headers[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-                    responseHeaders = headers;
                     if (!r.IsSuccessStatusCode)
                         m_error = (int)r.StatusCode + " " + r.ReasonPhrase;
                 }
@@ -48,11 +43,8 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone => m_done;
-        public float progress => m_done ? 1 : 0;
         public string error => m_done ? m_error : null;
-        public byte[] bytes => m_done ? m_bytes : new byte[0];
         public string text => m_done ? Encoding.UTF8.GetString(m_bytes) : "";
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
         public override bool keepWaiting => !m_done;
 
         public void Dispose() { }

@@ -46,14 +46,6 @@ namespace UnityEngine
                 Host.QueueDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (Alive(obj))
-                Host.DestroyNow(obj, true);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -230,8 +222,6 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => new List<T>(Collect<T>(false, includeInactive, true)).ToArray();
-
         /// <summary>Components of T on this object, its descendants (depth-first) or its ancestors.</summary>
         internal IEnumerable<T> Collect<T>(bool children, bool includeInactive, bool parents)
         {
@@ -330,7 +320,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => m_go.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_go.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_go.GetComponentsInParent<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) { m_go.SendMessage(methodName, value); }
     }
 
@@ -373,10 +362,6 @@ namespace UnityEngine
         public void StopAllCoroutines() { Scheduler.StopAll(this); }
 
         public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time, -1); }
-        public void CancelInvoke() { Scheduler.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
-        public bool IsInvoking() => Scheduler.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Scheduler.IsInvoking(this, methodName);
     }
 
     public class ScriptableObject : Object

@@ -43,8 +43,6 @@ namespace UnityEngine
     /// <summary>Nothing is drawn, so no 3D ray hits anything.</summary>
     public static class Physics
     {
-        public static RaycastHit[] RaycastAll(Ray ray) => new RaycastHit[0];
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => new RaycastHit[0];
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) => new RaycastHit[0];
     }
 

@@ -17,9 +17,6 @@ namespace UnityEngine
         public static float deltaTime => s_inFixed ? fixedDeltaTime : s_deltaTime;
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
@@ -31,15 +28,12 @@ namespace UnityEngine
             s_unscaledDeltaTime = dt;
             s_deltaTime = dt * timeScale;
             time += s_deltaTime;
-            unscaledTime += dt;
-            realtimeSinceStartup += dt;
-            timeSinceLevelLoad += s_deltaTime;
         }
 
         internal static void Reset()
         {
             s_deltaTime = s_unscaledDeltaTime = s_fixedAccumulator = 0;
-            time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = fixedTime = 0;
+            time = fixedTime = 0;
             timeScale = 1;
             fixedDeltaTime = 0.02f;
             frameCount = 0;
@@ -141,20 +135,13 @@ namespace UnityEngine
         public static void LogError(object message, Object context) { Write("Error", message, context); }
         public static void LogException(Exception exception) { Write("Exception", exception, null); }
         public static void LogException(Exception exception, Object context) { Write("Exception", exception, context); }
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
-        public static void Break() { }
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
     public static class Application
     {
         public static string persistentDataPath => Host.DataPath;
         public static bool isEditor => false;
-        public static bool isPlaying => true;
         public static string version => "1.0";
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 
         public static void OpenURL(string url) { }
     }
@@ -214,10 +201,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Put(key, "s" + value); }
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => int.TryParse(Get(key, 'i'), NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0);
-        public static float GetFloat(string key, float defaultValue) => float.TryParse(Get(key, 'f'), NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void DeleteAll()

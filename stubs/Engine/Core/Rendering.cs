@@ -135,7 +135,6 @@ namespace UnityEngine
 
         public void SetColor(string name, Color value) { m_props[name] = value; }
         public Color GetColor(string name) => Get(name, Color.white);
-        public float GetFloat(string name) => Get(name, 0f);
         public void SetInt(string name, int value) { m_props[name] = value; }
         public int GetInt(string name) => Get(name, 0);
         public void SetVector(string name, Vector4 value) { m_props[name] = value; }
@@ -248,7 +247,6 @@ namespace UnityEngine
         public void Stop(bool withChildren = true) { Each(withChildren, p => p.m_playing = false); }
         public void Pause(bool withChildren = true) { Each(withChildren, p => p.m_paused = true); }
         public void Clear(bool withChildren = true) { }
-        public void Simulate(float t, bool withChildren = true, bool restart = true) { }
 
         private void Each(bool withChildren, Action<ParticleSystem> a)
         {
@@ -262,7 +260,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
         private string m_state = "";
         private float m_stateTime;
 
@@ -273,8 +270,6 @@ namespace UnityEngine
             m_state = stateName;
             m_stateTime = Time.time;
         }
-
-        public float GetFloat(string name) => m_params.TryGetValue(name, out object v) && v is float f ? f : 0;
     }
 
     public class AudioClip : Object

@@ -22,7 +22,6 @@ namespace YunvaIM
     {
         /// <summary>Recorded length in milliseconds.</summary>
         public uint time;
-        public string strfilepath;
     }
 
     public class ImUploadFileResp
@@ -42,8 +41,6 @@ namespace YunvaIM
     public class ImRecordFinishPlayResp
     {
         public int result;
-        public string describe;
-        public string ext;
     }
 
     public class YunVaImSDK
@@ -138,7 +135,7 @@ namespace YunvaIM
             Directory.CreateDirectory(Store);
             string name = Path.GetFileName(path);
             File.Copy(path, Path.Combine(Store, name), true);
-            ImRecordStopResp stop = new ImRecordStopResp { time = (uint)Math.Round(seconds * 1000), strfilepath = path };
+            ImRecordStopResp stop = new ImRecordStopResp { time = (uint)Math.Round(seconds * 1000) };
             ImUploadFileResp upload = new ImUploadFileResp { fileurl = UrlPrefix + name };
             ImSpeechStopResp speech = new ImSpeechStopResp { result = 1, msg = "no speech recognition", text = string.Empty };
             Later(0f, () =>
@@ -158,15 +155,12 @@ namespace YunvaIM
             string path = filePath;
             if (string.IsNullOrEmpty(path) && url != null && url.StartsWith(UrlPrefix) && m_DataPath != null)
                 path = Path.Combine(Store, Path.GetFileName(url.Substring(UrlPrefix.Length)));
-            ImRecordFinishPlayResp done = new ImRecordFinishPlayResp { ext = ext };
+            ImRecordFinishPlayResp done = new ImRecordFinishPlayResp();
             float seconds = 0f;
             if (!string.IsNullOrEmpty(path) && File.Exists(path))
                 seconds = new FileInfo(path).Length / (float)BytesPerSecond;
             else
-            {
                 done.result = 1;
-                done.describe = "no such recording";
-            }
             Later(seconds, () => { if (response != null) response(done); });
         }
 

@@ -110,6 +110,8 @@ public class MenuTests : IDisposable
             Click(create, "N_Btn_Login");
             Until(() => Shown<UIMainMenu>(WindowID.WindowID_MainMenu));
         }
+        // the lists follow the character push, the task list last
+        Until(() => CoreDataManager.instance.taskListInfo != null);
         Run(0.5f);
         if (closeSeason && Shown<UISeasonSettlement>(WindowID.WindowID_SeasonSettlement))
         {
@@ -249,8 +251,7 @@ public class MenuTests : IDisposable
         Assert.Equal("0" + Text(2412), Label(window, "Text_SignDay"));
         Click(window, "N_Btn_SignIn");
         Until(() => Shown<UIRewardPopup>(WindowID.WindowID_RewardPopup));
-        Run(0.5f);
-        Assert.True(CoreDataManager.instance.IsSigned);
+        Until(() => CoreDataManager.instance.IsSigned);
         Assert.False(Shown<UISignIn>(WindowID.WindowID_SignIn));
         if (first.AwardType == 1)
         {

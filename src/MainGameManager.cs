@@ -14,7 +14,6 @@ public class MainGameManager : Singleton<MainGameManager>
     private const int ReliveWaitBase = 3;
     private const int ReliveWaitMax = 10;
 
-    private readonly List<RoleCtrl> m_roleList = new List<RoleCtrl>();
     private float m_leftTime;
     private int m_shownTime = -1;
     private long m_myEnemy = -1;
@@ -89,7 +88,6 @@ public class MainGameManager : Singleton<MainGameManager>
     /// <summary>The match is set up and running: roles, items and messages may now be handled.</summary>
     public void StartGame()
     {
-        m_roleList.Clear();
         CurrRole = null;
         m_myEnemy = -1;
         m_reliveTimes = 0;
@@ -117,13 +115,9 @@ public class MainGameManager : Singleton<MainGameManager>
         }
     }
 
-    /// <summary>A spawned role joins the list; the local one becomes CurrRole and the camera follows it.</summary>
+    /// <summary>A spawned role gets its minimap point; the local one becomes CurrRole and the camera follows it.</summary>
     public void AddRoleToList(RoleCtrl ctrl)
     {
-        if (!m_roleList.Contains(ctrl))
-        {
-            m_roleList.Add(ctrl);
-        }
         if (ctrl.role.objType == eObjType.PlayerRole)
         {
             CurrRole = ctrl.role;
@@ -134,7 +128,6 @@ public class MainGameManager : Singleton<MainGameManager>
 
     public void RemoveRoleList(RoleCtrl ctrl)
     {
-        m_roleList.Remove(ctrl);
         if (ctrl != null && CurrRole == ctrl.role)
         {
             CurrRole = null;
@@ -241,7 +234,6 @@ public class MainGameManager : Singleton<MainGameManager>
                 obj.DespawnObj();
             }
         }
-        m_roleList.Clear();
         CurrRole = null;
         Singleton<EffectManager>.GetInstance().DespawnAllEffects();
     }

@@ -279,7 +279,8 @@ public class BattleTests : IDisposable
         long serial = food.serialID;
         long before = Data.CurrentPlayer.cur_point;
         StandOn(food.objTran.position);
-        Until(() => Data.CurrentPlayer.cur_point >= before + ((FOOD)food.objInfo).FoodPoint, "points");
+        // Food touched where the role was placed may raise the points first: wait for this one's reply too.
+        Until(() => !Live(serial) && Data.CurrentPlayer.cur_point >= before + ((FOOD)food.objInfo).FoodPoint, "points");
         Assert.False(ObjectManager.GetInstance().GetItemByUnitId(serial, out ItemBase gone));
 
         GrowToLevel2();

@@ -251,7 +251,8 @@ public class MenuTests : IDisposable
         Assert.Equal("0" + Text(2412), Label(window, "Text_SignDay"));
         Click(window, "N_Btn_SignIn");
         Until(() => Shown<UIRewardPopup>(WindowID.WindowID_RewardPopup));
-        Until(() => CoreDataManager.instance.IsSigned);
+        Run(0.5f);
+        Assert.True(CoreDataManager.instance.IsSigned);
         Assert.False(Shown<UISignIn>(WindowID.WindowID_SignIn));
         if (first.AwardType == 1)
         {

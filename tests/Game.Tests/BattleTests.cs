@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using GameServer;
 using monster;
 using ProtoBuf;
 using UIFrameWork;
@@ -11,6 +8,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The battle: entering a match from the match room, moving, eating, killing and reviving, from
@@ -18,8 +16,6 @@ using Xunit;
 /// </summary>
 public class BattleTests : IDisposable
 {
-    static readonly Lazy<Server> server = new Lazy<Server>(() => Server.Start(0, 0, 0));
-
     static MainGameManager Game { get { return MainGameManager.GetInstance(); } }
 
     static CoreDataManager Data { get { return CoreDataManager.instance; } }
@@ -36,36 +32,6 @@ public class BattleTests : IDisposable
     public void Dispose()
     {
         Host.Reset();
-    }
-
-    /// <summary>Frames of 1/30 s until the condition holds (the server answers on its own threads).</summary>
-    static void Until(Func<bool> done, string what)
-    {
-        Stopwatch clock = Stopwatch.StartNew();
-        while (!done())
-        {
-            Assert.True(clock.Elapsed.TotalSeconds < 30, "timed out: " + what + " / " + string.Join(" | ", Host.Errors.Take(3)));
-            Host.Step(1 / 30f);
-            Thread.Yield();
-        }
-    }
-
-    static void Run(float seconds)
-    {
-        for (float t = 0; t < seconds; t += 1 / 30f)
-        {
-            Host.Step(1 / 30f);
-        }
-    }
-
-    static T Window<T>(WindowID id) where T : UIBaseWindow
-    {
-        return UICenterMasterManager.Instance.GetGameWindowScript<T>(id);
-    }
-
-    static GameObject Part(Component window, string name)
-    {
-        return GameUtility.FindDeepChild(window.gameObject, name).gameObject;
     }
 
     /// <summary>As the player: Play, a name for the new device, then the match room from the main menu.</summary>

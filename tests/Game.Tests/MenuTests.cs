@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using GameServer;
 using monster;
 using tframework;
 using UIFrameWork;
@@ -12,6 +9,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The menu windows' jobs as the player clicks them, from the start object against the server
@@ -19,8 +17,6 @@ using Xunit;
 /// </summary>
 public class MenuTests : IDisposable
 {
-    static readonly Lazy<Server> server = new Lazy<Server>(() => Server.Start(0, 0, 80));
-
     static CoreStaticData Data { get { return CoreStaticData.GetInstance(); } }
 
     public MenuTests()
@@ -38,41 +34,10 @@ public class MenuTests : IDisposable
 
     #region the player's part
 
-    /// <summary>Frames of 1/30 s until the condition holds (the server answers on its own threads).</summary>
-    static void Until(Func<bool> done)
-    {
-        Stopwatch clock = Stopwatch.StartNew();
-        while (!done())
-        {
-            Assert.True(clock.Elapsed.TotalSeconds < 30, "timed out " + string.Join("; ", Host.Errors));
-            Host.Step(1 / 30f);
-            Thread.Yield();
-        }
-    }
-
-    /// <summary>Frames of 1/30 s for that much game time.</summary>
-    static void Run(float seconds)
-    {
-        for (float t = 0; t < seconds; t += 1 / 30f)
-        {
-            Host.Step(1 / 30f);
-        }
-    }
-
-    static T Window<T>(WindowID id) where T : UIBaseWindow
-    {
-        return UICenterMasterManager.Instance.GetGameWindowScript<T>(id);
-    }
-
     static bool Shown<T>(WindowID id) where T : UIBaseWindow
     {
         T window = Window<T>(id);
         return window != null && window.gameObject.activeSelf;
-    }
-
-    static GameObject Part(Component window, string name)
-    {
-        return GameUtility.FindDeepChild(window.gameObject, name).gameObject;
     }
 
     static string Label(Component window, string name)

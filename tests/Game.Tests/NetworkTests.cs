@@ -14,7 +14,6 @@ using Xunit;
 /// <summary>
 /// The network layer: the frame reader against a raw socket peer, and the dispatch rules.
 /// </summary>
-[Collection("Game")]
 public class NetworkTests : IDisposable
 {
     public NetworkTests()

@@ -2,12 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using GameServer;
 using UIFrameWork;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// The start as the player drives it (login, create name, main menu, the retry hint, the
@@ -16,8 +16,6 @@ using Xunit;
 /// </summary>
 public class StartTests : IDisposable
 {
-    static readonly Lazy<Server> server = new Lazy<Server>(() => Server.Start(0, 0, 0));
-
     public StartTests()
     {
         Host.Reset();
@@ -67,11 +65,6 @@ public class StartTests : IDisposable
         new GameObject("AppInit").AddComponent<AppInit>();
         NetWorkManager.instance.m_defaultPort = port;
         Host.Step(0.05f);
-    }
-
-    static T Window<T>(WindowID id) where T : UIBaseWindow
-    {
-        return UICenterMasterManager.Instance.GetGameWindowScript<T>(id);
     }
 
     static bool Shown(WindowID id)

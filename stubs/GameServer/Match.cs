@@ -470,7 +470,7 @@ namespace GameServer
             else if (buff.attr == 2 && buff.value > 0 && on > 0)
             {
                 int level = Math.Max(1, t.Level - buff.value);
-                EVOLVE row = Data.Tables.evolveList.Find(e => e.EvolveLv == level);
+                EVOLVE row = Data.Tables.evolveList.Find(e => e.EvolveLv == level - 1);
                 long floor = level == 1 || row == null ? Data.Init.InitialWeight : row.FoodPoint;
                 t.Set("cur_point", Math.Min(t.Get("cur_point"), floor));
                 Sync(t, "cur_point");

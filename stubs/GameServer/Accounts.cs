@@ -37,40 +37,10 @@ namespace GameServer
             return Regex.Matches(text ?? "", "-?\\d+").Select(m => int.Parse(m.Value)).ToList();
         }
 
-        /// <summary>
-        /// Level for points, as the client's RoleEvolveManager reads the evolve table: the first row whose
-        /// FoodPoint is above the points, else the last row.
-        /// </summary>
-        public static int LevelOf(long points)
-        {
-            foreach (EVOLVE row in Tables.evolveList)
-            {
-                if (points < row.FoodPoint)
-                {
-                    return row.EvolveLv;
-                }
-            }
-            return Tables.evolveList.Count > 0 ? Tables.evolveList[Tables.evolveList.Count - 1].EvolveLv : 1;
-        }
-
         /// <summary>The monster's base speed (1000 when the table has none).</summary>
         public static long SpeedOf(int cardId)
         {
             return Tables.monsterDic.TryGetValue(cardId, out MONSTER monster) && monster.BaseSpeed > 0 ? monster.BaseSpeed : 1000;
-        }
-
-        /// <summary>Grade for season honour: the last grade row whose need_star is reached.</summary>
-        public static GRADE GradeOf(long stars)
-        {
-            GRADE grade = Tables.gradeList.FirstOrDefault();
-            foreach (GRADE row in Tables.gradeList)
-            {
-                if (stars >= row.need_star)
-                {
-                    grade = row;
-                }
-            }
-            return grade;
         }
 
         /// <summary>The sign-in row for a day count, picked as the sign-in window picks it (weeks of 7).</summary>

@@ -40,7 +40,7 @@ namespace GameServer
 
         public int Level
         {
-            get { return Data.LevelOf(Get("cur_point")); }
+            get { return RoleEvolveManager.GetInstance().GetLevelBySatiation((int)Get("cur_point")); }
         }
 
         public long Get(string name)
@@ -698,7 +698,7 @@ namespace GameServer
         private int Honor(Fighter f, int rank)
         {
             long stars = f.Get("seasonhonormax");
-            GRADE g = Data.GradeOf(stars);
+            GRADE g = RankDataManager.GetInstance().GetGradeDataBySatiation((int)stars);
             if (g == null)
             {
                 return 0;

@@ -20,41 +20,20 @@ namespace GameServer
         private const int PageSize = 100;
         private readonly Server server;
         private readonly TcpListener listener;
-        private volatile bool stopping;
 
         public int Port { get; private set; }
 
         public Http(Server server, int port)
         {
             this.server = server;
-            listener = new TcpListener(IPAddress.Loopback, port);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            listener.Start();
+            listener = Server.Listen(port);
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            new Thread(Accept) { IsBackground = true, Name = "GameServer http" }.Start();
+            server.AcceptOn(listener, tcp => ThreadPool.QueueUserWorkItem(_ => Serve(tcp)), "GameServer http");
         }
 
         public void Stop()
         {
-            stopping = true;
             listener.Stop();
-        }
-
-        private void Accept()
-        {
-            while (!stopping)
-            {
-                TcpClient tcp;
-                try
-                {
-                    tcp = listener.AcceptTcpClient();
-                }
-                catch (Exception)
-                {
-                    break;
-                }
-                ThreadPool.QueueUserWorkItem(_ => Serve(tcp));
-            }
         }
 
         private void Serve(TcpClient tcp)

@@ -281,7 +281,7 @@ namespace GameServer
             return maxExclusive <= min ? min : random.Next(min, maxExclusive);
         }
 
-        private static TcpListener Listen(int port)
+        internal static TcpListener Listen(int port)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
@@ -289,7 +289,21 @@ namespace GameServer
             return listener;
         }
 
+        /// <summary>Each client accepted on the listener becomes a Link, handed to onLink on the loop.</summary>
         private void AcceptOn(TcpListener listener, Action<Link> onLink)
+        {
+            AcceptOn(listener, tcp =>
+            {
+                Link link = new Link(tcp);
+                queue.Add(() => onLink(link));
+            }, null);
+        }
+
+        /// <summary>
+        /// A background thread with that name (null: none) gives each client accepted on the listener
+        /// to onClient, until the server stops or the listener is closed.
+        /// </summary>
+        internal void AcceptOn(TcpListener listener, Action<TcpClient> onClient, string name)
         {
             Thread accept = new Thread(() =>
             {
@@ -304,10 +318,9 @@ namespace GameServer
                     {
                         break;
                     }
-                    Link link = new Link(tcp);
-                    queue.Add(() => onLink(link));
+                    onClient(tcp);
                 }
-            }) { IsBackground = true };
+            }) { IsBackground = true, Name = name };
             accept.Start();
         }
 

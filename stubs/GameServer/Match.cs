@@ -184,13 +184,22 @@ namespace GameServer
             robot.Set("skinid", (long)monster.DefaultSkin);
             robot.Set("attr_speed", Data.SpeedOf(monster.MonsterID));
             robot.Set("attr_lv", 1L);
-            robot.Set("cur_point", (long)Data.Init.InitialWeight);
-            robot.Set("cur_point_max", (long)Data.Init.InitialWeight);
-            robot.Team = IsTeam ? TeamWithFewest() : 0;
-            robot.Set("attr_team_tag", (long)robot.Team);
-            (int x, int y) = RandomPos();
-            robot.MoveTo(x, y);
+            Place(robot);
             return robot;
+        }
+
+        /// <summary>
+        /// The starting weight, the team with the fewest members (before the fighter is in Fighters)
+        /// and a random place.
+        /// </summary>
+        private void Place(Fighter f)
+        {
+            f.Set("cur_point", (long)Data.Init.InitialWeight);
+            f.Set("cur_point_max", (long)Data.Init.InitialWeight);
+            f.Team = IsTeam ? TeamWithFewest() : 0;
+            f.Set("attr_team_tag", (long)f.Team);
+            (int x, int y) = RandomPos();
+            f.MoveTo(x, y);
         }
 
         private int TeamWithFewest()
@@ -209,12 +218,7 @@ namespace GameServer
             {
                 f.Set(counter, 0L);
             }
-            f.Set("cur_point", (long)Data.Init.InitialWeight);
-            f.Set("cur_point_max", (long)Data.Init.InitialWeight);
-            f.Team = IsTeam ? TeamWithFewest() : 0;
-            f.Set("attr_team_tag", (long)f.Team);
-            (int x, int y) = RandomPos();
-            f.MoveTo(x, y);
+            Place(f);
             Fighters.Add(f);
             a.Match = this;
             Server.Log(a.Name + " joins match " + Id + " at " + f.X + "," + f.Y + "; in it: "

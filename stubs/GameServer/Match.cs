@@ -150,6 +150,12 @@ namespace GameServer
             }
         }
 
+        /// <summary>The players still in this match (not one who has left for another).</summary>
+        private IEnumerable<Fighter> Players
+        {
+            get { return Fighters.Where(f => !f.IsRobot && f.Account.Match == this); }
+        }
+
         public Fighter Find(long id)
         {
             return Fighters.Find(f => f.Id == id);
@@ -265,9 +271,9 @@ namespace GameServer
         /// <summary>Sends to every player still in this match, except one.</summary>
         private void Broadcast(ServerProtoID id, IExtensible msg, Fighter except = null)
         {
-            foreach (Fighter f in Fighters)
+            foreach (Fighter f in Players)
             {
-                if (!f.IsRobot && f != except && f.Account.Match == this)
+                if (f != except)
                 {
                     f.Account.Send(id, msg);
                 }
@@ -279,12 +285,9 @@ namespace GameServer
         {
             oSFPID_ATTR_SYNC sync = new oSFPID_ATTR_SYNC();
             sync.obj = Obj.Some(f.Id, f.Attrs, names);
-            foreach (Fighter other in Fighters)
+            foreach (Fighter other in Players)
             {
-                if (!other.IsRobot && other.Account.Match == this)
-                {
-                    other.Account.Link?.Send((int)SFPID.SFPID_ATTR_SYNC, sync);
-                }
+                other.Account.Link?.Send((int)SFPID.SFPID_ATTR_SYNC, sync);
             }
         }
 
@@ -681,12 +684,12 @@ namespace GameServer
                 int rank = IsTeam ? teamRank[f.Team] : order.IndexOf(f) + 1;
                 int honor = f.IsRobot ? 0 : Honor(f, rank);
                 push.BattleRewards.Add(new oBATTLE_GIVE_REWARDS() { Account = f.Id, Rank = rank, Honor = honor });
-                if (!f.IsRobot && f.Account.Match == this)
+                if (Players.Contains(f))
                 {
                     Record(f, rank, honor);
                 }
             }
-            foreach (Fighter f in Fighters.Where(f => !f.IsRobot && f.Account.Match == this))
+            foreach (Fighter f in Players)
             {
                 f.Account.Send(ServerProtoID.SERVER_GAME_SETTLEMENT_PUSH, push);
                 f.Account.Match = null;

@@ -103,7 +103,8 @@ namespace GameServer
         {
             string attr = kind + "honormax";
             List<Account> order = server.Characters.OrderByDescending(a => a.Get(attr)).ThenBy(a => a.Id).ToList();
-            if (!order.Any(a => a.Id == accountId))
+            int rank = order.FindIndex(a => a.Id == accountId);
+            if (rank < 0)
             {
                 return Json(1, "no such account", null);
             }
@@ -111,7 +112,7 @@ namespace GameServer
             {
                 { "res", order.Count },
                 { "page", page },
-                { "your_" + kind + "_rank", order.FindIndex(a => a.Id == accountId) },
+                { "your_" + kind + "_rank", rank },
                 { "zrevrange", order.Skip(page * PageSize).Take(PageSize).Select(a => new Dictionary<string, object>() { { "name", a.Name }, { "val", (int)a.Get(attr) } }).ToList() },
             };
             return Json(0, "ok", value);

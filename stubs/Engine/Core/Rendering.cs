@@ -175,24 +175,9 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        private readonly byte[] m_bytes;
-
-        public TextAsset() : this("") { }
-
-        public TextAsset(string text)
-        {
-            this.text = text ?? "";
-            m_bytes = System.Text.Encoding.UTF8.GetBytes(this.text);
-        }
-
-        internal TextAsset(string text, byte[] bytes)
-        {
-            this.text = text;
-            m_bytes = bytes;
-        }
+        internal TextAsset(string text) { this.text = text; }
 
         public string text { get; }
-        public byte[] bytes => m_bytes;
         public override string ToString() => text;
     }
 

@@ -32,10 +32,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -64,7 +60,7 @@ namespace UnityEngine.StandIn
     /// <summary>Runs coroutines and Invoke timers for the frame loop.</summary>
     internal static class Scheduler
     {
-        internal enum Wait { Frame, Time, EndOfFrame, Coroutine, Custom, Async }
+        internal enum Wait { Frame, Time, Coroutine, Custom, Async }
 
         private sealed class InvokeCall
         {
@@ -129,9 +125,6 @@ namespace UnityEngine.StandIn
                     co.m_kind = Wait.Time;
                     co.m_until = Time.time + w.m_Seconds;
                     break;
-                case WaitForEndOfFrame _:
-                    co.m_kind = Wait.EndOfFrame;
-                    break;
                 case Coroutine c:
                     WaitOn(co, c);
                     break;
@@ -169,10 +162,8 @@ namespace UnityEngine.StandIn
                     Advance(w);
         }
 
-        private static bool Ready(Coroutine co, bool endOfFrame)
+        private static bool Ready(Coroutine co)
         {
-            if (endOfFrame)
-                return co.m_kind == Wait.EndOfFrame;
             switch (co.m_kind)
             {
                 case Wait.Frame: return Time.frameCount > co.m_frame;
@@ -184,7 +175,7 @@ namespace UnityEngine.StandIn
             }
         }
 
-        internal static void RunCoroutines(bool endOfFrame)
+        internal static void RunCoroutines()
         {
             foreach (Coroutine co in s_running.ToArray())
             {
@@ -192,7 +183,7 @@ namespace UnityEngine.StandIn
                     continue;
                 if (!Object.Alive(co.m_owner) || !co.m_owner.m_go.activeInHierarchy)
                     co.m_done = true;
-                else if (Ready(co, endOfFrame))
+                else if (Ready(co))
                     Advance(co);
             }
             s_running.RemoveAll(c => c.m_done);

@@ -96,7 +96,7 @@ namespace UnityEngine.StandIn
                 if (Time.s_fixedAccumulator > Time.fixedDeltaTime)
                     Time.s_fixedAccumulator = 0;
                 Phase(Msg.Update);
-                Scheduler.RunCoroutines(false);
+                Scheduler.RunCoroutines();
                 Scheduler.RunInvokes();
                 try
                 {
@@ -107,7 +107,6 @@ namespace UnityEngine.StandIn
                     Report(e);
                 }
                 Phase(Msg.LateUpdate);
-                Scheduler.RunCoroutines(true);
                 ProcessDestroyQueue();
                 Input.EndFrame();
                 s_comps.RemoveAll(c => c.m_destroyed);

@@ -42,16 +42,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; private set; }
-        public float progress { get; private set; }
-        public event Action<AsyncOperation> completed;
-
-        internal void Finish()
-        {
-            isDone = true;
-            progress = 1;
-            completed?.Invoke(this);
-        }
     }
 }
 
@@ -60,7 +50,7 @@ namespace UnityEngine.StandIn
     /// <summary>Runs coroutines and Invoke timers for the frame loop.</summary>
     internal static class Scheduler
     {
-        internal enum Wait { Frame, Time, Coroutine, Custom, Async }
+        internal enum Wait { Frame, Time, Coroutine, Custom }
 
         private sealed class InvokeCall
         {
@@ -132,10 +122,6 @@ namespace UnityEngine.StandIn
                     co.m_kind = Wait.Custom;
                     co.m_wait = custom;
                     break;
-                case AsyncOperation op:
-                    co.m_kind = Wait.Async;
-                    co.m_wait = op;
-                    break;
                 case IEnumerator nested:
                     WaitOn(co, Start(co.m_owner, nested));
                     break;
@@ -170,7 +156,6 @@ namespace UnityEngine.StandIn
                 case Wait.Time: return Time.frameCount > co.m_frame && Time.time >= co.m_until - 1e-5f;
                 case Wait.Coroutine: return ((Coroutine)co.m_wait).m_done;
                 case Wait.Custom: return Time.frameCount > co.m_frame && !((CustomYieldInstruction)co.m_wait).keepWaiting;
-                case Wait.Async: return ((AsyncOperation)co.m_wait).isDone;
                 default: return false;
             }
         }

@@ -20,8 +20,6 @@ namespace UnityEngine.StandIn
         private static string s_dataPath;
         private static string s_deviceId = "device-0";
         internal static string s_pendingScene;
-        internal static LoadSceneMode s_pendingMode;
-        internal static AsyncOperation s_pendingOp;
 
         /// <summary>Raised once per frame after Update and coroutines, before LateUpdate (DOTween).</summary>
         public static event Action Tick;
@@ -130,7 +128,6 @@ namespace UnityEngine.StandIn
             s_destroyQueue.Clear();
             Scheduler.Clear();
             s_pendingScene = null;
-            s_pendingOp = null;
             SceneManager.ResetState();
             Time.Reset();
             Input.Reset();
@@ -495,17 +492,11 @@ namespace UnityEngine.StandIn
         private static void LoadPendingScene()
         {
             string name = s_pendingScene;
-            LoadSceneMode mode = s_pendingMode;
-            AsyncOperation op = s_pendingOp;
             s_pendingScene = null;
-            s_pendingOp = null;
-            if (mode == LoadSceneMode.Single)
-                foreach (Transform t in RootTransforms.ToArray())
-                    if (!t.m_go.m_dontDestroy)
-                        DestroyNow(t.m_go, true);
-            SceneManager.Loaded(name, mode);
-            if (op != null)
-                op.Finish();
+            foreach (Transform t in RootTransforms.ToArray())
+                if (!t.m_go.m_dontDestroy)
+                    DestroyNow(t.m_go, true);
+            SceneManager.Loaded(name);
         }
     }
 }

@@ -30,25 +30,19 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => s_active;
 
         /// <summary>Takes effect at the start of the next frame: the roots not kept by DontDestroyOnLoad go, then sceneLoaded.</summary>
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+        public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
 
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             Host.s_pendingScene = sceneName;
-            Host.s_pendingMode = mode;
-            return Host.s_pendingOp = new AsyncOperation();
+            return new AsyncOperation();
         }
 
-        internal static void Loaded(string sceneName, LoadSceneMode mode)
+        internal static void Loaded(string sceneName)
         {
             Scene scene = new Scene { m_name = sceneName };
-            if (mode == LoadSceneMode.Single)
-                s_active = scene;
-            sceneLoaded?.Invoke(scene, mode);
+            s_active = scene;
+            sceneLoaded?.Invoke(scene, LoadSceneMode.Single);
         }
 
         internal static void ResetState()

@@ -13,7 +13,7 @@ namespace UnityEngine.StandIn
         private static readonly MethodInfo s_memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         private static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, (Vector3 pos, Quaternion rot)? at)
+        internal static Object Clone(Object original, Transform parent)
         {
             if (!Object.Alive(original))
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -39,12 +39,7 @@ namespace UnityEngine.StandIn
                 t.m_parent = parent;
                 parent.m_children.Add(t);
             }
-            if (at.HasValue)
-            {
-                t.position = at.Value.pos;
-                t.rotation = at.Value.rot;
-            }
-            else if (parent == null || worldSpace)
+            if (parent == null)
             {
                 t.position = src.m_transform.position;
                 t.rotation = src.m_transform.rotation;

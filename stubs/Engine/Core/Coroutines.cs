@@ -56,7 +56,7 @@ namespace UnityEngine.StandIn
         {
             public MonoBehaviour Owner;
             public string Method;
-            public float Due, Repeat;
+            public float Due;
             public int Frame;
             public bool Cancelled;
         }
@@ -174,12 +174,6 @@ namespace UnityEngine.StandIn
             s_running.RemoveAll(c => c.m_done);
         }
 
-        internal static void Stop(Coroutine co)
-        {
-            if (co != null)
-                co.m_done = true;
-        }
-
         internal static void Stop(MonoBehaviour owner, IEnumerator routine)
         {
             foreach (Coroutine co in s_running)
@@ -194,15 +188,15 @@ namespace UnityEngine.StandIn
                     co.m_done = true;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            s_invokes.Add(new InvokeCall { Owner = owner, Method = method, Due = Time.time + time, Repeat = repeat, Frame = Time.frameCount });
+            s_invokes.Add(new InvokeCall { Owner = owner, Method = method, Due = Time.time + time, Frame = Time.frameCount });
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        internal static void CancelInvoke(MonoBehaviour owner)
         {
             foreach (InvokeCall c in s_invokes)
-                if (ReferenceEquals(c.Owner, owner) && (method == null || c.Method == method))
+                if (ReferenceEquals(c.Owner, owner))
                     c.Cancelled = true;
         }
 
@@ -219,10 +213,7 @@ namespace UnityEngine.StandIn
                 }
                 if (Time.frameCount <= c.Frame || Time.time < c.Due - 1e-5f)
                     continue;
-                if (c.Repeat >= 0)
-                    c.Due += Math.Max(c.Repeat, 1e-4f);
-                else
-                    c.Cancelled = true;
+                c.Cancelled = true;
                 MethodInfo m = Host.FindMethod(c.Owner.GetType(), c.Method, null);
                 if (m == null)
                     Debug.LogError("Trying to Invoke method: " + c.Owner.GetType().Name + "." + c.Method + " couldn't be called.");

@@ -474,7 +474,7 @@ namespace UnityEngine.StandIn
             if (c is MonoBehaviour mb)
             {
                 Scheduler.StopAll(mb);
-                Scheduler.CancelInvoke(mb, null);
+                Scheduler.CancelInvoke(mb);
             }
         }
 

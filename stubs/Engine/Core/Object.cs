@@ -346,10 +346,9 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) { Scheduler.Stop(this, routine); }
-        public void StopCoroutine(Coroutine routine) { Scheduler.Stop(routine); }
         public void StopAllCoroutines() { Scheduler.StopAll(this); }
 
-        public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time, -1); }
+        public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time); }
     }
 
     public class ScriptableObject : Object

@@ -86,7 +86,6 @@ namespace UnityEngine.StandIn
                 {
                     Time.s_fixedAccumulator -= Time.fixedDeltaTime;
                     Time.s_inFixed = true;
-                    Time.fixedTime += Time.fixedDeltaTime;
                     Phase(Msg.FixedUpdate);
                     Physics2D.Simulate();
                     Time.s_inFixed = false;
@@ -288,16 +287,6 @@ namespace UnityEngine.StandIn
             catch (Exception e)
             {
                 Report(e);
-            }
-        }
-
-        internal static void SendMessage(GameObject go, string name, object value)
-        {
-            foreach (Component c in go.m_components.ToArray())
-            {
-                MethodInfo m = FindMethod(c.GetType(), name, value?.GetType() ?? typeof(object));
-                if (m != null && !c.m_destroyed)
-                    Invoke(c, m, value);
             }
         }
 

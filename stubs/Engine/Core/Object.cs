@@ -83,15 +83,7 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components)
-                AddComponent(t);
-        }
 
         internal GameObject(string name, bool asset)
         {
@@ -108,7 +100,6 @@ namespace UnityEngine
         public Transform transform => m_transform;
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy => m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.m_go.activeInHierarchy);
-        public bool isStatic { get; set; }
         internal bool IsLive => !m_asset && !m_destroyed;
 
         public void SetActive(bool value)
@@ -163,25 +154,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components)
-                if (!c.m_destroyed && c.GetType().Name == type)
-                    return c;
-            return null;
-        }
-
-        public T[] GetComponents<T>() => new List<T>(Collect<T>(false, false, false)).ToArray();
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in m_components)
-                if (!c.m_destroyed && type.IsInstanceOfType(c))
-                    list.Add(c);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -189,14 +161,6 @@ namespace UnityEngine
             foreach (T c in Collect<T>(true, includeInactive, false))
                 return c;
             return default;
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            foreach (Component c in Collect<Component>(true, includeInactive, false))
-                if (type.IsInstanceOfType(c))
-                    return c;
-            return null;
         }
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
@@ -277,8 +241,6 @@ namespace UnityEngine
                 foreach (GameObject d in Descend(ch.m_go))
                     yield return d;
         }
-
-        public void SendMessage(string methodName, object value = null) { Host.SendMessage(this, methodName, value); }
     }
 
     public class Component : Object
@@ -299,16 +261,10 @@ namespace UnityEngine
 
         public T GetComponent<T>() => m_go.GetComponent<T>();
         public Component GetComponent(Type type) => m_go.GetComponent(type);
-        public Component GetComponent(string type) => m_go.GetComponent(type);
-        public T[] GetComponents<T>() => m_go.GetComponents<T>();
-        public Component[] GetComponents(Type type) => m_go.GetComponents(type);
         public T GetComponentInChildren<T>() => m_go.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => m_go.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) => m_go.GetComponentInChildren(type, includeInactive);
         public T[] GetComponentsInChildren<T>() => m_go.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => m_go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_go.GetComponentInParent<T>();
-        public void SendMessage(string methodName, object value = null) { m_go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

@@ -5,14 +5,6 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
-    public struct LayerMask
-    {
-        public int value { get; set; }
-
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-    }
-
     public struct Ray
     {
         public Vector3 origin { get; set; }
@@ -61,9 +53,7 @@ namespace UnityEngine
 
     public sealed class Rigidbody2D : Component
     {
-        public Vector2 velocity;
         public float gravityScale = 1;
-        public bool simulated = true;
 
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public float rotation { get => transform.eulerAngles.z; set => transform.eulerAngles = new Vector3(0, 0, value); }
@@ -74,7 +64,7 @@ namespace UnityEngine
         public void MoveRotation(float angle) { rotation = angle; }
     }
 
-    /// <summary>After each fixed step: velocities move bodies, then circle overlaps give trigger Enter/Stay/Exit.</summary>
+    /// <summary>After each fixed step: circle overlaps give trigger Enter/Stay/Exit.</summary>
     public static class Physics2D
     {
         private static readonly Dictionary<(int, int), (CircleCollider2D a, CircleCollider2D b)> s_touching =
@@ -93,9 +83,7 @@ namespace UnityEngine
             List<CircleCollider2D> cols = new List<CircleCollider2D>();
             foreach (Object o in Host.FindObjects(typeof(Component)))
             {
-                if (o is Rigidbody2D rb && rb.simulated && rb.velocity != Vector2.zero)
-                    rb.position += rb.velocity * Time.fixedDeltaTime;
-                else if (o is CircleCollider2D c && c.enabled)
+                if (o is CircleCollider2D c && c.enabled)
                     cols.Add(c);
             }
             foreach (KeyValuePair<(int, int), (CircleCollider2D a, CircleCollider2D b)> p in new List<KeyValuePair<(int, int), (CircleCollider2D, CircleCollider2D)>>(s_touching))

@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float deltaTime => s_inFixed ? fixedDeltaTime : s_deltaTime;
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
         public static float time { get; private set; }
-        public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
@@ -33,7 +32,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_deltaTime = s_unscaledDeltaTime = s_fixedAccumulator = 0;
-            time = fixedTime = 0;
+            time = 0;
             timeScale = 1;
             fixedDeltaTime = 0.02f;
             frameCount = 0;

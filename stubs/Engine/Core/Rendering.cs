@@ -11,7 +11,6 @@ namespace UnityEngine
         public float fieldOfView = 60;
         public bool orthographic;
         public float orthographicSize = 5;
-        public float depth;
 
         public Camera() { s_all.Add(this); }
 
@@ -149,28 +148,9 @@ namespace UnityEngine
         public virtual int height { get; set; } = 2;
     }
 
-    public class Texture2D : Texture
-    {
-        internal Texture2D() { }
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-
-    }
-
     public class Sprite : Object
     {
         internal Sprite() { }
-
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; } = new Rect(0, 0, 2, 2);
-        public Vector2 pivot { get; private set; } = new Vector2(1, 1);
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" };
     }
 
     public class TextAsset : Object
@@ -185,12 +165,7 @@ namespace UnityEngine
 
     public struct CharacterInfo
     {
-        public int index;
-        public int size;
-        public FontStyle style;
         public int advance { get; set; }
-        public int glyphWidth { get; set; }
-        public int glyphHeight { get; set; }
     }
 
     public class Font : Object
@@ -204,7 +179,7 @@ namespace UnityEngine
         {
             int em = size > 0 ? size : fontSize;
             int advance = ch >= 0x2E80 ? em : (em + 1) / 2;
-            info = new CharacterInfo { index = ch, size = em, style = style, advance = advance, glyphWidth = advance, glyphHeight = em };
+            info = new CharacterInfo { advance = advance };
             return true;
         }
     }
@@ -245,16 +220,9 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private string m_state = "";
-        private float m_stateTime;
-
         public float speed { get; set; } = 1;
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            m_state = stateName;
-            m_stateTime = Time.time;
-        }
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { }
     }
 
     public class AudioClip : Object

@@ -12,8 +12,6 @@ namespace UnityEngine.SceneManagement
         internal string m_name;
 
         public string name => m_name ?? "";
-        public string path => "Assets/Scenes/" + name + ".unity";
-        public bool IsValid() => m_name != null;
 
         public static bool operator ==(Scene a, Scene b) => a.m_name == b.m_name;
         public static bool operator !=(Scene a, Scene b) => a.m_name != b.m_name;

@@ -9,7 +9,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    /// <summary>Ease curves; stored but every tween here runs linearly.</summary>
+    /// <summary>Ease curves; every tween here runs linearly.</summary>
     public enum Ease { Unset, Linear, Flash }
 
     public enum RotateMode { Fast, FastBeyond360 }
@@ -23,7 +23,6 @@ namespace DG.Tweening
         internal float duration, elapsed;
         internal int loops = 1;
         internal bool started;
-        internal Ease ease;
         internal TweenCallback onStart, onComplete;
     }
 
@@ -95,7 +94,7 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
 
         /// <summary>-1 loops forever (and never completes); 0 counts as 1.</summary>
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops == 0 ? 1 : loops < 0 ? -1 : loops; return t; }

@@ -1,4 +1,4 @@
-// Stand-in for the Spine runtime (Spine, Spine.Unity): plain skeletons keeping the current animation per track and the skin; nothing drawn.
+// Stand-in for the Spine runtime (Spine, Spine.Unity): plain skeletons keeping the current animation per track; nothing drawn.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -41,18 +41,10 @@ namespace Spine
         internal void OnComplete() { if (Complete != null) Complete(this); }
     }
 
-    public class Skin
-    {
-        public Skin(string name) { Name = name; }
-
-        public string Name { get; private set; }
-    }
-
     public class Skeleton
     {
-        public Skin Skin { get; private set; }
-
-        public void SetSkin(string skinName) { Skin = new Skin(skinName); }
+        /// <summary>Nothing is drawn, so the skin is not kept.</summary>
+        public void SetSkin(string skinName) { }
     }
 
     /// <summary>Current entry per track, advanced by Host.Tick while its owner is active and enabled.</summary>
@@ -76,9 +68,6 @@ namespace Spine
             m_Owner = owner;
             s_Live.Add(this);
         }
-
-        /// <summary>Raised when any track's non-looping animation completes.</summary>
-        public event TrackEntryDelegate Complete;
 
         public TrackEntry GetCurrent(int trackIndex)
         {
@@ -109,8 +98,6 @@ namespace Spine
             return empty;
         }
 
-        internal void Clear() { m_Tracks.Clear(); }
-
         private static void UpdateAll()
         {
             float dt = Time.deltaTime;
@@ -132,8 +119,6 @@ namespace Spine
                 {
                     e.completed = true;
                     e.OnComplete();
-                    if (Complete != null)
-                        Complete(e);
                 }
                 if (e.next != null && e.TrackTime >= e.next.delay && GetCurrent(e.TrackIndex) == e)
                     m_Tracks.Remove(e.TrackIndex);
@@ -163,13 +148,12 @@ namespace Spine.Unity
         /// <summary>True once this component built its own skeleton.</summary>
         protected virtual bool IsValid { get { return skeleton != null; } }
 
-        /// <summary>Builds the skeleton with initialSkinName; overwrite rebuilds an existing one.</summary>
+        /// <summary>Builds the skeleton; overwrite rebuilds an existing one.</summary>
         public virtual void Initialize(bool overwrite)
         {
             if (IsValid && !overwrite)
                 return;
             skeleton = new Skeleton();
-            skeleton.SetSkin(string.IsNullOrEmpty(initialSkinName) ? "default" : initialSkinName);
         }
     }
 
@@ -215,13 +199,12 @@ namespace Spine.Unity
 
         public virtual void Awake() { Initialize(false); }
 
-        /// <summary>Builds the skeleton with initialSkinName and a fresh state playing startingAnimation; overwrite rebuilds.</summary>
+        /// <summary>Builds the skeleton and a fresh state playing startingAnimation; overwrite rebuilds.</summary>
         public void Initialize(bool overwrite)
         {
             if (m_Skeleton != null && m_State != null && m_State.Owner == this && !overwrite)
                 return;
             m_Skeleton = new Skeleton();
-            m_Skeleton.SetSkin(string.IsNullOrEmpty(initialSkinName) ? "default" : initialSkinName);
             m_State = new Spine.AnimationState(this);
             if (!string.IsNullOrEmpty(startingAnimation))
                 m_State.SetAnimation(0, startingAnimation, startingLoop);

@@ -318,13 +318,7 @@ namespace UnityEngine.StandIn
             Register(c);
             if (!c.m_go.activeInHierarchy)
                 return;
-            c.m_awoken = true;
-            Call(c, Msg.Awake);
-            if (c is Behaviour b && b.m_enabled && !c.m_destroyed && c.m_go.activeInHierarchy && !c.m_enabledSignalled)
-            {
-                c.m_enabledSignalled = true;
-                Call(c, Msg.OnEnable);
-            }
+            AwakeAndEnable(c);
         }
 
         /// <summary>go has become active in the hierarchy: Awake (first time) and OnEnable, parents first.</summary>
@@ -338,16 +332,7 @@ namespace UnityEngine.StandIn
                     continue;
                 if (!go.activeInHierarchy)
                     return;
-                if (!c.m_awoken)
-                {
-                    c.m_awoken = true;
-                    Call(c, Msg.Awake);
-                }
-                if (c is Behaviour b && b.m_enabled && !c.m_enabledSignalled && !c.m_destroyed && go.activeInHierarchy)
-                {
-                    c.m_enabledSignalled = true;
-                    Call(c, Msg.OnEnable);
-                }
+                AwakeAndEnable(c);
             }
             foreach (Transform ch in go.m_transform.m_children.ToArray())
                 if (ch.m_go.m_activeSelf && ReferenceEquals(ch.m_parent, go.m_transform))
@@ -361,15 +346,36 @@ namespace UnityEngine.StandIn
             {
                 if (c is MonoBehaviour mb)
                     Scheduler.StopAll(mb);
-                if (c.m_enabledSignalled && !c.m_destroyed)
-                {
-                    c.m_enabledSignalled = false;
-                    Call(c, Msg.OnDisable);
-                }
+                SendDisable(c);
             }
             foreach (Transform ch in go.m_transform.m_children.ToArray())
                 if (ch.m_go.m_activeSelf)
                     Deactivate(ch.m_go);
+        }
+
+        /// <summary>Awake if not yet awoken, then OnEnable if enabled, not yet signalled, not destroyed and active.</summary>
+        private static void AwakeAndEnable(Component c)
+        {
+            if (!c.m_awoken)
+            {
+                c.m_awoken = true;
+                Call(c, Msg.Awake);
+            }
+            if (c is Behaviour b && b.m_enabled && !c.m_enabledSignalled && !c.m_destroyed && c.m_go.activeInHierarchy)
+            {
+                c.m_enabledSignalled = true;
+                Call(c, Msg.OnEnable);
+            }
+        }
+
+        /// <summary>OnDisable if OnEnable was signalled and the component is not destroyed.</summary>
+        private static void SendDisable(Component c)
+        {
+            if (c.m_enabledSignalled && !c.m_destroyed)
+            {
+                c.m_enabledSignalled = false;
+                Call(c, Msg.OnDisable);
+            }
         }
 
         internal static void EnabledChanged(Behaviour b)
@@ -386,11 +392,8 @@ namespace UnityEngine.StandIn
                 b.m_enabledSignalled = true;
                 Call(b, Msg.OnEnable);
             }
-            else if (!b.m_enabled && b.m_enabledSignalled)
-            {
-                b.m_enabledSignalled = false;
-                Call(b, Msg.OnDisable);
-            }
+            else if (!b.m_enabled)
+                SendDisable(b);
         }
 
         // ---- destruction ----
@@ -433,11 +436,7 @@ namespace UnityEngine.StandIn
             {
                 if (messages && c.m_go.IsLive)
                 {
-                    if (c.m_enabledSignalled)
-                    {
-                        c.m_enabledSignalled = false;
-                        Call(c, Msg.OnDisable);
-                    }
+                    SendDisable(c);
                     if (c.m_awoken)
                         Call(c, Msg.OnDestroy);
                 }

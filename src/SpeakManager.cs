@@ -68,6 +68,7 @@ public class SpeakManager : Singleton<SpeakManager>
 
         while (true)
         {
+            yield return null;
             if (recordTime > 5 || stopRecord)
             {
                 AudioListener.volume = 1;
@@ -75,7 +76,6 @@ public class SpeakManager : Singleton<SpeakManager>
                 RecordStop();
                 yield break;
             }
-            yield return null;
 
             ShowRecordUI(recordTime);
             recordTime += Time.deltaTime;

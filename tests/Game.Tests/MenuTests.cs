@@ -508,9 +508,13 @@ public class MenuTests : IDisposable
         UIMainGame main = Window<UIMainGame>(WindowID.WindowID_MainGame);
         GameObject talk = main.img_speakBtn.gameObject;
         Assert.True(Host.Down(talk));
-        Run(1f);
+        // whole-second frames: the recording's second has changed when the coroutine next runs
+        Host.Step(1f);
+        Host.Step(1f);
         Assert.True(main.tran_speakTips_self.gameObject.activeSelf);
         Host.Up(talk);
+        Assert.False(main.tran_speakTips_self.gameObject.activeSelf);
+        Run(0.2f);
         Assert.False(main.tran_speakTips_self.gameObject.activeSelf);
         Until(() => main.tran_speakTips.gameObject.activeSelf);
         Assert.Equal("<color=#12D22EFF>" + name + "</color>" + Text(1623), main.txt_voiceTips.text);

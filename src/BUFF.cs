@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 
 public class BUFF : XMLDataBase
@@ -9,7 +10,7 @@ public class BUFF : XMLDataBase
         type = int.Parse(_attributes[2].Value);
         value = int.Parse(_attributes[3].Value);
         profitable = int.Parse(_attributes[4].Value);
-        duration = float.Parse(_attributes[5].Value);
+        duration = float.Parse(_attributes[5].Value, CultureInfo.InvariantCulture);
         // Stored as an integer; any value other than 0 becomes true.
         clean = System.Convert.ToBoolean(int.Parse(_attributes[6].Value));
         start_effect = int.Parse(_attributes[7].Value);

@@ -14,9 +14,13 @@ public class GameUtility
     {
         float delay;
 
-        // The result is read on this same call with no waiting.
+        // The ping runs on its own: this call waits for it, up to a second.
         Ping ping = new Ping(ip);
-        // Returns -1 whenever the ping has not finished at this check.
+        for (int waited = 0; !ping.isDone && waited < 1000; waited += 10)
+        {
+            System.Threading.Thread.Sleep(10);
+        }
+        // Returns -1 when the ping has not finished in that time.
         if (ping != null && ping.isDone)
         {
             delay = ping.time;
@@ -26,6 +30,7 @@ public class GameUtility
             return Mathf.RoundToInt(delay);
         }
 
+        ping.DestroyPing();
         return -1;
     }
 
@@ -119,10 +124,10 @@ public class GameUtility
             // Repeated ids are summed. For example, "1:2.5,1:0.5" gives {1: 3}.
             if (dic.ContainsKey(Convert.ToInt32(s[0])))
             {
-                dic[Convert.ToInt32(s[0])] += (float)Convert.ToDouble(s[1]);
+                dic[Convert.ToInt32(s[0])] += (float)Convert.ToDouble(s[1], System.Globalization.CultureInfo.InvariantCulture);
                 continue;
             }
-            dic.Add(Convert.ToInt32(s[0]), (float)Convert.ToDouble(s[1]));
+            dic.Add(Convert.ToInt32(s[0]), (float)Convert.ToDouble(s[1], System.Globalization.CultureInfo.InvariantCulture));
         }
         return dic;
     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 /// <summary>
 /// Item row with 22 positional attributes. Inserting a column in the XML shifts every later field.
@@ -25,9 +26,8 @@ public class ITEM : XMLDataBase
 		HitSound =  int.Parse(_attributes[16].Value);
 		BulletSpecial =  int.Parse(_attributes[17].Value);
 		HitDelay =  int.Parse(_attributes[18].Value);
-		// The only fractional field here. float.Parse follows the current culture, so a
-		// comma-decimal locale can reject or misread "0.5".
-		ShakeTime =  float.Parse(_attributes[19].Value);
+		// The only fractional field here, read with a decimal point whatever the culture.
+		ShakeTime =  float.Parse(_attributes[19].Value, CultureInfo.InvariantCulture);
 		ShakeIntension =  int.Parse(_attributes[20].Value);
 		Probability =  int.Parse(_attributes[21].Value);
 	}

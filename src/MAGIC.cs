@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 /// <summary>
 /// Magic effect row, read by attribute position.
@@ -14,8 +15,8 @@ public class MAGIC : XMLDataBase
 		// becomes true; a literal "true" fails in int.Parse.
 		Right =  Convert.ToBoolean(int.Parse(_attributes[3].Value));
 		BuffID =  int.Parse(_attributes[4].Value);
-		// float.Parse is culture-sensitive, as in the other tables.
-		BuffParam =  float.Parse(_attributes[5].Value);
+		// Read with a decimal point whatever the culture, as in the other tables.
+		BuffParam =  float.Parse(_attributes[5].Value, CultureInfo.InvariantCulture);
 		DurationTime =  int.Parse(_attributes[6].Value);
 		DurationSpecial =  int.Parse(_attributes[7].Value);
 	}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 /// <summary>
 /// Reward row keyed by rank.
@@ -11,9 +12,9 @@ public class REWARD : XMLDataBase
 		KillStreaks =  int.Parse(_attributes[2].Value);
 		KillAdd =  int.Parse(_attributes[3].Value);
 		DeadSub =  int.Parse(_attributes[4].Value);
-		// FoodAdd and ItemAdd are culture-sensitive floats; the other fields are integers.
-		FoodAdd =  float.Parse(_attributes[5].Value);
-		ItemAdd =  float.Parse(_attributes[6].Value);
+		// FoodAdd and ItemAdd are floats with a decimal point; the other fields are integers.
+		FoodAdd =  float.Parse(_attributes[5].Value, CultureInfo.InvariantCulture);
+		ItemAdd =  float.Parse(_attributes[6].Value, CultureInfo.InvariantCulture);
 	}
 
 	public int RankID {get;set;}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml;
 /// <summary>
 /// Speciality row, read by position.
@@ -10,9 +11,9 @@ public class SPECIALITY : XMLDataBase
 		SpecialityName =  int.Parse(_attributes[1].Value);
 		SpecialityDesc =  int.Parse(_attributes[2].Value);
 		MagicID =  int.Parse(_attributes[3].Value);
-		// Only this field is a culture-sensitive float; the other base and growth values are
-		// integers.
-		MagicBaseParam =  float.Parse(_attributes[4].Value);
+		// Only this field is a float, read with a decimal point; the other base and growth
+		// values are integers.
+		MagicBaseParam =  float.Parse(_attributes[4].Value, CultureInfo.InvariantCulture);
 		MagicBaseUp =  int.Parse(_attributes[5].Value);
 		DurationBaseTime =  int.Parse(_attributes[6].Value);
 		DurationBaseUp =  int.Parse(_attributes[7].Value);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Xunit;
 
 /// <summary>
@@ -112,5 +113,24 @@ public class DataTests
         Assert.Equal(3, GameUtility.StringToStringDictionary("a:1,b:4,a:2")["a"]);
         Assert.Throws<System.IndexOutOfRangeException>(() => GameUtility.StringToStringDictionary("a"));
         Assert.Throws<System.FormatException>(() => GameUtility.StringToIntFloatDictionary("1:2,"));
+    }
+
+    [Fact]
+    public void TheTablesDecimalPointsReadAlikeUnderADecimalCommaCulture()
+    {
+        CultureInfo before = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            XMLSerialization xml = Singleton<XMLSerialization>.GetInstance();
+            Assert.Equal(0.5f, xml.GetXmlInfoList<EVOLVE>("evolve")[0].SizeRatio);
+            Assert.Equal(0.2f, xml.GetXmlInfoDic<ITEM>("item")[501].ShakeTime);
+            Assert.Equal(0.2f, xml.GetXmlInfoDic<SPECIALITY>("speciality")[1].MagicBaseParam);
+            Assert.Equal(3f, GameUtility.StringToIntFloatDictionary("1:2.5,1:0.5")[1]);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = before;
+        }
     }
 }

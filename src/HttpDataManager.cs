@@ -54,6 +54,11 @@ public class HttpDataManager : MonoBehaviour
 
     string m_historyUrlHead = "http://{0}/monster/ladder/gethistoryladder?account={1}&name={2}&page=";
 
+    // The templates filled in by SetUrlByIp; the templates themselves stay for the next call.
+    string m_seasonUrl;
+
+    string m_historyUrl;
+
     SeasonRankData m_seasonRankData;
 
     HistoryRankData m_historyRankData;
@@ -86,13 +91,12 @@ public class HttpDataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// string.Format writes the result back into the same field, so later calls have no
-    /// placeholders left to fill.
+    /// Fills the templates on each call, with the name escaped for the query string.
     /// </summary>
     public void SetUrlByIp(string ip)
     {
-        m_seasonUrlHead = string.Format(m_seasonUrlHead, ip, CoreDataManager.instance.CurrentPlayer.ID, Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(CoreDataManager.instance.CurrentPlayer.name)));
-        m_historyUrlHead = string.Format(m_historyUrlHead, ip, CoreDataManager.instance.CurrentPlayer.ID, Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(CoreDataManager.instance.CurrentPlayer.name)));
+        m_seasonUrl = string.Format(m_seasonUrlHead, ip, CoreDataManager.instance.CurrentPlayer.ID, Uri.EscapeDataString(CoreDataManager.instance.CurrentPlayer.name));
+        m_historyUrl = string.Format(m_historyUrlHead, ip, CoreDataManager.instance.CurrentPlayer.ID, Uri.EscapeDataString(CoreDataManager.instance.CurrentPlayer.name));
     }
 
     /// <summary>
@@ -122,7 +126,7 @@ public class HttpDataManager : MonoBehaviour
                 // Reset before each request. It stays null when the request fails, the body is
                 // empty, or code is non-zero, and that ends the loop.
                 m_seasonRankData = null;
-                _url = m_seasonUrlHead + i;
+                _url = m_seasonUrl + i;
                 yield return StartCoroutine(ConnectOenPageRankInfo(_url, ehttpDataType.seasonRank));
 
                 if (m_seasonRankData != null)
@@ -157,7 +161,7 @@ public class HttpDataManager : MonoBehaviour
             if (i < m_needPage)
             {
                 m_historyRankData = null;
-                _url = m_historyUrlHead + i;
+                _url = m_historyUrl + i;
                 yield return StartCoroutine(ConnectOenPageRankInfo(_url, ehttpDataType.historyRank));
 
                 if (m_historyRankData != null)
@@ -205,6 +209,7 @@ public class HttpDataManager : MonoBehaviour
         {
             IxrilorCustom.Debug.Info("_www.text is null or empty");
         }
+        _www.Dispose();
     }
 
     void GetHttpData(string content, ehttpDataType type)

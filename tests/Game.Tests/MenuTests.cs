@@ -372,7 +372,8 @@ public class MenuTests : IDisposable
     [Fact]
     public void TheRankListsPlayersHighestFirstWithTheOwnRank()
     {
-        string name = LogIn(NewDevice());
+        // A brace in the name is a plain character, asked for again as the settlement's Back does below.
+        string name = LogIn("{" + NewDevice());
         Until(() => HttpDataManager.Instance.seasonRankInfo.Count > 0 && HttpDataManager.Instance.historyRankInfo.Count > 0);
         UIRank window = Open<UIRank>("N_Btn_Rank", WindowID.WindowID_Rank);
         List<RankItem> season = HttpDataManager.Instance.seasonRankInfo[0].value.zrevrange;
@@ -384,6 +385,9 @@ public class MenuTests : IDisposable
         Assert.Equal(Text(Data.gradeList[0].dan_name), rows[mine].txt_score.text);
         Click(window, "btn_historyRank");
         Assert.Equal(HttpDataManager.Instance.historyRankInfo[0].value.zrevrange.Count, window.GetComponentsInChildren<UIRankItem>().Length);
+        HttpDataManager.Instance.GetRankInfo();
+        Until(() => HttpDataManager.Instance.seasonRankInfo.Count > 0);
+        Assert.Contains(HttpDataManager.Instance.seasonRankInfo[0].value.zrevrange, r => r.name == name);
     }
 
     [Fact]

@@ -1813,6 +1813,7 @@ public class CoreDataManager : MessageHandlerController
         // returns false.
         m_CurrentPlayer = null;
         m_PlayerDic.Clear();
+        m_netPlayerList.Clear();
         m_NetObjectDic.Clear();
     }
 

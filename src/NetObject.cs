@@ -114,11 +114,15 @@ public partial class NetObject
             SetAttr((int)key, GetValueString(attr.value));
         }
 
-        // The callback receives the incoming attribute, not the stored one. Named callbacks fire
-        // only here, never from the typed SetAttr* helpers below.
+        // The callback receives the incoming attribute, not the stored one. Named and any-change
+        // callbacks fire only here, never from the typed SetAttr* helpers below.
         if (m_onAttrsChange.ContainsKey(attr.name))
         {
             m_onAttrsChange[attr.name](ID, attr);
+        }
+        if (m_AnyHandle != null)
+        {
+            m_AnyHandle(ID, attr);
         }
     }
 

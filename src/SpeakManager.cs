@@ -50,6 +50,7 @@ public class SpeakManager : Singleton<SpeakManager>
             }
             else
             {
+                Debug.Log("Yunva Login faild...");
             }
         });
     }

@@ -114,10 +114,10 @@ namespace IxrilorCustom
         }
         public static void Error(params object[] param)
         {
-            StringBuilder sb = new StringBuilder("<color=#FF000000>Ixrilor--</color>");
+            StringBuilder sb = new StringBuilder("<color=#FF0000FF>Ixrilor--</color>");
             for (int i = 0; i < param.Length; i++)
             {
-                sb.Append("<color=#FF000000>" + param[i] + "|</color>");
+                sb.Append("<color=#FF0000FF>" + param[i] + "|</color>");
             }
             UnityEngine.Debug.LogError(sb.ToString());
         }

@@ -21,8 +21,9 @@ namespace xproject
     public static class CInstacePoolKeepNumber<T>
         where T : class, IInstancePoolObject, new()
     {
-        private static T[] _activeInstances;
-        private static Stack<T> _inactiveInstances;
+        // A type without AInstanceNumber keeps no instances: Alloc makes a new one each time.
+        private static T[] _activeInstances = new T[0];
+        private static Stack<T> _inactiveInstances = new Stack<T>();
 
         static CInstacePoolKeepNumber()
         {

@@ -1137,9 +1137,6 @@ public class RoleBase : ObjectBase
         this.monsterInfo.SetCycleSize(this.evolveData.UnderfootingZoom);
     }
 
-    /// <summary>
-    /// With reset set, thisNetPlayer is read without a null check.
-    /// </summary>
     public void SetLevelProgress(bool reset = false)
     {
         if (this.monsterInfo == null)
@@ -1150,7 +1147,8 @@ public class RoleBase : ObjectBase
 
         if (reset)
         {
-            this.monsterInfo.SetExpProgress(this.LevelExpByPoint((int)thisNetPlayer.cur_point), reset);
+            if (thisNetPlayer != null)
+                this.monsterInfo.SetExpProgress(this.LevelExpByPoint((int)thisNetPlayer.cur_point), reset);
             return;
         }
 

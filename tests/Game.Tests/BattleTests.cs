@@ -311,6 +311,15 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
+    public void ARoleWhosePlayerIsNotKnownIsStillBuilt()
+    {
+        EnterSingleMatch();
+        Assert.True(CreateObjCenter.GetInstance().CreateRole(1001, new Vector3(700, -900, 0), 987654321, out ObjCtrl ctrl));
+        Assert.True(ObjectManager.GetInstance().GetRoleByUnitId(987654321, out RoleBase role));
+        Assert.Same(role, ((RoleCtrl)ctrl).role);
+    }
+
+    [Fact]
     public void EatingASmallerEnemyCountsAKill()
     {
         EnterSingleMatch();

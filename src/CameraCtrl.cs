@@ -186,10 +186,11 @@ public class CameraCtrl : MonoBehaviour {
                 }
             }
 
-            // CurrentFunction is still the old function here; it performs the easing.
+            // CurrentFunction is still the old function here; it performs the easing. A camera with
+            // no function yet is eased by the next one, from where it stands.
             m_Event = () => 
             { 
-                CurrentFunction.SmoothTransition(camerAnimInfoDic[_functionKey], onComplete); 
+                (CurrentFunction ?? camerAnimInfoDic[_functionKey]).SmoothTransition(camerAnimInfoDic[_functionKey], onComplete); 
             };
         }
         else

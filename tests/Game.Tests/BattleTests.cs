@@ -179,6 +179,24 @@ public class BattleTests : IDisposable
         Assert.InRange(Camera.main.transform.position.y - role.objTran.position.y, -1f, 1f);
     }
 
+    [Fact]
+    public void ASmoothChangeOnACameraWithNoFunctionYetEasesToIt()
+    {
+        // Set up as GameCtrl.FollowRole sets up the main camera, but with no function started.
+        GameObject cam = new GameObject("SideCamera");
+        cam.AddComponent<Camera>();
+        cam.SetActive(false);
+        CameraCtrl ctrl = cam.AddComponent<CameraCtrl>();
+        ctrl.CameraName = "SideCamera";
+        BattleTopCamera top = ScriptableObject.CreateInstance<BattleTopCamera>();
+        ctrl.cameraInfos.Add(new CameraInfo() { Function = top, type = CameraManager.CameraAnimType.TopFollow, NameID = "Top" });
+        cam.SetActive(true);
+        CameraManager.instance.ChangeCameraFunction("SideCamera", "Top", new GameObject("target").transform, true);
+        Run(1.5f);
+        Assert.Same(top, ctrl.CurrentFunction);
+        Assert.Empty(Host.Errors);
+    }
+
     static bool Live(long serial)
     {
         return ObjectManager.GetInstance().IsContainsKey(serial);

@@ -17,9 +17,10 @@ public class TransparentObstacle :CameraFunctionBase
     //遮挡物透明
     public override void Update()
     {
-        // The ray starts 0.5 units above the target and reaches 100 units.
-        ray = new Ray(TargetTrans.position + hitOffset, Vector3.Normalize(CameraTrans.position - TargetTrans.position + hitOffset));
-        hits = Physics.RaycastAll(ray, 100, int.MinValue);
+        // The ray runs from 0.5 units above the target to the camera, on every layer but Ignore
+        // Raycast (2).
+        ray = new Ray(TargetTrans.position + hitOffset, Vector3.Normalize(CameraTrans.position - TargetTrans.position - hitOffset));
+        hits = Physics.RaycastAll(ray, Vector3.Distance(ray.origin, CameraTrans.position), ~(1 << 2));
 
         if (hits.Length > 0)
         {

@@ -210,8 +210,8 @@ public partial class SoundManager
                 m_lstSound.Add(sRef);
                 return true;
             }
-            // When the clip cannot be loaded the entry is not stored, but the GameObject created
-            // above stays in the scene.
+            // When the clip cannot be loaded the entry is not stored and its GameObject goes.
+            GameObject.Destroy(gRef);
             return false;
         }
     }
@@ -300,6 +300,10 @@ public partial class SoundManager
                 // clears it.
                 m_lstSound.Add(sRef);
             }
+            else
+            {
+                GameObject.Destroy(gRef);
+            }
         }
     }
     /// <summary>  
@@ -309,11 +313,11 @@ public partial class SoundManager
     public void StopLoopSound(int soundID)
     {
         int currSound = -1;
-        // Unlike the play methods, this scan does not skip destroyed sources, so an entry with a
-        // destroyed source would fail at Stop.
+        // An entry whose source was destroyed (by a scene change) is passed over; the play methods
+        // drop it.
         for (int i = 0; i < m_lstSound.Count; i++)
         {
-            if (m_lstSound[i].m_dwSoundID == soundID)
+            if (m_lstSound[i].m_dwSoundID == soundID && m_lstSound[i].m_asSound)
             {
                 currSound = i;
                 break;

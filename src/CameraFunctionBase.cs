@@ -76,7 +76,10 @@ public class CameraFunctionBase :ScriptableObject
     { }
 
     public virtual void Stop()
-    { }
+    {
+        // A transition cut short by another switch starts the next one from zero.
+        smoothTime = 0;
+    }
 
 
     public virtual void SmoothTransition(CameraFunctionBase nextFunction, System.Action _onSmoothTransComplete)

@@ -112,6 +112,7 @@ public class MonsterInfoCtrl : MonoBehaviour
                 img_LevelBg.SetNativeSize();
 
                 img_LevelExp.sprite = Singleton<ResourcesManager>.GetInstance().GetSprite("dengji5");
+                img_LevelExp.SetNativeSize();
                 break;
 
             case eTeamColorTag.green_team_tag:

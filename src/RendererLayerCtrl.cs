@@ -79,7 +79,7 @@ public class RendererLayerCtrl : MonoBehaviour
             var arr= thisTran.GetComponentsInChildren<Transform>();
             for (int i = 0; i < arr.Length; i++)
             {
-                if (arr[i].GetComponent<Renderer>() != null)
+                if (arr[i].GetComponent<Renderer>() != null && !renderList.Contains(arr[i].GetComponent<Renderer>()))
                     renderList.Add(arr[i].GetComponent<Renderer>());
             }
         }
@@ -132,13 +132,14 @@ public class RendererLayerCtrl : MonoBehaviour
     public void SetLastLayer(int _value,bool _isAdd)
     {
         m_needUpdate = false;
-        // Calling this more than once adds the same renderers to the list again.
+        // Renderers already listed are not added again; destroyed ones are passed over.
         GetRender();
         if(_isAdd)
         {
             for (int i = 0; i < renderList.Count; i++)
             {
-                renderList[i].sortingOrder += _value;
+                if (renderList[i] != null)
+                    renderList[i].sortingOrder += _value;
             }
         }
         else

@@ -43,10 +43,8 @@ public class RoleCtrl : ObjCtrl
                 skeletonAnim = Spine.Unity.SkeletonAnimation.AddToGameObject(spineGameobj, Singleton<CoreStaticData>.GetInstance().MonsterSpineInfoDic[_id].spineData);
             }
         }
-        else
+        else if (Singleton<CoreStaticData>.GetInstance().MonsterSpineInfoDic.ContainsKey(_id))
         {
-            // This branch does not check ContainsKey, unlike the add path above. An id with no
-            // monster Spine data throws here.
             skeletonAnim.skeletonDataAsset = Singleton<CoreStaticData>.GetInstance().MonsterSpineInfoDic[_id].spineData;
             skeletonAnim.Initialize (true);
         }

@@ -27,8 +27,8 @@ public class SkillManager : Singleton<SkillManager>
                 foreach (int i in (((_itemBase.objInfo as PLOT).MagicID)))
                 {
                     Singleton<SkillBase>.GetInstance().itemSkillsBase.TryGetValue(i, out method);
-                    // A missing skill aborts all remaining magic ids, not just this one.
-                    if (method == null) { IxrilorCustom.Debug.Log("道具技能。未找到技能原型 magic id ： " + i); return; }
+                    // A missing skill is skipped; the remaining magic ids still apply.
+                    if (method == null) { IxrilorCustom.Debug.Log("道具技能。未找到技能原型 magic id ： " + i); continue; }
                     InvokeMethod(method, new object[] { _tar, _time});
                 }
                   

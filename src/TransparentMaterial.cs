@@ -55,10 +55,11 @@ public class TransparentMaterial :MonoBehaviour
     {
         if (startChange)
         {
+            // changSpeed 6 at 60 fps gives a Lerp factor of 0.1 per frame, the same alpha for every
+            // slot.
+            alpha = Mathf.Lerp(alpha, targetAlpha, changSpeed * Time.deltaTime);
             for (int i = 0; i < transparentMats.Length; i++)
             {
-                // changSpeed 6 at 60 fps gives a Lerp factor of 0.1 per step.
-                alpha = Mathf.Lerp(alpha, targetAlpha, changSpeed * Time.deltaTime);
                 transparentMats[i].SetColor("_Color", new Color(0.6f, 0.6f, 0.6f, alpha));
             }
             // Stops at 0.25 rather than 0.2 because the Lerp only approaches its target.
@@ -69,9 +70,9 @@ public class TransparentMaterial :MonoBehaviour
         }
         else if (resetChange)
         {
+            alpha = Mathf.Lerp(alpha, targetAlpha, changSpeed * Time.deltaTime);
             for (int i = 0; i < transparentMats.Length; i++)
             {
-                alpha = Mathf.Lerp(alpha, targetAlpha, changSpeed * Time.deltaTime);
                 transparentMats[i].SetColor("_Color", new Color(0.6f, 0.6f, 0.6f, alpha));
             }
             if (alpha >= 1)

@@ -1533,20 +1533,25 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     /// <param name="info"></param>
     public List<MainGameTeamInfo> UpdateTeamScore(List<MainGameTeamInfo> info)
     {
+        int top = 0;
         for (int i = 0; i < info.Count; i++)
         {
             info[i].Point = (int)GetTeamScore(info[i].teamTag);
-            if (i == 0)
+            top = Mathf.Max(top, info[i].Point);
+        }
+        for (int i = 0; i < info.Count; i++)
+        {
+            if (info[i].Point == top)
             {
-                // The first team is given a full bar by definition. Its own score is the reference
-                // for all the other bars.
+                // The leading team, and any team tied with it, is given a full bar by definition.
+                // Its score is the reference for all the other bars.
                 info[i].fillValue = 1;
             }
             else
             {
-                // Each team's bar is sized against the first entry of the list. For example, 30
+                // Each other team's bar is sized against the leading score. For example, 30
                 // points against 60 fills the bar to 0.5.
-                info[i].fillValue = GetFillValue(info[i].Point, info[0].Point);
+                info[i].fillValue = GetFillValue(info[i].Point, top);
             }
         }
         return info;

@@ -399,10 +399,9 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 				    teamItem.SetInfoParent(true);
 				    teamItem.SetTitleParent(false);
 				    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
-				    // The row number is the index in the flat list plus one, so header rows are
-				    // counted too. Example: with one header at index 0, the team's first player
-				    // shows "2".
-				    teamItem.SetRank((tempDataIndex+1).ToString());
+				    // The row number is the player's place in his team: the distance from the
+				    // team's header row. Example: the row right under a header shows "1".
+				    teamItem.SetRank((tempDataIndex - m_AllNetPlayer.FindLastIndex(tempDataIndex, p => !p.isPlayer)).ToString());
 				    teamItem.SetName(tempSettlementNp.netPlayer.name);
 				    teamItem.SetKill(tempSettlementNp.netPlayer.kill_enemy.ToString());
 				    teamItem.SetKilled(tempSettlementNp.netPlayer.killed_enemy.ToString());
@@ -417,7 +416,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 					    teamItem.SetInfoParent(true);
 					    teamItem.SetTitleParent(false);
 					    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
-					    teamItem.SetRank((tempDataIndex + 1).ToString());
+					    teamItem.SetRank((tempDataIndex - m_AllNetPlayer.FindLastIndex(tempDataIndex, p => !p.isPlayer)).ToString());
 					    teamItem.SetName(tempSettlementNp.netPlayer.name);
 					    teamItem.SetKill(tempSettlementNp.netPlayer.kill_enemy.ToString());
 					    teamItem.SetKilled(tempSettlementNp.netPlayer.killed_enemy.ToString());
@@ -432,7 +431,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 		    {
 			    m_itemList.Add(teamItem);
 		    }
-		    if (tempSettlementNp.TeamRank == eTeamSettlementRank.first&&tempSettlementNp.netPlayer.ID == CoreDataManager.instance.CurrentPlayer.ID)
+		    if (tempSettlementNp.isPlayer && tempSettlementNp.TeamRank == eTeamSettlementRank.first&&tempSettlementNp.netPlayer.ID == CoreDataManager.instance.CurrentPlayer.ID)
 		    {
 			    //队伍数(2支,3支)
 			    if (CoreStaticData.GetInstance().sceneDic[CoreDataManager.instance.EnterGameInfo.scene_config_id].camp_count == 2)
@@ -440,7 +439,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 			    if (CoreStaticData.GetInstance().sceneDic[CoreDataManager.instance.EnterGameInfo.scene_config_id].camp_count == 3)
 				    DataStatisticsManager.GetInstance().FirstFormThreeTeamGame(CoreDataManager.instance.EnterGameInfo.SceneID);
 		    }
-		    if (tempSettlementNp.netPlayer.ID == CoreDataManager.instance.CurrentPlayer.ID &&
+		    if (tempSettlementNp.isPlayer && tempSettlementNp.netPlayer.ID == CoreDataManager.instance.CurrentPlayer.ID &&
 		        CoreDataManager.instance.isNewPlayer && !PlayerUmengData.GetInstance().IsExitUmengGuidance())
 			    DataStatisticsManager.GetInstance().FirstGameRank((int)tempSettlementNp.TeamRank, monster.eMatchType.match_type_team);
 	    }
@@ -465,8 +464,10 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 			    list.Add(new SettlementNetPLAYER() {netPlayer = info[i].playerCount[0].netPlayer, isPlayer = false, TeamRank=(eTeamSettlementRank)inde });
 		    }
 
-		    // Player rows are added after their header. The flat list is therefore header,
-		    // players, header, players, and the warp content indexes into it directly.
+		    // Player rows are added after their header and carry the team's rank too. The flat
+		    // list is therefore header, players, header, players, and the warp content indexes
+		    // into it directly.
+		    info[i].playerCount.ForEach(p => p.TeamRank = (eTeamSettlementRank)inde);
 		    list.AddRange(info[i].playerCount);
 		    inde ++;
 

@@ -471,6 +471,38 @@ public class MenuTests : IDisposable
         Assert.Equal(Me.diamond.ToString(), Label(Menu, "Text_Diamond"));
     }
 
+    /// <summary>An attribute as the server's sync sets it.</summary>
+    static void SetAttr(NetPLAYER player, string name, long value)
+    {
+        player.SetAttr(new oAttribute { name = name, value = new oAttrvalue { type = (int)oAttrtype.attr_int64, value_int64 = value } });
+    }
+
+    [Fact]
+    public void ATeamMatchPlacesPlayersWithinTheirTeamAndReportsTheTeamsPlace()
+    {
+        LogIn(NewDevice());
+        PersonalSettingData.GetInstance().IsTeamUnlock = true;
+        UIMatchRoom room = Open<UIMatchRoom>("N_Btn_MatchRoom", WindowID.WindowID_MatchRoom);
+        Host.Click(room.content.GetChild(Data.sceneList.FindIndex(s => s.match_type == 2 && s.camp_count == 2)).GetChild(0).gameObject);
+        Until(() => MainGameManager.GetInstance().IsGameStart && Shown<UIMainGame>(WindowID.WindowID_MainGame));
+        // A teammate outscores everyone: the leading team's bar is full and the other is sized against it.
+        NetPLAYER mate = CoreDataManager.instance.GetAllTeamPlayer((eTeamTag)Me.team_tag).First(p => p.ID != Me.ID);
+        SetAttr(mate, "cur_point", 500);
+        Run(1f);
+        List<MainGameTeamItem> bars = Window<UIMainGame>(WindowID.WindowID_MainGame).teamItemList;
+        Assert.Equal(1f, bars[0].img_teamColor.fillAmount);
+        Assert.Equal(float.Parse(bars[1].txt_Score.text) / float.Parse(bars[0].txt_Score.text), bars[1].img_teamColor.fillAmount, 3);
+
+        server.Value.EndMatches();
+        Until(() => Shown<UISettlement>(WindowID.WindowID_Settlement));
+        TeamSettlementItem[] rows = Window<UISettlement>(WindowID.WindowID_Settlement).GetComponentsInChildren<TeamSettlementItem>()
+            .Where(r => r.infoParent.gameObject.activeSelf).ToArray();
+        Assert.Equal("1", rows[0].rank.text);
+        Assert.Equal("2", rows.Single(r => r.nickNmae.text == Me.name).rank.text);
+        Assert.Equal(new[] { "FirstGameRank:rank=1,gameType=match_type_team" }, Umeng.Analytics.Events.Where(e => e.StartsWith("FirstGameRank:")));
+        Assert.Single(Umeng.Analytics.Events, e => e.StartsWith("FirstFormTwoTeamGame:"));
+    }
+
     [Fact]
     public void AutoModeNamesANewDeviceAndPlaysMatchAfterMatchWithNoInput()
     {

@@ -108,12 +108,13 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
     /// </summary>
     public void Init()
     {
-        // Current tier comes from the player's season max score; the previous tier defaults to the
-        // same data, so no change is animated unless a reward entry for this player is found
-        // below.
+        // Current tier comes from the player's season max score; the previous tier and score
+        // default to the same data, so no change is animated unless a reward entry for this player
+        // is found below.
         gradeCurrData = Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax);
 
         m_lastGradeData = gradeCurrData;
+        m_lastGradeStars = (int)CoreDataManager.instance.CurrentPlayer.seasonhonormax;
         // The loop does not break, so if several entries match the player, the last one wins.
         for (int i = 0; i < Singleton<MessageEventRegister>.GetInstance().SingleBattleRewardList.Count; i++)
         {
@@ -243,6 +244,8 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
             }
             else
             {
+                // The new tier's own slots, then none of its stars lit.
+                ShowStarCount(gradeCurrData.all_star);
                 ShowCompleteStar(0);
             }
 
@@ -260,7 +263,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
         {
 			// Level down first empties the old tier down to zero, either as a counter or star by
 			// star, before the icon changes.
-			if (Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax).all_star == 0)
+			if (m_lastGradeData.all_star == 0)
             {
 				yield return StartCoroutine(ShowKingStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), 0,false));
             }
@@ -271,6 +274,8 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
 
 			yield return StartCoroutine(ShowGradeIconlvDown());
 
+            // The new, lower tier's own slots replace the old tier's.
+            ShowStarCount(gradeCurrData.all_star);
             //上一段位若为国王
             if (m_lastGradeData.all_star == 0)
             {
@@ -682,9 +687,9 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
     IEnumerator ShowKingStarByIndex(int startIndex, int endIndex,bool isUp)
     {
         m_starNum = startIndex;
-        // The counter changes only while it stays within [startIndex, endIndex); each step takes
-        // one second.
-        while (m_starNum >= startIndex && m_starNum < endIndex)
+        // The counter steps from startIndex towards endIndex, up or down, until it reaches it;
+        // each step takes one second.
+        while (isUp ? m_starNum < endIndex : m_starNum > endIndex)
         {
             SoundManager.instance.PlaySound(2050);
             if (isUp)

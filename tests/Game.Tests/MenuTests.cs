@@ -469,6 +469,26 @@ public class MenuTests : IDisposable
         Run(0.5f);
         Assert.Equal(Me.seasonhonormax.ToString(), Label(Menu, "Text_gloryValue"));
         Assert.Equal(Me.diamond.ToString(), Label(Menu, "Text_Diamond"));
+
+        // Other results: a star up into a tier of more stars lays out that tier's slots, and a
+        // king's lost star counts his counter down.
+        GRADE up = Data.gradeList.First(g => g.all_star > Data.gradeList[0].all_star);
+        grade = ShowGrade(mine, up.need_star, 1);
+        Run(5f);
+        Assert.Equal(up.all_star, grade.starParentList.Count(s => s.gameObject.activeSelf));
+        GRADE king = Data.gradeList.Last();
+        grade = ShowGrade(mine, king.need_star + 4, -1);
+        Run(2f);
+        Assert.Equal("4", grade.txt_kingStarNum.text);
+    }
+
+    /// <summary>The grade settlement as a match that ended at those season stars after that honor shows it.</summary>
+    static UIGradeSettlement ShowGrade(oBATTLE_GIVE_REWARDS mine, long stars, int honor)
+    {
+        SetAttr(Me, "seasonhonormax", stars);
+        mine.Honor = honor;
+        UICenterMasterManager.Instance.ShowWindow(WindowID.WindowID_GradeSettlement);
+        return Window<UIGradeSettlement>(WindowID.WindowID_GradeSettlement);
     }
 
     /// <summary>An attribute as the server's sync sets it.</summary>

@@ -69,10 +69,11 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
     /// 入场动画
     /// </summary>
     public void EnterAnimation(Action onComplete) {
-        // The window starts at scale zero and grows to 1.15 in 0.1s; onComplete runs once, after
-        // the tween ends.
+        // The window starts at scale zero, grows to 1.15 in 0.1s and settles back to 1; onComplete
+        // runs once, after the grow tween ends.
         winScale.transform.localScale = Vector3.zero;
         winScale.DOScale(Vector3.one * 1.15f, 0.1f).OnComplete(delegate () {
+            winScale.DOScale(Vector3.one, 0.08f);
             if (onComplete != null) {
                 onComplete();
                 onComplete = null;
@@ -205,8 +206,9 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
         InitSingleBtns();
         tran_singleMod.gameObject.SetActive(true);
         // Pages are laid out at 0, w and 2w; SetSinglePic moves tran_single_info to -index*w to
-        // bring one page into view.
+        // bring one page into view, so it starts back on the first page.
         tran_singleMod.localPosition = Vector3.zero;
+        tran_single_info.localPosition = Vector3.zero;
         m_singleIgnore = false;
         SetSingleIgnoreUI();
         m_singleIndex = 0;

@@ -367,6 +367,10 @@ public class MenuTests : IDisposable
         Assert.False(GameGuidance.GetInstance().SingleModTeaching);
         Assert.Contains("Guidance10", Umeng.Analytics.Events);
         Assert.Contains("Guidance11", Umeng.Analytics.Events);
+        // Shown again, it opens on the first page.
+        UICenterMasterManager.Instance.ShowWindow(WindowID.WindowID_Guidance, data);
+        Run(0.5f);
+        Assert.Equal(0, window.tran_single_info.localPosition.x, 1);
     }
 
     [Fact]

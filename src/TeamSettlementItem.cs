@@ -130,12 +130,11 @@ public class TeamSettlementItem : MonoBehaviour
         }
     }
     /// <summary>
-    /// The guard compares with true rather than with value, so once the medal is shown this method
-    /// can no longer hide it; it only ever switches it from hidden to value.
+    /// Shows or hides the medal; only toggles when the state differs.
     /// </summary>
     public void SetMedal(bool value)
     {
-        if (medal != null && medal.gameObject.activeSelf != true)
+        if (medal != null && medal.gameObject.activeSelf != value)
         {
             medal.gameObject.SetActive(value);
         }

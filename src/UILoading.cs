@@ -45,8 +45,11 @@ public class UILoading : UIBaseWindow {
     public void RoateImage()
     {
         // FastBeyond360 is needed so a -360 target counts as a full turn; SetLoops(-1) repeats it
-        // every 1.5s forever. Each show starts another tween on the same transform.
-        img_juhua.transform.DORotate(new Vector3(0, 0, -360f), 1.5f, RotateMode.FastBeyond360).SetLoops(-1);
+        // every 1.5s forever. It is started once; later shows find it still turning.
+        if (!DOTween.IsTweening(img_juhua.transform))
+        {
+            img_juhua.transform.DORotate(new Vector3(0, 0, -360f), 1.5f, RotateMode.FastBeyond360).SetLoops(-1);
+        }
     }
     #region 类的方法
     #endregion 类的方法

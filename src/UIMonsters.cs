@@ -557,9 +557,9 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
             {
                 
                 ChangeObjScale(temp.Obj_Info.transform, 1f);
-                // The selected card gets text 1804, the same text used for the active marker in
+                // The selected card gets the in-use state with text 1804, as the active marker in
                 // onInitializeItem.
-                temp.SetReady(Singleton<CoreStaticData>.GetInstance().GetText(1804));
+                temp.SetUsing(Singleton<CoreStaticData>.GetInstance().GetText(1804));
                 temp.SetFightBtnSprite(Singleton<ResourcesManager>.GetInstance().GetSprite("yixuanzebg"));
                 // Plays the standby clip of the current skin once on track 99, then
                 // AddEmptyAnimation fades that track out so the idle loop on track 1 shows again.
@@ -921,16 +921,19 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
     }
 
     /// <summary>
-    /// Returns the server skin for an owned monster, then the table default, then 0. It needs
-    /// MonsterInfo to be non-null.
+    /// Returns the server skin for an owned monster, then the table default, then 0. Before
+    /// MonsterInfo has arrived no monster counts as owned.
     /// </summary>
     int CurrMonsterUseSkin(int monsterId)
     {
-        foreach (var item in CoreDataManager.instance.MonsterInfo.CardInfo)
+        if (CoreDataManager.instance.MonsterInfo != null)
         {
-            if (monsterId == item.CardID)
+            foreach (var item in CoreDataManager.instance.MonsterInfo.CardInfo)
             {
-                return item.SkinID;
+                if (monsterId == item.CardID)
+                {
+                    return item.SkinID;
+                }
             }
         }
         if(Singleton<CoreStaticData>.GetInstance().monsterDic.ContainsKey(monsterId))

@@ -272,10 +272,6 @@ public class UIMail :UIBaseWindow,IWindowAnimation  {
                 spine_mailReward.gameObject.SetActive(false);
                 img_mailRewardIcon.gameObject.SetActive(true);
                 txt_mailRewardCount.text = info.rewardNum.ToString();
-
-                // The coin gain is recorded each time the detail panel is shown, not when the
-                // reward is claimed.
-                DataStatisticsManager.Instance.CoinGetInfo(info.rewardNum, Umeng.GA.BonusSource.System);
                 break;
             case eRewardType.monster:
                 spine_mailReward.gameObject.SetActive(true);
@@ -370,6 +366,12 @@ public class UIMail :UIBaseWindow,IWindowAnimation  {
         {
             item.SetReadMark(true);
             InitMailDetailInfo(m_currMail);
+            // The coin gain is recorded once, when the server has opened the mail and given its
+            // reward, not each time the detail panel is shown.
+            if (m_currMail.Accessory > 0)
+            {
+                DataStatisticsManager.Instance.CoinGetInfo(m_currMail.Accessory, Umeng.GA.BonusSource.System);
+            }
         }
     }
 

@@ -990,10 +990,12 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
             // stops the scan for the rest of the window's life.
             if (killCount + 1 == 1)
             {
+                // First blood heads the queue, so CheckMessg drops it and not a kill queued behind it.
+                m_killInfoData.Insert(0, new KillInfoData(killPlayer, killedPlayer, eKillTitleType.firstBlood));
                 ShowKillAnim(killPlayer, killedPlayer, eKillTitleType.firstBlood);
                 first = false;
-                // First blood is shown at once and skips the queue, so it cannot also count as a
-                // shutdown or a streak title.
+                // First blood is shown at once, so it cannot also count as a shutdown or a streak
+                // title.
                 return;
             }
 
@@ -1142,8 +1144,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     {
         obj_OchouKillView.gameObject.SetActive(false);
         SetObjActive(obj_OchouKillView.gameObject, false);
-        // This drops the entry that was just shown. First blood never enters the queue, so if it
-        // was what played, this removes a queued kill that was never shown.
+        // This drops the entry that was just shown, the head of the queue.
         RemoveKillListByIndex(0);
         isShowKill = false;
     }

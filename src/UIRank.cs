@@ -267,6 +267,8 @@ public class UIRank : UIBaseWindow, IWindowAnimation
     {
         // DestroyItem already emptied this; rows are added again as the warp list fills them.
         m_itemList.Clear();
+        // A tab without data shows no rows, not the other tab's.
+        m_rankInfo = new List<RankItem>();
         if (type == eRankType.season)
         {
             if (HttpDataManager.Instance.seasonRankInfo.Count > 0)
@@ -292,7 +294,7 @@ public class UIRank : UIBaseWindow, IWindowAnimation
             warpContent.goItemPrefabPath = "RankItem";
             // The callback must be set before Init, which creates rows and fills them through it.
             warpContent.onInitializeItem = InitRankitem;
-            // The row count comes from m_rankInfo, which may still hold the previous tab's list.
+            // The row count comes from m_rankInfo, this tab's list or none.
             warpContent.Init(m_rankInfo.Count);
         }
 

@@ -438,8 +438,10 @@ public class MonsterInfoCtrl : MonoBehaviour
     public void SetPop(string content)
     {
         SetPopActive(true);
-        // Fades with zero duration restore full alpha after an earlier HidePop fade-out. The popup
-        // lasts 3 seconds.
+        // An earlier HidePop's fades are dropped, so their end no longer hides this popup; fades
+        // with zero duration restore full alpha. The popup lasts 3 seconds.
+        img_popBg.DOKill();
+        txt_teachingStr.DOKill();
         img_popBg.DOFade(1, 0f);
         txt_teachingStr.DOFade(1, 0f);
         tran_teachingPop.localScale = Vector3.zero;

@@ -455,6 +455,7 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
         skeletonGraphic.initialSkinName = "p1";
         skeletonGraphic.Initialize(true);
         skeletonGraphic.raycastTarget = false;
+        skeletonGraphic.timeScale = timeScale;
         //播放动画
         skeletonGraphic.AnimationState.SetAnimation(1, animationName, true);
         skeletonGraphic.Skeleton.SetSkin(skinName);

@@ -70,6 +70,8 @@ namespace UIFrameWork
             this.btn_Center.onClick.RemoveAllListeners();
             this.btn_Right.onClick.RemoveAllListeners();
             this.btn_Left.onClick.RemoveAllListeners();
+            // A timed close still pending from an earlier message must not close the next one.
+            this.CancelInvoke("Hide");
         }
 
         public void SetMsg(string msg)

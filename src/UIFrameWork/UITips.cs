@@ -95,6 +95,8 @@ namespace UIFrameWork
             btn_Center.onClick.RemoveAllListeners();
             btn_Right.onClick.RemoveAllListeners();
             btn_Left.onClick.RemoveAllListeners();
+            // A timed close still pending from an earlier tip must not close the next one.
+            CancelInvoke("Hide");
         }
 
 

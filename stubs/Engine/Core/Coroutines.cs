@@ -193,10 +193,11 @@ namespace UnityEngine.StandIn
             s_invokes.Add(new InvokeCall { Owner = owner, Method = method, Due = Time.time + time, Frame = Time.frameCount });
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner)
+        /// <summary>The owner's pending invokes of that method, or all of them for null.</summary>
+        internal static void CancelInvoke(MonoBehaviour owner, string method = null)
         {
             foreach (InvokeCall c in s_invokes)
-                if (ReferenceEquals(c.Owner, owner))
+                if (ReferenceEquals(c.Owner, owner) && (method == null || c.Method == method))
                     c.Cancelled = true;
         }
 

@@ -305,6 +305,8 @@ namespace UnityEngine
         public void StopAllCoroutines() { Scheduler.StopAll(this); }
 
         public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time); }
+
+        public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
     }
 
     public class ScriptableObject : Object

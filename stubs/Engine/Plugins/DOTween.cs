@@ -49,6 +49,12 @@ namespace DG.Tweening
             return false;
         }
 
+        /// <summary>Drops the tweens on this target unfinished, without their OnComplete; returns how many.</summary>
+        internal static int Kill(object target)
+        {
+            return s_Tweens.RemoveAll(t => ReferenceEquals(t.target, target));
+        }
+
         internal static Tweener Add(UnityEngine.Object target, float duration, Func<Action<float>> startup)
         {
             Tweener t = new Tweener { target = target, duration = duration, startup = startup };
@@ -106,6 +112,8 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        public static int DOKill(this Component target) { return DOTween.Kill(target); }
+
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
             return DOTween.Add(target, duration, () =>

@@ -189,6 +189,8 @@ namespace Spine.Unity
         public string initialSkinName = "default";
         public string startingAnimation;
         public bool startingLoop;
+        /// <summary>Kept only: nothing is animated here.</summary>
+        public float timeScale = 1f;
 
         private Skeleton m_Skeleton;
         private Spine.AnimationState m_State;

@@ -11,19 +11,19 @@ public class UIArithmeticManager : Singleton<UIArithmeticManager>
     /// <summary>
     /// Players by kills for SingleKillCount, by current points for every other condition.
     /// </summary>
-    public List<NetPLAYER> SortByeWinCondition(eWinCondition type, List<NetPLAYER> list)
+    public List<NetPLAYER> SortByWinCondition(eWinCondition type, List<NetPLAYER> list)
     {
         if (type == eWinCondition.SingleKillCount)
         {
-            return list.OrderByDescending(p => (long)p.kill_enemy).ToList();
+            return list.OrderByDescending(p => p.kill_enemy).ToList();
         }
-        return list.OrderByDescending(p => (long)p.cur_point).ToList();
+        return list.OrderByDescending(p => p.cur_point).ToList();
     }
 
     /// <summary>
     /// Teams by kills for TeamKillCount, by points for every other condition.
     /// </summary>
-    public List<MainGameTeamInfo> SortByeWinCondition(eWinCondition type, List<MainGameTeamInfo> list)
+    public List<MainGameTeamInfo> SortByWinCondition(eWinCondition type, List<MainGameTeamInfo> list)
     {
         if (type == eWinCondition.TeamKillCount)
         {
@@ -37,7 +37,7 @@ public class UIArithmeticManager : Singleton<UIArithmeticManager>
     /// </summary>
     public List<NetPLAYER> TeamSettlementSort(List<NetPLAYER> list)
     {
-        return list.OrderByDescending(p => (long)p.cur_point).ToList();
+        return list.OrderByDescending(p => p.cur_point).ToList();
     }
 
     /// <summary>

@@ -686,7 +686,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     {
         if (CoreDataManager.IsInstanced)
         {
-            m_sortInfo = Singleton<UIArithmeticManager>.GetInstance().SortByeWinCondition(type, CoreDataManager.instance.GetAllpLayers());
+            m_sortInfo = Singleton<UIArithmeticManager>.GetInstance().SortByWinCondition(type, CoreDataManager.instance.GetAllpLayers());
 
             if (type == eWinCondition.SingleKillCount)
             {
@@ -1500,7 +1500,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     {
         // Team scores are recomputed before sorting, because the sort reads the Point values
         // written by UpdateTeamScore.
-        GetTeamInfo(Singleton<UIArithmeticManager>.GetInstance().SortByeWinCondition(type, UpdateTeamScore(teamInfoList)));
+        GetTeamInfo(Singleton<UIArithmeticManager>.GetInstance().SortByWinCondition(type, UpdateTeamScore(teamInfoList)));
         //显示王冠
         ShowTeamKing(type);
     }

@@ -240,7 +240,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 		    SetObj(tran_SingleSettlement.gameObject, true);
 		    SetObj(tran_TeamSettlement.gameObject, false);
 		    m_singleSettlementItems.Clear();
-		    m_singlePlayerinfo = UIArithmeticManager.GetInstance().SortByeWinCondition(type, CoreDataManager.instance.GetAllpLayers());
+		    m_singlePlayerinfo = UIArithmeticManager.GetInstance().SortByWinCondition(type, CoreDataManager.instance.GetAllpLayers());
 		    if (single_warpContent != null)
 		    {
 			    single_warpContent.goItemPrefabPath = "SingleSettlementItem";

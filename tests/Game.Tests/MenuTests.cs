@@ -654,8 +654,8 @@ public class MenuTests : IDisposable
     {
         List<NetPLAYER> players = new List<NetPLAYER> { Player(1, 10, 3), Player(2, 30, 1), Player(3, 20, 3), Player(4, 30, 0) };
         UIArithmeticManager sort = UIArithmeticManager.GetInstance();
-        Assert.Equal(new long[] { 2, 4, 3, 1 }, sort.SortByeWinCondition(eWinCondition.SinglePoint, players).Select(p => p.ID));
-        Assert.Equal(new long[] { 1, 3, 2, 4 }, sort.SortByeWinCondition(eWinCondition.SingleKillCount, players).Select(p => p.ID));
+        Assert.Equal(new long[] { 2, 4, 3, 1 }, sort.SortByWinCondition(eWinCondition.SinglePoint, players).Select(p => p.ID));
+        Assert.Equal(new long[] { 1, 3, 2, 4 }, sort.SortByWinCondition(eWinCondition.SingleKillCount, players).Select(p => p.ID));
         Assert.Equal(new long[] { 2, 4, 3, 1 }, sort.TeamSettlementSort(players).Select(p => p.ID));
         Assert.Equal(new long[] { 1, 2, 3, 4 }, players.Select(p => p.ID));
 
@@ -664,8 +664,8 @@ public class MenuTests : IDisposable
             new MainGameTeamInfo { teamTag = eTeamTag.team_tag_0, Point = 5, killenemy = 9 },
             new MainGameTeamInfo { teamTag = eTeamTag.team_tag_1, Point = 8, killenemy = 2 },
         };
-        Assert.Equal(eTeamTag.team_tag_1, sort.SortByeWinCondition(eWinCondition.TeamPoint, teams)[0].teamTag);
-        Assert.Equal(eTeamTag.team_tag_0, sort.SortByeWinCondition(eWinCondition.TeamKillCount, teams)[0].teamTag);
+        Assert.Equal(eTeamTag.team_tag_1, sort.SortByWinCondition(eWinCondition.TeamPoint, teams)[0].teamTag);
+        Assert.Equal(eTeamTag.team_tag_0, sort.SortByWinCondition(eWinCondition.TeamKillCount, teams)[0].teamTag);
 
         Assert.NotNull(sort.GetMedalByRank(3));
         Assert.Null(sort.GetMedalByRank(4));

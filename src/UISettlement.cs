@@ -375,11 +375,10 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 	    // Called by the warp content each time a pooled row is bound to an index. Every visible
 	    // element must therefore be set again here, because a recycled row keeps whatever it last
 	    // showed.
-	    int tempDataIndex = dataIndex;
 	    TeamSettlementItem teamItem = go.GetComponent<TeamSettlementItem>();
 	    if (teamItem != null)
 	    {
-		    SettlementNetPLAYER tempSettlementNp = m_AllNetPlayer[tempDataIndex];
+		    SettlementNetPLAYER tempSettlementNp = m_AllNetPlayer[dataIndex];
 		    if (!tempSettlementNp.isPlayer)
 		    {
 			    teamItem.SetDWNO1(true);
@@ -388,7 +387,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 			    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
 			    teamItem.SetBgSprite(teamItem.GetTeamTitleBgSprite(tempSettlementNp.TeamRank));
 			    teamItem.SetTeamMedalSprite(teamItem.GetTeamMedalSprite(tempSettlementNp.TeamRank));
-			    teamItem.SetTeamScore(CoreStaticData.GetInstance().GetText(2016) + ": " + GetTeamScore((monster.eTeamTag)tempSettlementNp.netPlayer.team_tag).ToString());
+			    teamItem.SetTeamScore(CoreStaticData.GetInstance().GetText(2016) + ": " + GetTeamScore(tempSettlementNp.netPlayer.team_tag).ToString());
 			    teamItem.SetTeamRank(teamItem.GetTeamRank(tempSettlementNp.TeamRank));
 		    }
 		    else
@@ -401,7 +400,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 				    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
 				    // The row number is the player's place in his team: the distance from the
 				    // team's header row. Example: the row right under a header shows "1".
-				    teamItem.SetRank((tempDataIndex - m_AllNetPlayer.FindLastIndex(tempDataIndex, p => !p.isPlayer)).ToString());
+				    teamItem.SetRank((dataIndex - m_AllNetPlayer.FindLastIndex(dataIndex, p => !p.isPlayer)).ToString());
 				    teamItem.SetName(tempSettlementNp.netPlayer.name);
 				    teamItem.SetKill(tempSettlementNp.netPlayer.kill_enemy.ToString());
 				    teamItem.SetKilled(tempSettlementNp.netPlayer.killed_enemy.ToString());
@@ -409,20 +408,20 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 				    teamItem.SetPointMax(tempSettlementNp.netPlayer.cur_point_max.ToString());
 				    // Shows the player's share of the team total. Example: 250 of 1000 points
 				    // displays "25.0%".
-				    teamItem.SetCurrPoint(GetPercent(tempSettlementNp.netPlayer.cur_point, GetTeamScore((monster.eTeamTag)tempSettlementNp.netPlayer.team_tag)));
+				    teamItem.SetCurrPoint(GetPercent(tempSettlementNp.netPlayer.cur_point, GetTeamScore(tempSettlementNp.netPlayer.team_tag)));
 				    teamItem.SetBgSprite(teamItem.GetTeamBgSprite((eTeamColorTag)tempSettlementNp.netPlayer.team_tag));
 				    if (tempSettlementNp.netPlayer.ID == CoreDataManager.instance.CurrentPlayer.ID)
 				    {
 					    teamItem.SetInfoParent(true);
 					    teamItem.SetTitleParent(false);
 					    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
-					    teamItem.SetRank((tempDataIndex - m_AllNetPlayer.FindLastIndex(tempDataIndex, p => !p.isPlayer)).ToString());
+					    teamItem.SetRank((dataIndex - m_AllNetPlayer.FindLastIndex(dataIndex, p => !p.isPlayer)).ToString());
 					    teamItem.SetName(tempSettlementNp.netPlayer.name);
 					    teamItem.SetKill(tempSettlementNp.netPlayer.kill_enemy.ToString());
 					    teamItem.SetKilled(tempSettlementNp.netPlayer.killed_enemy.ToString());
 					    teamItem.SetConKill(tempSettlementNp.netPlayer.kill_streakmax.ToString());
 					    teamItem.SetPointMax(tempSettlementNp.netPlayer.cur_point_max.ToString());
-					    teamItem.SetCurrPoint(GetPercent(tempSettlementNp.netPlayer.cur_point, GetTeamScore((monster.eTeamTag)tempSettlementNp.netPlayer.team_tag)));
+					    teamItem.SetCurrPoint(GetPercent(tempSettlementNp.netPlayer.cur_point, GetTeamScore(tempSettlementNp.netPlayer.team_tag)));
 					    teamItem.SetBgSprite(teamItem.GetTeamBgSprite((eTeamColorTag)tempSettlementNp.netPlayer.team_tag));
 				    }
 			    }
@@ -566,8 +565,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 		    // "0.0%" multiplies by 100 and keeps one decimal place, so 0.25 becomes "25.0%". The
 		    // guard above means a zero or negative value on either side, including an empty team
 		    // total, returns "0.0%" instead of dividing by zero.
-		    string p = (a / b).ToString("0.0%");
-		    return p;
+		    return (a / b).ToString("0.0%");
 	    }
 	    return "0.0%";
     }

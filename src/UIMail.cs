@@ -197,11 +197,10 @@ public class UIMail :UIBaseWindow,IWindowAnimation  {
     /// </summary>
     void onInitializeItem(GameObject go, int dataIndex)
     {
-        int index = dataIndex;
         MailItem item = go.GetComponent<MailItem>();
         if (item != null)
         {
-            oMailInfo _data= m_mailInfo[index];
+            oMailInfo _data= m_mailInfo[dataIndex];
             // Recycled rows are bound again with new data, so an item is only added once; its
             // mailId changes with each rebind.
             if (!m_mailItems.Contains(item))

@@ -1105,8 +1105,7 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
     /// <returns></returns>
     public Sprite GetSkinIcon(int _skinID)
     {
-        Sprite _sprite = Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinIcon].resource);
-        return _sprite;
+        return Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinIcon].resource);
     }
 
     string GetSkinNameById(int skinId)

@@ -55,7 +55,6 @@ public class UIRank : UIBaseWindow, IWindowAnimation
     /// </summary>
     private List<UIRankItem> m_itemList = new List<UIRankItem>();
 
-    private int tempIndex;
     /// <summary>
     /// Rows of the list being shown; it keeps the previous list if new data is missing.
     /// </summary>
@@ -313,19 +312,18 @@ public class UIRank : UIBaseWindow, IWindowAnimation
     private void InitRankitem(GameObject go, int dataIndex)
     {
         // dataIndex is 0-based, so rank shown is index+1 and index 0 is first place.
-        tempIndex = dataIndex;
         UIRankItem item = go.GetComponent<UIRankItem>();
         if (item != null)
         {
-            info = m_rankInfo[tempIndex];
+            info = m_rankInfo[dataIndex];
             // Rows are reused as the list scrolls, so each is recorded only once for despawning.
             if (!m_itemList.Contains(item))
             {
                 m_itemList.Add(item);
             }
-            item.SetRank((tempIndex + 1).ToString());
-            item.SetMedal(tempIndex);
-            item.SetBg(tempIndex);
+            item.SetRank((dataIndex + 1).ToString());
+            item.SetMedal(dataIndex);
+            item.SetBg(dataIndex);
             item.SetName(info.name);
             // The row's tier comes from its score val, with the same lookup used for the own row.
             item.SetScore(Singleton<CoreStaticData>.GetInstance().GetText(Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation(info.val).dan_name));

@@ -201,8 +201,7 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
             {
                 signInItem[i].SetShowMonsterAect(true);
                 int cardId = Singleton<CoreStaticData>.GetInstance().skinDic[sign.AwardParam].CardID;
-                int refId = sign.AwardParam;
-                InitializeUISpin(ref signInItem[i].monsterSG, monsterInfo[cardId], Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().skinDic[refId].SkinResouce].resource);
+                InitializeUISpin(ref signInItem[i].monsterSG, monsterInfo[cardId], Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().skinDic[sign.AwardParam].SkinResouce].resource);
 
                 signInItem[i].rewardCount.gameObject.SetActive(false);
             }

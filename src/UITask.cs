@@ -266,12 +266,11 @@ public class UITask : UIFrameWork.UIBaseWindow, UIFrameWork.IWindowAnimation
     }
     void InitTaskitem(GameObject go, int dataIndex)
     {
-        int itemDataIndex = dataIndex;
         UITaskItem item = go.GetComponent<UITaskItem>();
         if (item != null)
         {
             // dataIndex is an index into the sorted list of the tab now shown.
-            TaskItemInfo info = m_taskItemInfo[itemDataIndex];
+            TaskItemInfo info = m_taskItemInfo[dataIndex];
             // Recycled rows come back with other indices, so each row object is stored once to be
             // despawned later.
             if (!m_itemList.Contains(item))

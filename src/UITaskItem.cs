@@ -206,8 +206,7 @@ public class UITaskItem : MonoBehaviour
     /// <returns></returns>
     public CoreStaticData.ObjSpineInfo GetSpineInfoFromId(int monsterId)
     {
-        Dictionary<int,CoreStaticData.ObjSpineInfo> tempMsg = Singleton<CoreStaticData>.GetInstance().MonsterSpineInfoDic;
-        return tempMsg[monsterId];
+        return Singleton<CoreStaticData>.GetInstance().MonsterSpineInfoDic[monsterId];
     }
     /// <summary>
     /// 通过皮肤Id返回皮肤名称

@@ -35,7 +35,7 @@ public class ButtonScale : MonoBehaviour, IPointerClickHandler
 			return;
 
 		// Punches by -20% of the rest scale over 0.1 s. For example, a scale of 1 dips toward 0.8.
-		var scale=transform.DOPunchScale(m_scale*-0.2f, 0.1f, 10, 0.01f).OnComplete(() =>
+		transform.DOPunchScale(m_scale*-0.2f, 0.1f, 10, 0.01f).OnComplete(() =>
 		{
 			if (null != callback)
 			{
@@ -43,7 +43,6 @@ public class ButtonScale : MonoBehaviour, IPointerClickHandler
 			}
 			transform.localScale = m_scale;
 		});
-		return;
 
 	}
 }

@@ -431,7 +431,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
                 {
                     // Team mode judges rank per team by matching team_tag; the title still comes
                     // from the player's own honor in the single reward list.
-                    if ((int)teamRewardList[i].Team == (int)CoreDataManager.instance.CurrentPlayer.team_tag)
+                    if (teamRewardList[i].Team == (int)CoreDataManager.instance.CurrentPlayer.team_tag)
                     {
                         ShowConditionComplete(eGradeCondition.team_one_star_condition, teamRewardList[i].Rank, m_lastGradeData);
                         ShowConditionComplete(eGradeCondition.team_two_star_condition, (int)CoreDataManager.instance.CurrentPlayer.cur_point_max, m_lastGradeData);

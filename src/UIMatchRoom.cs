@@ -292,14 +292,14 @@ public class UIMatchRoom : UIBaseWindow, IWindowAnimation
     {
         // The single-mode mission (match_type 1) is recorded even when the tutorial is about to be
         // shown.
-        if (Singleton<CoreStaticData>.GetInstance().sceneDic[sceneConfigId].match_type == 1)//单人模式
+        if ((eMatchType)Singleton<CoreStaticData>.GetInstance().sceneDic[sceneConfigId].match_type == eMatchType.match_type_melee)//单人模式
         {
             Singleton<DataStatisticsManager>.GetInstance().GuidancePlayerMisson(9);
         }
         // The tutorial appears only for single mode while SingleModTeaching is set. Entering the
         // game is deferred to the guidance window's callback.
         if (Singleton<GameGuidance>.GetInstance().SingleModTeaching
-            && Singleton<CoreStaticData>.GetInstance().sceneDic[sceneConfigId].match_type == 1)
+            && (eMatchType)Singleton<CoreStaticData>.GetInstance().sceneDic[sceneConfigId].match_type == eMatchType.match_type_melee)
         {
             Singleton<GameGuidance>.GetInstance().ShowSingleModTeaching();
 

@@ -253,7 +253,7 @@ public class UISeasonSettlement : UIBaseWindow, IWindowAnimation
             rewards.Add(new RewardInfo((eRewardType)int.Parse(rewardstrs[0]), int.Parse(rewardstrs[1]), eGiveType.reward));
 
             //奖励金币数据统计
-            if (int.Parse(rewardstrs[0]) == 1)
+            if ((eRewardType)int.Parse(rewardstrs[0]) == eRewardType.coin)
             {
                 Singleton<DataStatisticsManager>.GetInstance().CoinGetInfo(int.Parse(rewardstrs[1]), Umeng.GA.BonusSource.System);
             }

@@ -148,7 +148,7 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
             List<RewardInfo> rewardInfoList = new List<RewardInfo>();
             rewardInfoList.Add(new RewardInfo((eRewardType)currSign.AwardType, currSign.AwardParam, eGiveType.reward));
             // Coin statistics are recorded only for award type 1, the currency reward.
-            if (currSign.AwardType == 1)
+            if ((eRewardType)currSign.AwardType == eRewardType.coin)
             {
                 Singleton<DataStatisticsManager>.GetInstance().CoinGetInfo(currSign.AwardParam, BonusSource.Sigin);
             }
@@ -182,7 +182,7 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
             // Type 1 is currency, type 2 a creature by its spine id, type 3 a skin whose CardID
             // picks the creature and whose resource picks the spine skin; any other type leaves
             // the slot as it was.
-            if (sign.AwardType == 1)
+            if ((eRewardType)sign.AwardType == eRewardType.coin)
             {
                 signInItem[i].SetShowMonsterAect(false);
                 signInItem[i].ShowMonster.SetActive(false);
@@ -190,14 +190,14 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
                 signInItem[i].rewardIcon.sprite = Singleton<ResourcesManager>.GetInstance().GetSprite("maibaoshi");
                 signInItem[i].rewardCount.text = sign.AwardParam.ToString();
             }
-            if (sign.AwardType == 2)
+            if ((eRewardType)sign.AwardType == eRewardType.monster)
             {
                 signInItem[i].SetShowMonsterAect(true);
                 // monsterInfo must hold the id, or the dictionary lookup throws.
                 InitializeUISpin(ref signInItem[i].monsterSG, monsterInfo[sign.AwardParam], "p1");
                 signInItem[i].rewardCount.gameObject.SetActive(false);
             }
-            if(sign.AwardType == 3)
+            if((eRewardType)sign.AwardType == eRewardType.monsterSkin)
             {
                 signInItem[i].SetShowMonsterAect(true);
                 int cardId = Singleton<CoreStaticData>.GetInstance().skinDic[sign.AwardParam].CardID;

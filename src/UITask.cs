@@ -511,12 +511,12 @@ public class UITask : UIFrameWork.UIBaseWindow, UIFrameWork.IWindowAnimation
     public void RewardSuccess(oSERVER_MSG_TASK_REWARD_AWS info)
     {
         //显示奖励
-        if (CoreStaticData.GetInstance().taskDic[info.taskid].tasktype == 1)
+        if ((eTaskType)CoreStaticData.GetInstance().taskDic[info.taskid].tasktype == eTaskType.daily)
         {
             ShowDailyCompletedCount(GetCompletedCount(eTaskType.daily));
             ShowDailyView();
         }
-        else if (CoreStaticData.GetInstance().taskDic[info.taskid].tasktype == 2)
+        else if ((eTaskType)CoreStaticData.GetInstance().taskDic[info.taskid].tasktype == eTaskType.achievement)
         {
             ShowAchieveCompletedCount(GetCompletedCount(eTaskType.achievement));
             ShowAchievementView();
@@ -538,7 +538,7 @@ public class UITask : UIFrameWork.UIBaseWindow, UIFrameWork.IWindowAnimation
             {
                 rewardInfoList.Add(new RewardInfo((eRewardType)item.rewardtype, item.rewardparam, eGiveType.reward));
                 //友盟统计
-                if (item.rewardtype == 1)
+                if ((eRewardType)item.rewardtype == eRewardType.coin)
                 {
                     //任务奖励
                     if (item.taskType == eTaskType.daily)

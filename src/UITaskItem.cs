@@ -25,7 +25,7 @@ public class UITaskItem : MonoBehaviour
     /// </summary>
     public void SetRewardFromType(int type,int param)
     {
-        if(type == 1)//icon sprite,name,count,desc
+        if((eRewardType)type == eRewardType.coin)//icon sprite,name,count,desc
         {
            if(sg_rewardIcon != null && sg_rewardIcon.gameObject.activeSelf)
             {
@@ -38,7 +38,7 @@ public class UITaskItem : MonoBehaviour
             SetRewardDesc(Singleton<CoreStaticData>.GetInstance().GetText(2507) + "X" + param);
             SetImageScale(img_rewardIcon);
         }
-        if(type == 2)//icon sprite,name,desc
+        if((eRewardType)type == eRewardType.monster)//icon sprite,name,desc
         {
             if(sg_rewardIcon != null && sg_rewardIcon.gameObject.activeSelf)
             {
@@ -50,7 +50,7 @@ public class UITaskItem : MonoBehaviour
             SetRewardDesc(Singleton<CoreStaticData>.GetInstance().GetText(2508) + Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().monsterDic[param].MonsterName));
             SetImageScale(img_rewardIcon);
         }
-        if(type == 3)//icon sprite,name,desc
+        if((eRewardType)type == eRewardType.monsterSkin)//icon sprite,name,desc
         {
             if (sg_rewardIcon != null && sg_rewardIcon.gameObject.activeSelf)
             {

@@ -106,7 +106,7 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
     public override void ShowWindow(BaseWindowContextData contextData = null) {
         base.ShowWindow(contextData);
         // A null or non-GuidanceEventData context makes theEvent null, and ShowGuidance then
-        // throws on data.guidacneType.
+        // throws on data.guidanceType.
         GuidanceEventData theEvent = contextData as GuidanceEventData;
         ShowGuidance(theEvent);
     }
@@ -125,14 +125,14 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
     Action onClose;
 
     private void ShowGuidance(GuidanceEventData data) {
-        eGuidanceType eType = data.guidacneType;
+        eGuidanceType eType = data.guidanceType;
         // Every guidance type, known or not, currently opens the single-mode tutorial.
         switch (eType) {
             case eGuidanceType.SINGLE:
-                InitSinlge(data.action);
+                InitSingle(data.action);
                 break;
             default:
-                InitSinlge(data.action);
+                InitSingle(data.action);
                 break;
         }
     }
@@ -161,7 +161,7 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
     }
     private void InitSingleBtns()
     {
-        // Listeners are cleared first because InitSinlge runs on every show; without this each
+        // Listeners are cleared first because InitSingle runs on every show; without this each
         // show would add another handler, and one click would move several pages.
         btn_sinlge_next.onClick.RemoveAllListeners();
         btn_sinlge_next.onClick.AddListener(() =>
@@ -200,7 +200,7 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
         });
     }
     //===========单机模式Guidance===================
-    void InitSinlge(Action ac)
+    void InitSingle(Action ac)
     {
         InitSingleCTxt();
         InitSingleBtns();

@@ -20,12 +20,12 @@ public class RewardContentData : BaseWindowContextData
 /// <summary>Which guidance to show and what to run when it is closed.</summary>
 public class GuidanceEventData : BaseWindowContextData
 {
-    public eGuidanceType guidacneType;
+    public eGuidanceType guidanceType;
     public Action action;
 
     public GuidanceEventData(eGuidanceType type, Action action)
     {
-        guidacneType = type;
+        guidanceType = type;
         this.action = action;
     }
 }

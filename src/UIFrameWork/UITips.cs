@@ -110,15 +110,15 @@ namespace UIFrameWork
             if (img_Icon != null && type != eHintWindowIcon.EmptyWindowIcon)
             {
                 SetObjActive(img_Icon.gameObject, true);
-                img_Icon.sprite = GetIconFromeHintWindowIcon(type);
+                img_Icon.sprite = GetIconFromHintWindowIcon(type);
                 img_Icon.SetNativeSize();
 
-                SetContentTransfrom(false);
+                SetContentTransform(false);
             }
             else
             {
                 SetObjActive(img_Icon.gameObject, false);
-                SetContentTransfrom(true);
+                SetContentTransform(true);
             }
 
         }
@@ -127,7 +127,7 @@ namespace UIFrameWork
         /// 设置 内容区域Transform
         /// </summary>
         /// <param name="value">true为默认，没有Icon，false为有Icon</param>
-        public void SetContentTransfrom(bool value)
+        public void SetContentTransform(bool value)
         {
             if (value)
             {
@@ -312,14 +312,14 @@ namespace UIFrameWork
         /// <summary>
         /// 转换Icon图片
         /// </summary>
-        /// <param name="tyep"></param>
+        /// <param name="type"></param>
         /// <returns></returns>
-        public Sprite GetIconFromeHintWindowIcon(eHintWindowIcon tyep)
+        public Sprite GetIconFromHintWindowIcon(eHintWindowIcon type)
         {
             Sprite result = null;
 
             // Icon types other than coin and disconnected give a null sprite.
-            switch (tyep)
+            switch (type)
             {
                 case eHintWindowIcon.coin:
                     result = ResourcesManager.GetInstance().GetSprite("maibaoshi");

@@ -32,7 +32,7 @@ public class GameRankItem : MonoBehaviour {
     /// 设置节点激活
     /// </summary>
     /// <param name="value"></param>
-    public void SetThieTran(bool value)
+    public void SetThisTran(bool value)
     {
         // Calls SetActive only when the state actually changes.
         if (thisTran.gameObject.activeSelf != value)

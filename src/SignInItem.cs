@@ -41,7 +41,7 @@ public class SignInItem : MonoBehaviour
     /// 设置怪物节点激活状态
     /// </summary>
     /// <param name="value"></param>
-    public void SetShowMonsterAect(bool value)
+    public void SetShowMonsterAct(bool value)
     {
         // ShowMonster has no null check, unlike the other fields, so it must be assigned.
         if (ShowMonster.activeSelf != value)
@@ -53,7 +53,7 @@ public class SignInItem : MonoBehaviour
     /// 设置第几天
     /// </summary>
     /// <param name="day"></param>
-    public void SettSignDay(int day)
+    public void SetSignDay(int day)
     {
         if (signInDay != null)
         {

@@ -31,7 +31,7 @@ public class SingleSettlementItem : MonoBehaviour
             pointMax.text = str;
         }
     }
-    public void SetNickNmae(string str)
+    public void SetNickName(string str)
     {
         if (nickNmae != null)
         {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A settlement row that is either a team title row or a player info row; titleParent and
-/// infoParent pick which half is shown, and SetBgRectTranform sizes the background to match.
+/// infoParent pick which half is shown, and SetBgRectTransform sizes the background to match.
 /// </summary>
 public class TeamSettlementItem : MonoBehaviour 
 {
@@ -202,7 +202,7 @@ public class TeamSettlementItem : MonoBehaviour
     /// Player rows use the narrower, shorter background (1354 by 58) and team title rows the larger
     /// one (1430 by 90). rect_Bg is not null-checked.
     /// </summary>
-    public void SetBgRectTranform(bool isPlayer)
+    public void SetBgRectTransform(bool isPlayer)
     {
         if (isPlayer == true)
         {

@@ -58,7 +58,7 @@ public class UICreateName : UIBaseWindow {
 
         // The reply callback is registered before the create request goes out, so the reply is not
         // missed.
-        RestigerUIEvent();
+        RegisterUIEvent();
 
         CoreDataManager.instance.SendCreatPlayer(inputField.text);
     }
@@ -93,7 +93,7 @@ public class UICreateName : UIBaseWindow {
     }
 
     // 注册事件回调
-    private void RestigerUIEvent() {
+    private void RegisterUIEvent() {
         MessageHandlerManager.Instance.AddMsgCallBack(10004, CreatPlayerCallBack, true);
     }
 

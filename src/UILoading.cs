@@ -29,7 +29,7 @@ public class UILoading : UIBaseWindow {
         // Moves the overlay to the bottom of the window root, both before and after the rotation
         // tween starts.
         UIFrameWork.UICenterMasterManager.Instance.MoveToRootBottom(ID);
-        RoateImage();
+        RotateImage();
         UIFrameWork.UICenterMasterManager.Instance.MoveToRootBottom(ID);
     }
 
@@ -42,7 +42,7 @@ public class UILoading : UIBaseWindow {
         base.HideWindow(action);
     }
     #endregion 类的主要功能
-    public void RoateImage()
+    public void RotateImage()
     {
         // FastBeyond360 is needed so a -360 target counts as a full turn; SetLoops(-1) repeats it
         // every 1.5s forever. It is started once; later shows find it still turning.

@@ -53,19 +53,19 @@ using IxrilorCustom;
 
     public void StartGame()
     {
-        RestigerUIEvent();
+        RegisterUIEvent();
         Singleton<CoreDataManager>.GetInstance().SendLoginMsg();
     }
 
-    public void RestigerUIEvent()
+    public void RegisterUIEvent()
     {
         // The login-reply handler is registered only after connecting, and just before the login
         // message is sent.
-        Singleton<MessageHandlerManager>.GetInstance().AddMsgCallBack((int)Message.Code.LOGIN_SELF_PLAYER_INFO, LoginSucces, true);
+        Singleton<MessageHandlerManager>.GetInstance().AddMsgCallBack((int)Message.Code.LOGIN_SELF_PLAYER_INFO, LoginSuccess, true);
 
     }
 
-    public void LoginSucces(ProtoBuf.IExtensible msg)
+    public void LoginSuccess(ProtoBuf.IExtensible msg)
     {
         // The UI change is delayed 0.1s by coroutine, while the success flag is set at once.
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(ShowWindow, 0.1f));

@@ -661,7 +661,7 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
     {
         txt_skinNmae.text = Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinName);
         txt_skinDesc.text = Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinDesc);
-        txt_skinQuality.text = SkinQuanlity(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinQuality);
+        txt_skinQuality.text = SkinQuality(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinQuality);
         oCardInfo monsInfo;
         if (IsOwnMonster(monsterId, out monsInfo))
         {
@@ -1116,27 +1116,27 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
     /// <summary>
     /// Quality 1 to 4 maps to a colored rich-text label. Any other value returns an empty string.
     /// </summary>
-    public string SkinQuanlity(int _qua)
+    public string SkinQuality(int _qua)
     {
-        string _quanlity = string.Empty;
+        string _quality = string.Empty;
         switch (_qua)
         {
             case 1:
-                _quanlity = "<color=#FFFFFFFF>" + Singleton<CoreStaticData>.GetInstance().GetText(301) + "</color>";
+                _quality = "<color=#FFFFFFFF>" + Singleton<CoreStaticData>.GetInstance().GetText(301) + "</color>";
                 break;
             case 2:
-                _quanlity = "<color=#4FD8F4FF>" + Singleton<CoreStaticData>.GetInstance().GetText(302) + "</color>";
+                _quality = "<color=#4FD8F4FF>" + Singleton<CoreStaticData>.GetInstance().GetText(302) + "</color>";
                 break;
             case 3:
-                _quanlity = "<color=#BB5BCAFF>" + Singleton<CoreStaticData>.GetInstance().GetText(303) + "</color>";
+                _quality = "<color=#BB5BCAFF>" + Singleton<CoreStaticData>.GetInstance().GetText(303) + "</color>";
                 break;
             case 4:
-                _quanlity = "<color=#FFE300FF>" + Singleton<CoreStaticData>.GetInstance().GetText(304) + "</color>";
+                _quality = "<color=#FFE300FF>" + Singleton<CoreStaticData>.GetInstance().GetText(304) + "</color>";
                 break;
             default:
                 break;
         }
-        return _quanlity;
+        return _quality;
     }
 
     public void ChangeObjScale(Transform tran, float scale)

@@ -217,7 +217,7 @@ public class UIRank : UIBaseWindow, IWindowAnimation
                 // count.
                 if (Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax).all_star > 0)//如果骨头是碎的 足够碎骨合成
                 {
-                    SetBoneAect(Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax));
+                    SetBoneAct(Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax));
                 }
                 else
                 {
@@ -232,7 +232,7 @@ public class UIRank : UIBaseWindow, IWindowAnimation
                 img_gradeIcon.sprite = Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.historyhonormax).dan_icon].resource);
                 if (Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.historyhonormax).all_star > 0)//如果骨头是碎的 足够碎骨合成
                 {
-                    SetBoneAect(Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.historyhonormax));
+                    SetBoneAct(Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.historyhonormax));
                 }
                 else
                 {
@@ -331,7 +331,7 @@ public class UIRank : UIBaseWindow, IWindowAnimation
             item.SetGradeIcon(Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation(info.val).dan_icon].resource));
             if (Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation(info.val).all_star>0)//如果骨头是碎的 足够碎骨合成
             {
-                item.SetBoneAect(Singleton<RankDataManager>.GetInstance().GetStarsInRank(info.val));
+                item.SetBoneAct(Singleton<RankDataManager>.GetInstance().GetStarsInRank(info.val));
             }
             else
             {
@@ -428,7 +428,7 @@ public class UIRank : UIBaseWindow, IWindowAnimation
    /// 设置段位碎骨的状态
    /// </summary>
    /// <param name="num"></param>
-    public void SetBoneAect(int num)
+    public void SetBoneAct(int num)
     {
         myBonesParent.gameObject.SetActive(true);
         myStarsNumParent.gameObject.SetActive(false);

@@ -110,7 +110,7 @@ public class UIRankItem : MonoBehaviour
     /// num of 0 or less hides all; a num above the array length shows all. Also switches from the
     /// numeric star display to the icon display.
     /// </summary>
-    public void SetBoneAect(int num)//骨头特效
+    public void SetBoneAct(int num)//骨头特效
     {
         starsParent.gameObject.SetActive(true);
         starsNumParent.gameObject.SetActive(false);

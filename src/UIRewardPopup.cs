@@ -212,7 +212,7 @@ public class UIRewardPopup : UIBaseWindow, IWindowAnimation
 
         SoundManager.instance.PlaySound(2047);
         // For monster and skin rewards, rewardNum is used as the id into monsterDic or skinDic.
-        txt_rewardType.text = GetRewardTyeName(info.rewardType, info.rewardNum);
+        txt_rewardType.text = GetRewardTypeName(info.rewardType, info.rewardNum);
 
         // Grows from zero to 1.15, then settles back to 1 with the star burst.
         ShowRewardAnim(() =>
@@ -232,7 +232,7 @@ public class UIRewardPopup : UIBaseWindow, IWindowAnimation
         skeletonGraphic.AnimationState.SetAnimation(1, animationName, true);
 
     }
-    private string GetRewardTyeName(eRewardType type,int num)
+    private string GetRewardTypeName(eRewardType type,int num)
     {
         switch(type)
         {

@@ -202,7 +202,7 @@ public class UISetting : UIBaseWindow, IWindowAnimation
     #region 函数相关
     private void InitSetUI()
     {
-        IntiVoiceUI(PersonalSettingData.GetInstance().isPlayBgm);
+        InitVoiceUI(PersonalSettingData.GetInstance().isPlayBgm);
         InitSoundUI(PersonalSettingData.GetInstance().isPlaySound);
         InitCtrlUI(PersonalSettingData.GetInstance().MoveCtrlType);
         InitLanguageUI(PersonalSettingData.GetInstance().language);
@@ -222,14 +222,14 @@ public class UISetting : UIBaseWindow, IWindowAnimation
             PersonalSettingData.GetInstance().isPlayBgm = false;
             SoundManager.instance.StopBGMusic();
         }
-        IntiVoiceUI(PersonalSettingData.GetInstance().isPlayBgm);
+        InitVoiceUI(PersonalSettingData.GetInstance().isPlayBgm);
     }
 
     /// <summary>
     /// On state uses no material and text 2106. Off state greys the button with btnGrey and uses
     /// text 2107. The sound toggle uses the same two texts.
     /// </summary>
-    private void IntiVoiceUI(bool value)
+    private void InitVoiceUI(bool value)
     {
         if (value)
         {

@@ -103,7 +103,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 		});
 		btn_Back.onClick.AddListener(() => 
 		{
-			BackMainMuen();
+			BackMainMenu();
 		});
 
 		c_text_title = GameUtility.FindDeepChild<Text>(this.gameObject, "c_text_title");
@@ -275,7 +275,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 			    singleSettlement.SetRank((dataIndex + 1).ToString());
 			    singleSettlement.SetKillEnemy(m_singlePlayerinfo[dataIndex].kill_enemy.ToString());
 			    singleSettlement.SetKilledEnemy(m_singlePlayerinfo[dataIndex].killed_enemy.ToString());
-			    singleSettlement.SetNickNmae(m_singlePlayerinfo[dataIndex].name.ToString());
+			    singleSettlement.SetNickName(m_singlePlayerinfo[dataIndex].name.ToString());
 			    singleSettlement.SetPointMax(m_singlePlayerinfo[dataIndex].cur_point_max.ToString());
 			    singleSettlement.SetKillStreak(m_singlePlayerinfo[dataIndex].kill_streakmax.ToString());
 			    singleSettlement.SetCurrPoint(m_singlePlayerinfo[dataIndex].cur_point.ToString());
@@ -384,7 +384,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 			    teamItem.SetDWNO1(true);
 			    teamItem.SetTitleParent(true);
 			    teamItem.SetInfoParent(false);
-			    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
+			    teamItem.SetBgRectTransform(tempSettlementNp.isPlayer);
 			    teamItem.SetBgSprite(teamItem.GetTeamTitleBgSprite(tempSettlementNp.TeamRank));
 			    teamItem.SetTeamMedalSprite(teamItem.GetTeamMedalSprite(tempSettlementNp.TeamRank));
 			    teamItem.SetTeamScore(CoreStaticData.GetInstance().GetText(2016) + ": " + GetTeamScore(tempSettlementNp.netPlayer.team_tag).ToString());
@@ -397,7 +397,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 				    teamItem.SetDWNO1(false);
 				    teamItem.SetInfoParent(true);
 				    teamItem.SetTitleParent(false);
-				    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
+				    teamItem.SetBgRectTransform(tempSettlementNp.isPlayer);
 				    // The row number is the player's place in his team: the distance from the
 				    // team's header row. Example: the row right under a header shows "1".
 				    teamItem.SetRank((dataIndex - m_AllNetPlayer.FindLastIndex(dataIndex, p => !p.isPlayer)).ToString());
@@ -414,7 +414,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 				    {
 					    teamItem.SetInfoParent(true);
 					    teamItem.SetTitleParent(false);
-					    teamItem.SetBgRectTranform(tempSettlementNp.isPlayer);
+					    teamItem.SetBgRectTransform(tempSettlementNp.isPlayer);
 					    teamItem.SetRank((dataIndex - m_AllNetPlayer.FindLastIndex(dataIndex, p => !p.isPlayer)).ToString());
 					    teamItem.SetName(tempSettlementNp.netPlayer.name);
 					    teamItem.SetKill(tempSettlementNp.netPlayer.kill_enemy.ToString());
@@ -590,7 +590,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 
     public void ReplayGame()
     {
-	    RestigerUIEvent();
+	    RegisterUIEvent();
 
 		DataStatisticsManager.GetInstance().GuidancePlayerMisson(20);
 		
@@ -598,7 +598,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 	    CoreDataManager.instance.SendEneterGame(CoreDataManager.instance.EnterGameInfo.scene_config_id);
     }
     //跳转到游戏界面
-    void RestigerUIEvent()
+    void RegisterUIEvent()
     {
 	    // The callback is registered before the enter-game request is sent, so the response always
 	    // finds a handler. It switches to the main game window and closes this one.
@@ -616,7 +616,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 	    }
     }
 
-	public void BackMainMuen()
+	public void BackMainMenu()
 	{
 		// The main menu is loaded after a 0.1 second delay. The rank request, statistics and music
 		// change run immediately.

@@ -177,14 +177,14 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
         for (int i = 0; i < signInItem.Count; i++)
         {
             sign = Singleton<CoreStaticData>.GetInstance().signList[index + i];
-            signInItem[i].SettSignDay(i + 1);
+            signInItem[i].SetSignDay(i + 1);
 
             // Type 1 is currency, type 2 a creature by its spine id, type 3 a skin whose CardID
             // picks the creature and whose resource picks the spine skin; any other type leaves
             // the slot as it was.
             if ((eRewardType)sign.AwardType == eRewardType.coin)
             {
-                signInItem[i].SetShowMonsterAect(false);
+                signInItem[i].SetShowMonsterAct(false);
                 signInItem[i].ShowMonster.SetActive(false);
                 signInItem[i].rewardCount.gameObject.SetActive(true);
                 signInItem[i].rewardIcon.sprite = Singleton<ResourcesManager>.GetInstance().GetSprite("maibaoshi");
@@ -192,14 +192,14 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
             }
             if ((eRewardType)sign.AwardType == eRewardType.monster)
             {
-                signInItem[i].SetShowMonsterAect(true);
+                signInItem[i].SetShowMonsterAct(true);
                 // monsterInfo must hold the id, or the dictionary lookup throws.
                 InitializeUISpin(ref signInItem[i].monsterSG, monsterInfo[sign.AwardParam], "p1");
                 signInItem[i].rewardCount.gameObject.SetActive(false);
             }
             if((eRewardType)sign.AwardType == eRewardType.monsterSkin)
             {
-                signInItem[i].SetShowMonsterAect(true);
+                signInItem[i].SetShowMonsterAct(true);
                 int cardId = Singleton<CoreStaticData>.GetInstance().skinDic[sign.AwardParam].CardID;
                 InitializeUISpin(ref signInItem[i].monsterSG, monsterInfo[cardId], Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().skinDic[sign.AwardParam].SkinResouce].resource);
 
@@ -301,7 +301,7 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
         txt_siginTotal.text = days + Singleton<CoreStaticData>.GetInstance().GetText(2412);
     }
 
-    public bool IsSignFromLatsTime(int _switch)
+    public bool IsSignFromLastTime(int _switch)
     {
         if (_switch == 0 || _switch == 1)
         {

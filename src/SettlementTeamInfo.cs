@@ -2,14 +2,13 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// A team's score with its players; playerCount is a list of players despite the name and starts
-/// empty, never null.
+/// A team's score with its players; the player list starts empty, never null.
 /// </summary>
 public class SettlementTeamInfo 
 {
     public int Score;
     public monster.eTeamTag teamTag;
-    public List<SettlementNetPLAYER> playerCount = new List<SettlementNetPLAYER>();
+    public List<SettlementNetPLAYER> players = new List<SettlementNetPLAYER>();
 }
 /// <summary>
 /// isPlayer marks whether this entry is a player row.

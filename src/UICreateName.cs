@@ -108,8 +108,8 @@ public class UICreateName : UIBaseWindow {
     /// </summary>
     public void RandomName() {
         int count = Singleton<CoreStaticData>.GetInstance().nameDic.Count;
-        int ram = UnityEngine.Random.Range(0, count);
-        inputField.text = Singleton<CoreStaticData>.GetInstance().nameList[ram].NickName;
+        int index = UnityEngine.Random.Range(0, count);
+        inputField.text = Singleton<CoreStaticData>.GetInstance().nameList[index].NickName;
         // The generated name becomes the fallback that OnEditerName restores.
         m_lastValue = inputField.text;
     }

@@ -19,7 +19,7 @@ public class UIMainMenu : UIBaseWindow, IWindowAnimation
     private Text txt_rank;
     public Button btn_MatchRoom;
     public Button btn_Setting;
-    public Button btn_AddDiad;
+    public Button btn_AddDiamond;
     public Button btn_SignIn;
     public Button btn_Grade;
     public Image Image_SignMark;
@@ -36,7 +36,7 @@ public class UIMainMenu : UIBaseWindow, IWindowAnimation
     public Button btn_Monsters;
     public Button btn_Monsters_Spine;
     public Button btn_Rank;
-    public Text Txt_playerID;
+    public Text Txt_playerName;
     public Text Txt_gloryValue;
     public Text Txt_diamonds;
     public SkeletonGraphic sg_monster;
@@ -61,14 +61,14 @@ public class UIMainMenu : UIBaseWindow, IWindowAnimation
     {
         base.InitWindowOnAwake();
         InitWindowCoreData();
-        Txt_playerID = GameUtility.FindDeepChild<Text>(gameObject, "PlayerName/Text_Name");
+        Txt_playerName = GameUtility.FindDeepChild<Text>(gameObject, "PlayerName/Text_Name");
         Txt_gloryValue = GameUtility.FindDeepChild<Text>(gameObject, "Text_gloryValue");
         Txt_diamonds = GameUtility.FindDeepChild<Text>(gameObject, "Text_Diamond");
         txt_taskCompletedCount = GameUtility.FindDeepChild<Text>(gameObject, "txt_taskCompletedCount");
         img_taskCompletedIcon = GameUtility.FindDeepChild<Image>(gameObject, "img_taskCompletedIcon");
         btn_MatchRoom = GameUtility.FindDeepChild<Button>(gameObject, "N_Btn_MatchRoom");
         btn_Setting = GameUtility.FindDeepChild<Button>(gameObject, "N_Btn_Setting");
-        btn_AddDiad = GameUtility.FindDeepChild<Button>(gameObject, "N_Btn_AddDiamond");
+        btn_AddDiamond = GameUtility.FindDeepChild<Button>(gameObject, "N_Btn_AddDiamond");
         btn_SignIn = GameUtility.FindDeepChild<Button>(gameObject, "N_Btn_SignIn");
         btn_Share = GameUtility.FindDeepChild<Button>(gameObject, "N_Btn_Share");
         btn_Mail = GameUtility.FindDeepChild<Button>(gameObject, "N_Btn_Mail");
@@ -350,11 +350,11 @@ public class UIMainMenu : UIBaseWindow, IWindowAnimation
     {
         if (CoreDataManager.instance != null)
         {
-            if (Txt_playerID != null)
+            if (Txt_playerName != null)
             {
-                // Only Txt_playerID is null-checked here; CurrentPlayer itself is read without a
+                // Only Txt_playerName is null-checked here; CurrentPlayer itself is read without a
                 // check.
-                Txt_playerID.text = CoreDataManager.instance.CurrentPlayer.name;
+                Txt_playerName.text = CoreDataManager.instance.CurrentPlayer.name;
             }
             this.OnCoinChange();
             OnSeasonHonorMaxChange();

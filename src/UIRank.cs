@@ -253,7 +253,7 @@ public class UIRank : UIBaseWindow, IWindowAnimation
         SetBtn(type);
         // Stops scroll inertia left over from the other tab before the content is reset.
         scrollView.StopMovement();
-        ShowTaskItems(type);
+        ShowRankItems(type);
         // Runs last so the own-row medal state matches the tab just chosen.
         SetMyRank(type);//显示自己的排名
     }
@@ -262,7 +262,7 @@ public class UIRank : UIBaseWindow, IWindowAnimation
     /// 显示item
     /// </summary>
     /// <param name="type"> 赛季排行 历史排行</param>
-	public void ShowTaskItems(eRankType type)
+	public void ShowRankItems(eRankType type)
     {
         // DestroyItem already emptied this; rows are added again as the warp list fills them.
         m_itemList.Clear();
@@ -517,12 +517,12 @@ public class UIRank : UIBaseWindow, IWindowAnimation
 
     private void Hide()
     {
-        // Close runs a short punch, then shrinks in itemtime, then hides; the hide waits for both.
-        winScale.DOPunchScale(Vector3.one * 0.15f, 0.15f, 1, 0.08f).OnComplete(itemtime);
+        // Close runs a short punch, then shrinks in ShrinkThenHide, then hides; the hide waits for both.
+        winScale.DOPunchScale(Vector3.one * 0.15f, 0.15f, 1, 0.08f).OnComplete(ShrinkThenHide);
     }
 
 
-    private void itemtime()
+    private void ShrinkThenHide()
     {
         // The hide runs only after the shrink to 0.5 finishes.
         winScale.DOScale(Vector3.one * 0.5f, 0.03f).OnComplete(()=> { UICenterMasterManager.Instance.HideWindow(ID); });

@@ -447,28 +447,28 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
     public List<SettlementNetPLAYER> GetAllNetPlayer(List<SettlementTeamInfo> info)
     {
 	    List<SettlementNetPLAYER> list = new List<SettlementNetPLAYER>();
-	    // inde counts teams in list position order starting at 1 and is cast to
+	    // teamRank counts teams in list position order starting at 1 and is cast to
 	    // eTeamSettlementRank, so the highest-scoring team after TeamSort gets the value 1. It
 	    // increments even for an empty team, which gets no header, so the next team's rank number
 	    // is not reduced.
-	    int inde = 1;
+	    int teamRank = 1;
 	    for (int i = 0; i < info.Count; i++)
 	    {
 		    
-		    if (info[i].playerCount.Count > 0)
+		    if (info[i].players.Count > 0)
 		    {
 			    // A header row reuses the team's first player only so that team_tag is available
 			    // for the score lookup. isPlayer = false is what makes InitSettlementitem draw it
 			    // as a title row.
-			    list.Add(new SettlementNetPLAYER() {netPlayer = info[i].playerCount[0].netPlayer, isPlayer = false, TeamRank=(eTeamSettlementRank)inde });
+			    list.Add(new SettlementNetPLAYER() {netPlayer = info[i].players[0].netPlayer, isPlayer = false, TeamRank=(eTeamSettlementRank)teamRank });
 		    }
 
 		    // Player rows are added after their header and carry the team's rank too. The flat
 		    // list is therefore header, players, header, players, and the warp content indexes
 		    // into it directly.
-		    info[i].playerCount.ForEach(p => p.TeamRank = (eTeamSettlementRank)inde);
-		    list.AddRange(info[i].playerCount);
-		    inde ++;
+		    info[i].players.ForEach(p => p.TeamRank = (eTeamSettlementRank)teamRank);
+		    list.AddRange(info[i].players);
+		    teamRank ++;
 
 		}
 	    return list;
@@ -514,7 +514,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 		    {
 			   // Players are already ordered within the team by TeamSettlementSort. isPlayer =
 			   // true marks them as data rows, not headers.
-			   info.playerCount.Add(new SettlementNetPLAYER() {netPlayer = tempList[j], isPlayer = true});
+			   info.players.Add(new SettlementNetPLAYER() {netPlayer = tempList[j], isPlayer = true});
 		    }
 		    teamInfoList.Add(info);
 	    }
@@ -584,7 +584,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
     public void DestroyAllItem()
     {
 	    this.DestroyItem(content);
-	    TempDestroyItem();
+	    DestroyTeamItems();
     }
     #region 按钮事件
 
@@ -703,7 +703,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 	/// <summary>
 	/// Returns the team rows tracked by InitSettlementitem to the UI pool.
 	/// </summary>
-	public void TempDestroyItem()
+	public void DestroyTeamItems()
 	{
 		for (int i = 0; i < m_itemList.Count; i++)
 		{

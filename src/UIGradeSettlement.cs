@@ -25,7 +25,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
     public RectTransform rec_txt_kingStarNum;
 
     public Transform starParent;
-    public Transform tan_gradeView;
+    public Transform tran_gradeView;
     public Text txt_describe;
     public Text txt_gradeLevel;
     public Image img_gradeIcon;
@@ -34,7 +34,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
     public List<GradeConditionItem> gradeConditionItem = new List<GradeConditionItem>();
     GRADE gradeCurrData;
     GRADE m_lastGradeData;
-    int m_lastGradeStars;
+    int m_lastScore;
     RectTransform m_starsRecttran;
     Vector3 m_startPos = new Vector3(-60, 80, 0);
     int m_starNum = 0;
@@ -50,7 +50,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
         InitWindowCoreData();
         btn_Back = GameUtility.FindDeepChild<Button>(gameObject, "B_Btn_Back");
         starParent = GameUtility.FindDeepChild<Transform>(gameObject, "StarsView");
-        tan_gradeView = GameUtility.FindDeepChild<Transform>(gameObject, "GradeConditionView");
+        tran_gradeView = GameUtility.FindDeepChild<Transform>(gameObject, "GradeConditionView");
 
         DWjiangji = GameUtility.FindDeepChild<Transform>(gameObject, "DWjiangji");
         DWshengji = GameUtility.FindDeepChild<Transform>(gameObject, "DWshengji");
@@ -114,7 +114,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
         gradeCurrData = Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax);
 
         m_lastGradeData = gradeCurrData;
-        m_lastGradeStars = (int)CoreDataManager.instance.CurrentPlayer.seasonhonormax;
+        m_lastScore = (int)CoreDataManager.instance.CurrentPlayer.seasonhonormax;
         // The loop does not break, so if several entries match the player, the last one wins.
         for (int i = 0; i < Singleton<MessageEventRegister>.GetInstance().SingleBattleRewardList.Count; i++)
         {
@@ -123,12 +123,12 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
                 // Previous score is current score minus this match's honor. Example: score 12,
                 // honor +3 gives 9; honor -2 gives 14. A negative result is clamped to the current
                 // score, which makes it equal and suppresses the animation.
-                m_lastGradeStars = (int)CoreDataManager.instance.CurrentPlayer.seasonhonormax - Singleton<MessageEventRegister>.GetInstance().SingleBattleRewardList[i].Honor;
-                if (m_lastGradeStars < 0)
+                m_lastScore = (int)CoreDataManager.instance.CurrentPlayer.seasonhonormax - Singleton<MessageEventRegister>.GetInstance().SingleBattleRewardList[i].Honor;
+                if (m_lastScore < 0)
                 {
-                    m_lastGradeStars = (int)CoreDataManager.instance.CurrentPlayer.seasonhonormax;
+                    m_lastScore = (int)CoreDataManager.instance.CurrentPlayer.seasonhonormax;
                 }
-                m_lastGradeData = Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation(m_lastGradeStars);//上次段位的数据
+                m_lastGradeData = Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation(m_lastScore);//上次段位的数据
             }
         }
 
@@ -165,7 +165,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
                 ObjSetActive(starNumParent.gameObject,true);
                 ObjSetActive(starParent.gameObject,false);
 
-                txt_kingStarNum.text = Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars).ToString();
+                txt_kingStarNum.text = Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore).ToString();
             }
             else
             {
@@ -178,7 +178,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
            
             // Shows the stars held in the previous tier; the animation then moves from here to the
             // current value.
-            ShowCompleteStar(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars));
+            ShowCompleteStar(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore));
 
             SetGradeIcon(m_lastGradeData); //段位图标和等级
             // Conditions are described using the previous tier's data, since that tier's rules
@@ -193,7 +193,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
     {
         // Scores are compared, not star counts; equal scores fall to the empty branch and nothing
         // is animated.
-        if (CoreDataManager.instance.CurrentPlayer.seasonhonormax < m_lastGradeStars)
+        if (CoreDataManager.instance.CurrentPlayer.seasonhonormax < m_lastScore)
         {
             // A tier change is detected by dan_lv alone; a different score within the same dan_lv
             // only moves stars.
@@ -206,7 +206,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
                 StartCoroutine(GradeStarsChange(false));
             }
         }
-        else if (CoreDataManager.instance.CurrentPlayer.seasonhonormax > m_lastGradeStars)
+        else if (CoreDataManager.instance.CurrentPlayer.seasonhonormax > m_lastScore)
         {
             if (gradeCurrData.dan_lv != m_lastGradeData.dan_lv) //段位变化
             {
@@ -231,7 +231,7 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
 
             // Level up runs in order: fill the remaining stars of the old tier up to its all_star,
             // swap the icon, reset to zero, then fill the new tier up to the current star count.
-            yield return StartCoroutine(ShowCompleteStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), m_lastGradeData.all_star));
+            yield return StartCoroutine(ShowCompleteStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore), m_lastGradeData.all_star));
             yield return StartCoroutine(ShowGradeIconlvUp());
             //国王
             if (Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax).all_star == 0)
@@ -265,11 +265,11 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
 			// star, before the icon changes.
 			if (m_lastGradeData.all_star == 0)
             {
-				yield return StartCoroutine(ShowKingStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), 0,false));
+				yield return StartCoroutine(ShowKingStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore), 0,false));
             }
             else
             {
-				yield return StartCoroutine(ShowDownStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), 0));
+				yield return StartCoroutine(ShowDownStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore), 0));
             }
 
 			yield return StartCoroutine(ShowGradeIconlvDown());
@@ -302,11 +302,11 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
         {
             if (Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax).all_star == 0)
             {
-                yield return StartCoroutine(ShowKingStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax),true));
+                yield return StartCoroutine(ShowKingStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax),true));
             }
             else
             {
-                yield return StartCoroutine(ShowCompleteStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax)));
+                yield return StartCoroutine(ShowCompleteStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax)));
             }
         }
         else
@@ -315,11 +315,11 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
             if (Singleton<RankDataManager>.GetInstance().GetGradeDataBySatiation((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax).all_star == 0)
             {
 
-                yield return StartCoroutine(ShowKingStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax),false));
+                yield return StartCoroutine(ShowKingStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax),false));
             }
             else
             {
-                yield return StartCoroutine(ShowDownStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastGradeStars), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax)));
+                yield return StartCoroutine(ShowDownStarByIndex(Singleton<RankDataManager>.GetInstance().GetStarsInRank(m_lastScore), Singleton<RankDataManager>.GetInstance().GetStarsInRank((int)CoreDataManager.instance.CurrentPlayer.seasonhonormax)));
             }
         }
         yield return 0;
@@ -360,11 +360,11 @@ public class UIGradeSettlement : UIBaseWindow, IWindowAnimation
     {
         gradeConditionItem.Clear();
         GradeConditionItem _item = null;
-        if (tan_gradeView != null && tan_gradeView.childCount > 0)
+        if (tran_gradeView != null && tran_gradeView.childCount > 0)
         {
-            for (int i = 0; i < tan_gradeView.childCount; i++)
+            for (int i = 0; i < tran_gradeView.childCount; i++)
             {
-                _item = tan_gradeView.GetChild(i).GetComponent<GradeConditionItem>();
+                _item = tran_gradeView.GetChild(i).GetComponent<GradeConditionItem>();
                 _item.txt_condition.color = new Color(255f, 255f, 255f, 255f);
                 _item.txt_rewardCount.color = new Color(255f, 255f, 255f, 255f);
                 gradeConditionItem.Add(_item);

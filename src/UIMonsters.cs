@@ -31,7 +31,7 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
     public RectTransform warpContentRectTran;
     MonsterItem m_monsterItem;
 
-    public Text txt_skinNmae;
+    public Text txt_skinName;
     //描述
     public Text txt_skinDesc;
     //品质
@@ -49,7 +49,7 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
 
     public SkeletonGraphic skinSG;
 
-    public Button btn_SkineBack;
+    public Button btn_SkinBack;
 
     public Transform tran_scale;
 
@@ -90,9 +90,9 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
         img_btn_true = btn_true.GetComponent<Image>();
         btn_Left_Skin = GameUtility.FindDeepChild<Button>(gameObject, "Btn_Left_Skin");
         btn_Right_Skin = GameUtility.FindDeepChild<Button>(gameObject, "Btn_Right_Skin");
-        btn_SkineBack = GameUtility.FindDeepChild<Button>(gameObject, "Btn_SkinViewClose");
+        btn_SkinBack = GameUtility.FindDeepChild<Button>(gameObject, "Btn_SkinViewClose");
 
-        txt_skinNmae = GameUtility.FindDeepChild<Text>(gameObject, "SkinName");
+        txt_skinName = GameUtility.FindDeepChild<Text>(gameObject, "SkinName");
         txt_skinQuality = GameUtility.FindDeepChild<Text>(gameObject, "Text_Rarity");
         txt_skinDesc = GameUtility.FindDeepChild<Text>(gameObject, "Text_Content");
         txt_diamond = GameUtility.FindDeepChild<Text>(gameObject, "txt_diamond");
@@ -140,8 +140,8 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
             SkinRight();
         });
 
-        btn_SkineBack.onClick.RemoveAllListeners();
-        btn_SkineBack.onClick.AddListener(()=> 
+        btn_SkinBack.onClick.RemoveAllListeners();
+        btn_SkinBack.onClick.AddListener(()=> 
         {
             HideSkinView();
         });
@@ -659,7 +659,7 @@ public class UIMonsters : UIBaseWindow, IWindowAnimation {
     //初始化显示面板
     public void InitSkinView(int monsterId, int _skinID)
     {
-        txt_skinNmae.text = Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinName);
+        txt_skinName.text = Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinName);
         txt_skinDesc.text = Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinDesc);
         txt_skinQuality.text = SkinQuality(Singleton<CoreStaticData>.GetInstance().skinDic[_skinID].SkinQuality);
         oCardInfo monsInfo;

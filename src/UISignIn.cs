@@ -28,7 +28,7 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
 
     public Button btn_signIn;
     public Image img_btn_signIn;
-    public Text txt_siginTotal;
+    public Text txt_signTotal;
     public Image img_signTag;
     public SIGNIN currSign;
     Dictionary<int, CoreStaticData.ObjSpineInfo> monsterInfo;
@@ -49,7 +49,7 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
 
         btn_close = GameUtility.FindDeepChild<Button>(this.gameObject, "B_Btn_Close");
         btn_signIn = GameUtility.FindDeepChild<Button>(this.gameObject, "N_Btn_SignIn");
-        txt_siginTotal = GameUtility.FindDeepChild<Text>(this.gameObject, "Text_SignDay");
+        txt_signTotal = GameUtility.FindDeepChild<Text>(this.gameObject, "Text_SignDay");
         img_btn_signIn = GameUtility.FindDeepChild<Image>(this.gameObject, "N_Btn_SignIn");
         img_signTag = GameUtility.FindDeepChild<Image>(this.gameObject, "Img_SignTag");
         signItemPa = GameUtility.FindDeepChild<Transform>(this.gameObject, "Tran_signItemPa");
@@ -298,7 +298,7 @@ public class UISignIn : UIBaseWindow, IWindowAnimation
     public void GetSignTotal(int days)
     {
         // The day count is prefixed to text 2412.
-        txt_siginTotal.text = days + Singleton<CoreStaticData>.GetInstance().GetText(2412);
+        txt_signTotal.text = days + Singleton<CoreStaticData>.GetInstance().GetText(2412);
     }
 
     public bool IsSignFromLastTime(int _switch)

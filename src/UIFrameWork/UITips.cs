@@ -173,8 +173,8 @@ namespace UIFrameWork
         /// </summary>
         /// <param name="msg">按钮显示内容</param>
         /// <param name="callBack">CallBack</param>
-        /// <param name="swith">确认后是否关闭 </param>
-        public void SetCenterBtnCallBack(string msg, Action callBack, bool swith)
+        /// <param name="closeOnClick">确认后是否关闭 </param>
+        public void SetCenterBtnCallBack(string msg, Action callBack, bool closeOnClick)
         {
             SetObjActive(btn_Center.gameObject, true);
             if (txt_Center != null)
@@ -187,7 +187,7 @@ namespace UIFrameWork
                 // The callback runs before the window starts to close.
                 if (callBack != null)
                     callBack();
-                SetTipsHide(swith);
+                SetTipsHide(closeOnClick);
             });
         }
 
@@ -196,8 +196,8 @@ namespace UIFrameWork
         /// </summary>
         /// <param name="msg">按钮文本内容</param>
         /// <param name="callBack">CallBack</param>
-        /// <param name="swith">确认后是否关闭 </param>
-        public void SetLeftBtnCallBack(string msg, Action callBack, bool swith)
+        /// <param name="closeOnClick">确认后是否关闭 </param>
+        public void SetLeftBtnCallBack(string msg, Action callBack, bool closeOnClick)
         {
             SetObjActive(btn_Left.gameObject, true);
             if (txt_Left != null)
@@ -207,7 +207,7 @@ namespace UIFrameWork
             {
                 if (callBack != null)
                     callBack();
-                SetTipsHide(swith);
+                SetTipsHide(closeOnClick);
             });
         }
         /// <summary>
@@ -215,8 +215,8 @@ namespace UIFrameWork
         /// </summary>
         /// <param name="msg">按钮文本内容</param>
         /// <param name="callBack">CallBack</param>
-        /// <param name="swith">确认后是否关闭 </param>
-        public void SetRightBtnCallBack(string msg, Action callBack, bool swith)
+        /// <param name="closeOnClick">确认后是否关闭 </param>
+        public void SetRightBtnCallBack(string msg, Action callBack, bool closeOnClick)
         {
             SetObjActive(btn_Right.gameObject, true);
             if (txt_Right != null)
@@ -226,18 +226,18 @@ namespace UIFrameWork
             {
                 if (callBack != null)
                     callBack();
-                SetTipsHide(swith);
+                SetTipsHide(closeOnClick);
             });
         }
 
         /// <summary>
         /// 隐藏事件
         /// </summary>
-        /// <param name="swith"></param>
-        public void SetTipsHide(bool swith)
+        /// <param name="closeOnClick"></param>
+        public void SetTipsHide(bool closeOnClick)
         {
             // false keeps the tip open after the button's callback.
-            if (swith)
+            if (closeOnClick)
                 Hide();
         }
         #region UI动画
@@ -295,15 +295,15 @@ namespace UIFrameWork
         /// 设置对象活动状态
         /// </summary>
         /// <param name="obj"></param>
-        /// <param name="swith"></param>
-        public void SetObjActive(GameObject obj, bool swith)
+        /// <param name="value"></param>
+        public void SetObjActive(GameObject obj, bool value)
         {
             if (obj != null)
             {
                 // SetActive is called only when the state changes.
-                if (obj.activeSelf != swith)
+                if (obj.activeSelf != value)
                 {
-                    obj.SetActive(swith);
+                    obj.SetActive(value);
                 }
             }
         }

@@ -128,7 +128,7 @@ public class UIPlayerInfo : UIBaseWindow, IWindowAnimation {
 	public override void ShowWindow(BaseWindowContextData contextData)
 	{
         base.ShowWindow(contextData);
-        // Reset, unlock, animate, then fill data; the existing note asks that this order stay.
+        // Reset, unlock, animate, then fill data; this order must stay.
         ResetAnimation();
         //这里的属性的顺序不要改
         IsLock = false;

@@ -25,7 +25,7 @@ public class SettlementItem : MonoBehaviour
     /// <summary>
     /// 昵称
     /// </summary>
-    public Text nickNmae;
+    public Text nickName;
     /// <summary>
     /// 击杀数量
     /// </summary>
@@ -37,7 +37,7 @@ public class SettlementItem : MonoBehaviour
     /// <summary>
     /// 死亡次数
     /// </summary>
-    public Text deth;
+    public Text death;
     /// <summary>
     /// 吃的食物
     /// </summary>

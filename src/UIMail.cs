@@ -226,14 +226,14 @@ public class UIMail :UIBaseWindow,IWindowAnimation  {
         {
             // Any failure in the day difference leaves the label as "unknow". Example: 0 days
             // shows "today", 3 shows "3" followed by text 2704.
-            int se = Singleton<TimeTransform>.GetInstance().GetDelDays(time, CoreDataManager.instance.CurrServerTime);
-            if (se < 1)
+            int days = Singleton<TimeTransform>.GetInstance().GetDelDays(time, CoreDataManager.instance.CurrServerTime);
+            if (days < 1)
             {
                 date= CoreStaticData.Instance.GetText(2703);//"今天";
             }
             else
             {
-                date=se+ CoreStaticData.Instance.GetText(2704);//"天前";
+                date=days+ CoreStaticData.Instance.GetText(2704);//"天前";
             }
         }
         catch(Exception) {

@@ -221,13 +221,13 @@ public class UIMatchRoom : UIBaseWindow, IWindowAnimation
     /// <summary>
     /// 按id获取房间ID
     /// </summary>
-    /// <param name="count"></param>
+    /// <param name="index"></param>
     /// <returns></returns>
-    public int GetSceneIdFromId(int count)
+    public int GetSceneIdFromId(int index)
     {
-        if (count < Singleton<CoreStaticData>.GetInstance().sceneList.Count)
+        if (index < Singleton<CoreStaticData>.GetInstance().sceneList.Count)
         {
-            return Singleton<CoreStaticData>.GetInstance().sceneList[count].SceneID;
+            return Singleton<CoreStaticData>.GetInstance().sceneList[index].SceneID;
         }
         else
         {
@@ -238,13 +238,13 @@ public class UIMatchRoom : UIBaseWindow, IWindowAnimation
     /// <summary>
     /// 按id获取房间名
     /// </summary>
-    /// <param name="count"></param>
+    /// <param name="index"></param>
     /// <returns></returns>
-    public string GetRoomNameFromId(int count)
+    public string GetRoomNameFromId(int index)
     {
-        if (count < Singleton<CoreStaticData>.GetInstance().sceneList.Count)
+        if (index < Singleton<CoreStaticData>.GetInstance().sceneList.Count)
         {
-            return Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().sceneList[count].SceneName);
+            return Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().sceneList[index].SceneName);
         }
         else
         {
@@ -271,13 +271,13 @@ public class UIMatchRoom : UIBaseWindow, IWindowAnimation
     /// <summary>
     /// 按id获取房间对应图
     /// </summary>
-    /// <param name="count"></param>
+    /// <param name="index"></param>
     /// <returns></returns>
-    public Sprite GetRoomIconFromId(int count)
+    public Sprite GetRoomIconFromId(int index)
     {
-        if (count < Singleton<CoreStaticData>.GetInstance().sceneList.Count)
+        if (index < Singleton<CoreStaticData>.GetInstance().sceneList.Count)
         {
-            return Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().sceneList[count].SceneDesc].resource);
+            return Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().sceneList[index].SceneDesc].resource);
         }
         else
         {

@@ -112,10 +112,10 @@ public class UIGrade : UIBaseWindow, IWindowAnimation {
             m_gradeItem.SetCurrGradeBgActive(false);
             m_gradeItem.SetGradeName(Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().gradeList[dataIndex].dan_name));
             m_gradeItem.SetRewardIcon(Singleton<ResourcesManager>.GetInstance().GetSprite("maibaoshi"));
-            string rewardCount = Singleton<CoreStaticData>.GetInstance().gradeList[dataIndex].dan_reward;
+            string danReward = Singleton<CoreStaticData>.GetInstance().gradeList[dataIndex].dan_reward;
             // dan_reward is a comma-separated string, and its second field is shown as the reward
             // count, so it needs at least two fields.
-            string[] arr = rewardCount.Split(new char[] { ',' });
+            string[] arr = danReward.Split(new char[] { ',' });
             m_gradeItem.SetRewardCount(arr[1]);
             m_gradeItem.SetGradeHeight(Singleton<CoreStaticData>.GetInstance().gradeList[dataIndex].dan_hig);
             m_gradeItem.SetGradeLevel(Singleton<CoreStaticData>.GetInstance().gradeList[dataIndex].dan_num);

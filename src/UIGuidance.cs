@@ -200,7 +200,7 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
         });
     }
     //===========单机模式Guidance===================
-    void InitSingle(Action ac)
+    void InitSingle(Action closeAction)
     {
         InitSingleCTxt();
         InitSingleBtns();
@@ -212,7 +212,7 @@ public class UIGuidance : UIBaseWindow,IWindowAnimation {
         m_singleIgnore = false;
         SetSingleIgnoreUI();
         m_singleIndex = 0;
-        onClose = ac;
+        onClose = closeAction;
 
         tran_SingleView_01.localPosition = Vector3.zero;
         tran_SingleView_02.localPosition = new Vector3(c_singleWidth, 0, 0);

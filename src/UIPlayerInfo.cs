@@ -38,7 +38,7 @@ public class UIPlayerInfo : UIBaseWindow, IWindowAnimation {
     public Text txt_singleMVPCount;
     public Text txt_teamMVPCount;
     public Text txt_maxPoint;
-    public Text playId;
+    public Text txt_myId;
     public Text txt_myName;
     
 
@@ -67,7 +67,7 @@ public class UIPlayerInfo : UIBaseWindow, IWindowAnimation {
         txt_singleMVPCount = GameUtility.FindDeepChild<Text>(gameObject, "txt_singleMVPCount");
         txt_teamMVPCount = GameUtility.FindDeepChild<Text>(gameObject, "txt_teamMVPCount");
         txt_maxPoint = GameUtility.FindDeepChild<Text>(gameObject, "txt_maxPoint");
-        playId = GameUtility.FindDeepChild<Text>(gameObject, "txt_myId");
+        txt_myId = GameUtility.FindDeepChild<Text>(gameObject, "txt_myId");
         txt_myName = GameUtility.FindDeepChild<Text>(gameObject, "txt_myName");
         //添加事件
         btn_Back.onClick.AddListener(() =>
@@ -178,7 +178,7 @@ public class UIPlayerInfo : UIBaseWindow, IWindowAnimation {
                 // The best point value ever reached, not the current one.
                 txt_maxPoint.text = CoreDataManager.instance.CurrentPlayer.weightpointmax.ToString();
                 txt_myName.text = CoreDataManager.instance.CurrentPlayer.name; 
-                playId.text = CoreDataManager.instance.CurrentPlayer.ID.ToString();
+                txt_myId.text = CoreDataManager.instance.CurrentPlayer.ID.ToString();
             }
         }
 	}

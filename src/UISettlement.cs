@@ -558,14 +558,14 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 	    return tempPoint;
     }
 
-    public string GetPercent(float a, float b)
+    public string GetPercent(float part, float total)
     {
-	    if (a > 0 && b > 0)
+	    if (part > 0 && total > 0)
 	    {
 		    // "0.0%" multiplies by 100 and keeps one decimal place, so 0.25 becomes "25.0%". The
 		    // guard above means a zero or negative value on either side, including an empty team
 		    // total, returns "0.0%" instead of dividing by zero.
-		    return (a / b).ToString("0.0%");
+		    return (part / total).ToString("0.0%");
 	    }
 	    return "0.0%";
     }

@@ -194,7 +194,7 @@ public class CoreDataManager : MessageHandlerController
     /// <summary>
     /// One request object is reused for every heartbeat; only its sync field is replaced each time.
     /// </summary>
-    private oCFPID_TICK_SYNC_REQ m_HeratBeatReq = new oCFPID_TICK_SYNC_REQ();//心跳请求
+    private oCFPID_TICK_SYNC_REQ m_HeartBeatReq = new oCFPID_TICK_SYNC_REQ();//心跳请求
     private long m_Ping;//延时 
     private long m_ClientServerTickDiff;//客户端与服务器时间差
 
@@ -206,8 +206,8 @@ public class CoreDataManager : MessageHandlerController
     {
         // The server echoes client_tick back, so the reply handler can measure the round trip
         // against it.
-        m_HeratBeatReq.sync = new oTickSync() { client_tick = GetLocalTick() };
-        NetWorkManager.instance.SendMessage((int)CFPID.CFPID_TICK_SYNC_REQ, m_HeratBeatReq);
+        m_HeartBeatReq.sync = new oTickSync() { client_tick = GetLocalTick() };
+        NetWorkManager.instance.SendMessage((int)CFPID.CFPID_TICK_SYNC_REQ, m_HeartBeatReq);
     }
 
 

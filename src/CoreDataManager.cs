@@ -871,7 +871,7 @@ public class CoreDataManager : MessageHandlerController
 
         // Only code 1 rebuilds the roster. Any other code keeps the previous players but still
         // replaces EnterGameInfo.
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
             // Other players from the previous match are dropped first; the current player and its
             // NetObjectDic entry stay.
@@ -1332,7 +1332,7 @@ public class CoreDataManager : MessageHandlerController
         oSERVER_MSG_SIGN_AWS msg = Serializer.Deserialize<oSERVER_MSG_SIGN_AWS>(ms);
         msgBase = msg;
         // Only code 1 marks today as signed. The loading window is hidden whatever the result.
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SIGN_SUCCESS)
         {
             IsSigned = true;
         }
@@ -1374,7 +1374,7 @@ public class CoreDataManager : MessageHandlerController
         msgBase = msg;
         // On code 1 the task is marked over locally and the badge is recounted. The loading window
         // is hidden either way.
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
             ChangTaskFlag(msg);
             UpdateTaskCompletedCount();
@@ -1427,7 +1427,7 @@ public class CoreDataManager : MessageHandlerController
     {
         oSERVER_MSG_LADDER_REWARD_AWS msg = Serializer.Deserialize<oSERVER_MSG_LADDER_REWARD_AWS>(ms);
         msgBase = msg;
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
 
         }
@@ -1450,7 +1450,7 @@ public class CoreDataManager : MessageHandlerController
         msgBase = msg;
         // Hidden before the code check, so a failed open still removes the loading window.
         UIFrameWork.UICenterMasterManager.Instance.HideWindow(WindowID.WindowID_Loading);
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
             OpenMail(msg.MailID);
         }
@@ -1567,7 +1567,7 @@ public class CoreDataManager : MessageHandlerController
         msgBase = msg;
 
         UIFrameWork.UICenterMasterManager.Instance.HideWindow(WindowID.WindowID_Loading);
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
             // A bought monster is added locally and then selected at once. That sends a second
             // request, which shows the loading window again.
@@ -1585,7 +1585,7 @@ public class CoreDataManager : MessageHandlerController
         oSERVER_MSG_BUY_SKIN_AWS msg = Serializer.Deserialize<oSERVER_MSG_BUY_SKIN_AWS>(ms);
         msgBase = msg;
         UIFrameWork.UICenterMasterManager.Instance.HideWindow(WindowID.WindowID_Loading);
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
             AddMonsterSkin(msg.skin_info);
             // The skin is equipped only when the static table knows which card it belongs to;
@@ -1604,7 +1604,7 @@ public class CoreDataManager : MessageHandlerController
     {
         oSERVER_MSG_SELECT_MONSTER_AWS msg = Serializer.Deserialize<oSERVER_MSG_SELECT_MONSTER_AWS>(ms);
         msgBase = msg;
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
 
         }
@@ -1618,7 +1618,7 @@ public class CoreDataManager : MessageHandlerController
     {
         oSERVER_MSG_CHANGE_SKIN_AWS msg = Serializer.Deserialize<oSERVER_MSG_CHANGE_SKIN_AWS>(ms);
         msgBase = msg;
-        if (msg.code == 1)
+        if (msg.code == (int)ErrorCode.SUCCESS)
         {
             // Only code 1 changes the stored skin. The loading window is hidden either way.
             SetCurrSkin(msg.CardInfo);

@@ -83,9 +83,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
         MessageHandlerManager.Instance.AddMsgCallBack((int)monster.MSG_ROOM.GAME_OVER, GameSettleEvent, false);
         MessageHandlerManager.Instance.AddMsgCallBack((int)monster.MSG_ROOM.GAME_GIF, PlayerGifEvent, false);
 
-        // This id is passed as a raw number, not through MSG_ROOM. If the sign-in message id
-        // changes, this line has to change with it.
-        MessageHandlerManager.Instance.AddMsgCallBack(10401, PlayerSignEvent, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_SIGN_AWS, PlayerSignEvent, false);
         MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_TASK_REWARD_AWS, TaskRewardEvent, false);
         MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_MAIL_OPEN_AWS, MailOpenEvent, false);
         MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_MSG_LADDER_REWARD_AWS, SeasonRewardEvent, false);
@@ -118,7 +116,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
             // eMatchType. Each counter stops at 3, so only the first three starts of each mode are
             // reported. For example, a count of 2 becomes 3, fires ThirdGameStart, and the block
             // never runs again.
-            if (PlayerUmengData.GetInstance().StartSingleGameCount < 3 && CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == 1)
+            if (PlayerUmengData.GetInstance().StartSingleGameCount < 3 && CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_melee)
             {
                 PlayerUmengData.GetInstance().StartSingleGameCount += 1;
                 if (PlayerUmengData.GetInstance().StartSingleGameCount == 1)
@@ -138,7 +136,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
             }
             // The team count runs on its own, separate from the single count. The first team start
             // calls FristGameStart, while the first single start calls GuidancePlayerMisson(12).
-            if (PlayerUmengData.GetInstance().StartTeamGameCount < 3 && CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == 2)
+            if (PlayerUmengData.GetInstance().StartTeamGameCount < 3 && CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_team)
             {
                 PlayerUmengData.GetInstance().StartTeamGameCount += 1;
                 if (PlayerUmengData.GetInstance().StartTeamGameCount == 1)
@@ -158,11 +156,11 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
             // Both dictionary lookups throw KeyNotFoundException if the current monster id or skin
             // id has no entry in the static tables.
             DataStatisticsManager.GetInstance().SelectMonster(CoreStaticData.GetInstance().GetText(CoreStaticData.GetInstance().monsterDic[CoreDataManager.instance.CurrMonsterId].MonsterName), CoreStaticData.GetInstance().GetText(CoreStaticData.GetInstance().skinDic[CoreDataManager.instance.CurrMonsterSkin].SkinName));
-            if (CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == 1)
+            if (CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_melee)
             {
                 DataStatisticsManager.GetInstance().SingleGameCount(buff.SceneID, CoreDataManager.instance.CurrentPlayer.ID);
             }
-            else if (CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == 2)
+            else if (CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_team)
             {
                 DataStatisticsManager.GetInstance().TeamGameCount(buff.SceneID, CoreDataManager.instance.CurrentPlayer.ID);
             }
@@ -735,7 +733,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
         if (ObjectManager.GetInstance().GetRoleByUnitId(info.id, out role))
         {
             //移动类型
-            if ((int)info.type == 0)
+            if (info.type == eMove.start)
             {
                 //设置角度和起点
                 role.SetAngle(info.angle);
@@ -1139,7 +1137,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
         MainGameManager.GetInstance().isReconnect = false;
         // The mode comes from the stored EnterGameInfo, not from this message. End counters stop
         // at 3, in the same way as the start counters.
-        if (PlayerUmengData.GetInstance().EndSingleGameCount < 3 && CoreStaticData.GetInstance().sceneDic[CoreDataManager.instance.EnterGameInfo.scene_config_id].match_type == 1)
+        if (PlayerUmengData.GetInstance().EndSingleGameCount < 3 && CoreStaticData.GetInstance().sceneDic[CoreDataManager.instance.EnterGameInfo.scene_config_id].match_type == (int)eMatchType.match_type_melee)
         {
             PlayerUmengData.GetInstance().EndSingleGameCount += 1;
             if (PlayerUmengData.GetInstance().EndSingleGameCount == 1)
@@ -1155,7 +1153,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
                 DataStatisticsManager.GetInstance().ThirdGameEnd(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[CoreDataManager.instance.EnterGameInfo.scene_config_id].match_type);
             }
         }
-        if (PlayerUmengData.GetInstance().EndTeamGameCount < 3 && CoreStaticData.GetInstance().sceneDic[CoreDataManager.instance.EnterGameInfo.scene_config_id].match_type == 2)
+        if (PlayerUmengData.GetInstance().EndTeamGameCount < 3 && CoreStaticData.GetInstance().sceneDic[CoreDataManager.instance.EnterGameInfo.scene_config_id].match_type == (int)eMatchType.match_type_team)
         {
             PlayerUmengData.GetInstance().EndTeamGameCount += 1;
             if (PlayerUmengData.GetInstance().EndTeamGameCount == 1)

@@ -345,10 +345,8 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
     /// <param name="tarId">目标id</param>
     private void CheckBuffList(long Infoid, long tarId)
     {
-        // This is the same list object, not a copy. Removing targets changes the cached messages
-        // in place, and assigning it back at the end does nothing.
-        List<oSERVER_MSG_BUFF_APPLY_PUSH> tmp_buffList = buffApplyList;
-        foreach (oSERVER_MSG_BUFF_APPLY_PUSH buff in tmp_buffList)
+        // Removing targets changes the cached messages in place.
+        foreach (oSERVER_MSG_BUFF_APPLY_PUSH buff in buffApplyList)
         {
             // Only cached applies with the same buff instance id lose the target. Other buffs on
             // that role are left alone.
@@ -360,7 +358,6 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
                 }
             }
         }
-        buffApplyList = tmp_buffList;
         return;
     }
 
@@ -372,8 +369,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
     {
         // This is the batch form used before the match starts. It strips every target of the
         // remove message from each matching cached apply.
-        List<oSERVER_MSG_BUFF_APPLY_PUSH> tmp_buffList = buffApplyList;
-        foreach (oSERVER_MSG_BUFF_APPLY_PUSH buff in tmp_buffList)
+        foreach (oSERVER_MSG_BUFF_APPLY_PUSH buff in buffApplyList)
         {
             if (buff.objectid == info.objectid)
             {
@@ -386,7 +382,6 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
                 }
             }
         }
-        buffApplyList = tmp_buffList;
         return;
     }
 

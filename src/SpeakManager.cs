@@ -19,7 +19,7 @@ public class SpeakManager : Singleton<SpeakManager>
 
     public SpeakManager()
     {
-        int result = YunVaImSDK.instance.YunVa_Init(0, 1001222, Application.persistentDataPath, false, false);
+        int result = YunVaImSDK.instance.YunVa_Init(0, AppID, Application.persistentDataPath, false, false);
         if (result == 0)
         {
             Debug.Log("Yunva init suscess...");

@@ -134,7 +134,7 @@ public class NetPLAYER : NetObject
     /// </summary>
     public long settlementtime
     {
-        get { return (long)GetAttr_int(eEntityAttr.attr_settlement_time); }
+        get { return GetAttr_int(eEntityAttr.attr_settlement_time); }
     }
 
 
@@ -154,7 +154,7 @@ public class NetPLAYER : NetObject
     {
         get
         {
-            return (long)GetAttr_int(eEntityAttr.attr_last_login_time);
+            return GetAttr_int(eEntityAttr.attr_last_login_time);
         }
     }
 
@@ -227,7 +227,7 @@ public class NetPLAYER : NetObject
     public long timezone
     {
         // Hours of offset; converted to milliseconds when the character push arrives.
-        get { return (long)GetAttr_int(eEntityAttr.attr_time_zone); }
+        get { return GetAttr_int(eEntityAttr.attr_time_zone); }
     }
 
 
@@ -261,10 +261,10 @@ public class NetPLAYER : NetObject
         get
         {
             // Builds a new record on each read, so changing it does not change the player.
-            monster.weaponrecord m_weaponRecord = new monster.weaponrecord();
-            m_weaponRecord.weaponid = GetAttr_int(eEntityAttr.attr_cur_weaponid);
-            m_weaponRecord.serialid = GetAttr_str(eEntityAttr.attr_weaponserialid);
-            return m_weaponRecord;
+            monster.weaponrecord record = new monster.weaponrecord();
+            record.weaponid = GetAttr_int(eEntityAttr.attr_cur_weaponid);
+            record.serialid = GetAttr_str(eEntityAttr.attr_weaponserialid);
+            return record;
         }
     }
 

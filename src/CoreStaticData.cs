@@ -148,10 +148,10 @@ public class CoreStaticData : Singleton<CoreStaticData>
         {
             if (resourceDic.ContainsKey(food.FoodIcon))
             {
-                ObjSpineInfo monsterSpine;
-                if (InitSpineData(resourceDic[food.FoodIcon].resource, out monsterSpine))
+                ObjSpineInfo foodSpine;
+                if (InitSpineData(resourceDic[food.FoodIcon].resource, out foodSpine))
                 {
-                    _spineDic.Add(food.FoodID, monsterSpine);
+                    _spineDic.Add(food.FoodID, foodSpine);
                 }
             }
             else
@@ -170,10 +170,10 @@ public class CoreStaticData : Singleton<CoreStaticData>
         {
             if (resourceDic.ContainsKey(prop.ItemImage))
             {
-                ObjSpineInfo monsterSpine;
-                if (InitSpineData(resourceDic[prop.ItemImage].resource, out monsterSpine))
+                ObjSpineInfo propSpine;
+                if (InitSpineData(resourceDic[prop.ItemImage].resource, out propSpine))
                 {
-                    _spineDic.Add(prop.ItemID, monsterSpine);
+                    _spineDic.Add(prop.ItemID, propSpine);
                 }
             }
             else
@@ -193,10 +193,10 @@ public class CoreStaticData : Singleton<CoreStaticData>
             {
                 if (resourceDic.ContainsKey(plot.PlotExpression))
                 {
-                    ObjSpineInfo monsterSpine;
-                    if (InitSpineData(resourceDic[plot.PlotExpression].resource, out monsterSpine))
+                    ObjSpineInfo plotSpine;
+                    if (InitSpineData(resourceDic[plot.PlotExpression].resource, out plotSpine))
                     {
-                        _spineDic.Add(plot.PlotID, monsterSpine);
+                        _spineDic.Add(plot.PlotID, plotSpine);
                     }
                 }
                 else
@@ -210,9 +210,9 @@ public class CoreStaticData : Singleton<CoreStaticData>
     /// Returns false only when the skeleton asset is missing; a missing material is stored as null
     /// and still counts as success.
     /// </summary>
-    private bool InitSpineData(string _spineName, out ObjSpineInfo _monsterSpine)
+    private bool InitSpineData(string _spineName, out ObjSpineInfo _spineInfo)
     {
-        _monsterSpine = new ObjSpineInfo();
+        _spineInfo = new ObjSpineInfo();
 
         // Assets are found by name under Resources, e.g. name "m1" loads
         // "SpineAnim/Game/m1_SkeletonData".
@@ -223,8 +223,8 @@ public class CoreStaticData : Singleton<CoreStaticData>
             return false;
         }
         Material spinMat = Resources.Load<Material>("SpineAnim/Game/" + _spineName + "_Material");
-        _monsterSpine.spineMat = spinMat;
-        _monsterSpine.spineData = spineData;
+        _spineInfo.spineMat = spinMat;
+        _spineInfo.spineData = spineData;
         return true;
     }
     private void InitEffectObj(ref Dictionary<string, object> effectDic)

@@ -128,9 +128,9 @@ public class CoreDataManager : MessageHandlerController
     /// <param name="_ms"></param>
     /// <param name="msgBase"></param>
     [MessageHandler(SFPID.SFPID_GATE_INFO_PUSH)]
-    public void HanleGateINfoPush(MemoryStream _ms, out IExtensible msgBase)
+    public void HandleGateInfoPush(MemoryStream _ms, out IExtensible msgBase)
     {
-        // Kept so ConnectLoingServer can read the gateway ip and port once the current link has
+        // Kept so ConnectLoginServer can read the gateway ip and port once the current link has
         // closed.
         oSFPID_GATE_INFO_PUSH msg = Serializer.Deserialize<oSFPID_GATE_INFO_PUSH>(_ms);
         msgBase = msg;
@@ -138,7 +138,7 @@ public class CoreDataManager : MessageHandlerController
         Debug.Info("负载均衡服务器返回");
 
         //在均衡服务器断开之后再连接到返回的 网关
-        NetWorkManager.instance.OnEvtDisconnect = ConnectLoingServer;
+        NetWorkManager.instance.OnEvtDisconnect = ConnectLoginServer;
         // The disconnect callback is assigned before DisConnected is called. The gateway connect
         // then runs only after the balancer link has closed. The plain assignment also replaces
         // any other disconnect handler.
@@ -169,7 +169,7 @@ public class CoreDataManager : MessageHandlerController
     /// <param name="_ms"></param>
     /// <param name="msgBase"></param>
     [MessageHandler(SFPID.SFPID_ATTR_SYNC)]
-    public void AttributeHanlder(MemoryStream ms, out IExtensible msgBase)
+    public void AttributeHandler(MemoryStream ms, out IExtensible msgBase)
     {
         var msg = Serializer.Deserialize<oSFPID_ATTR_SYNC>(ms);
         msgBase = msg;
@@ -232,16 +232,16 @@ public class CoreDataManager : MessageHandlerController
     /// <summary>
     /// 连接网络
     /// </summary>
-    private void ConnectLoingServer()
+    private void ConnectLoginServer()
     {
         Debug.Log("<color=#00F4FFFF>网关信息已获取，可以连接....</color>");
-        // Reads the gate push stored by HanleGateINfoPush; this only runs as that handler's
+        // Reads the gate push stored by HandleGateInfoPush; this only runs as that handler's
         // disconnect callback.
         NetWorkManager.instance.ip = m_gateInfo.info.ip;
         NetWorkManager.instance.port = m_gateInfo.info.port;
         NetWorkManager.instance.Connect();
         //清除委托
-        NetWorkManager.instance.OnEvtDisconnect -= ConnectLoingServer;
+        NetWorkManager.instance.OnEvtDisconnect -= ConnectLoginServer;
         // The scene load is started right after Connect, without waiting for the connection to
         // finish.
         AppInit.instance.LoadScenen("MainMenu");
@@ -654,7 +654,7 @@ public class CoreDataManager : MessageHandlerController
     /// <summary>
     /// 2017年07月26日 修改task完成状态
     /// </summary>
-    private void ChangTaskFlag(oSERVER_MSG_TASK_REWARD_AWS _info)
+    private void ChangeTaskFlag(oSERVER_MSG_TASK_REWARD_AWS _info)
     {
         if (m_taskListInfo != null)
         {
@@ -947,7 +947,7 @@ public class CoreDataManager : MessageHandlerController
     /// <param name="ms"></param>
     /// <param name="msgBase"></param>
     [MessageHandler(ServerProtoID.SERVER_GAME_SETTLEMENT_PUSH)]
-    public void HanleGameSettlementPush(MemoryStream ms, out IExtensible msgBase)
+    public void HandleGameSettlementPush(MemoryStream ms, out IExtensible msgBase)
     {
         oSERVER_GAME_SETTLEMENT_PUSH msg = Serializer.Deserialize<oSERVER_GAME_SETTLEMENT_PUSH>(ms);
         msgBase = msg;
@@ -1376,7 +1376,7 @@ public class CoreDataManager : MessageHandlerController
         // is hidden either way.
         if (msg.code == (int)ErrorCode.SUCCESS)
         {
-            ChangTaskFlag(msg);
+            ChangeTaskFlag(msg);
             UpdateTaskCompletedCount();
         }
         UIFrameWork.UICenterMasterManager.Instance.HideWindow(WindowID.WindowID_Loading);
@@ -1914,7 +1914,7 @@ public class CoreDataManager : MessageHandlerController
     }
 
 
-    public void RemvoeNetPlayer(long id)
+    public void RemoveNetPlayer(long id)
     {
         if (m_PlayerDic.ContainsKey(id))
         {

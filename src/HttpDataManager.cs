@@ -127,7 +127,7 @@ public class HttpDataManager : MonoBehaviour
                 // empty, or code is non-zero, and that ends the loop.
                 m_seasonRankData = null;
                 _url = m_seasonUrl + i;
-                yield return StartCoroutine(ConnectOenPageRankInfo(_url, ehttpDataType.seasonRank));
+                yield return StartCoroutine(ConnectOnePageRankInfo(_url, ehttpDataType.seasonRank));
 
                 if (m_seasonRankData != null)
                 {
@@ -162,7 +162,7 @@ public class HttpDataManager : MonoBehaviour
             {
                 m_historyRankData = null;
                 _url = m_historyUrl + i;
-                yield return StartCoroutine(ConnectOenPageRankInfo(_url, ehttpDataType.historyRank));
+                yield return StartCoroutine(ConnectOnePageRankInfo(_url, ehttpDataType.historyRank));
 
                 if (m_historyRankData != null)
                 {
@@ -192,7 +192,7 @@ public class HttpDataManager : MonoBehaviour
     /// Only fills m_seasonRankData or m_historyRankData on success. Callers detect failure by that
     /// field still being null.
     /// </summary>
-    IEnumerator ConnectOenPageRankInfo(string url, ehttpDataType type)
+    IEnumerator ConnectOnePageRankInfo(string url, ehttpDataType type)
     {
         WWW _www = new WWW(url);
         yield return _www;

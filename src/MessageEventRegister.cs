@@ -94,7 +94,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
 
         MessageHandlerManager.Instance.AddMsgCallBack((int)monster.MSG_ROOM.PLAYER_VOICE, VoicePushEvent, false);
 
-        MessageHandlerManager.Instance.AddMsgCallBack((int)monster.MSG_ROOM.BUFF_IMMUNE, BuffImmuePush, false);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)monster.MSG_ROOM.BUFF_IMMUNE, BuffImmunePush, false);
     }
 
     /// <summary>
@@ -194,12 +194,12 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
             if (CoreDataManager.IsInstanced && !CoreDataManager.instance.IsCurrPlayer(player.player.id) && CoreDataManager.instance.GetNetPlayer(player.player.id, out playerData))
             {
                 PlayerAttributeEvent.GetInstance().OnOwnItemChange(playerData);
-                PlayerAttributeEvent.GetInstance().OnCurrPoiontChange(playerData);
+                PlayerAttributeEvent.GetInstance().OnCurrPointChange(playerData);
                 PlayerAttributeEvent.GetInstance().OnkillEnemyChange(playerData);
                 PlayerAttributeEvent.GetInstance().OnInvincibleChange(playerData);
                 PlayerAttributeEvent.GetInstance().OnCloakingChange(playerData);
                 PlayerAttributeEvent.GetInstance().OnAnchorageChange(playerData);
-                PlayerAttributeEvent.GetInstance().OnResverseChange(playerData);
+                PlayerAttributeEvent.GetInstance().OnReverseChange(playerData);
             }
         }
         // GameCtrl is set up last, after time, mode, teams and player attributes are in place.
@@ -225,12 +225,12 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
                 if (CoreDataManager.instance.GetNetPlayer(info.BattleInitPlayer.player.id, out player))
                 {
                     PlayerAttributeEvent.GetInstance().OnOwnItemChange(player);
-                    PlayerAttributeEvent.GetInstance().OnCurrPoiontChange(player);
+                    PlayerAttributeEvent.GetInstance().OnCurrPointChange(player);
                     PlayerAttributeEvent.GetInstance().OnkillEnemyChange(player);
                     PlayerAttributeEvent.GetInstance().OnInvincibleChange(player);
                     PlayerAttributeEvent.GetInstance().OnCloakingChange(player);
                     PlayerAttributeEvent.GetInstance().OnAnchorageChange(player);
-                    PlayerAttributeEvent.GetInstance().OnResverseChange(player);
+                    PlayerAttributeEvent.GetInstance().OnReverseChange(player);
                 }
             }
             else
@@ -1212,7 +1212,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
     /// buff间隔时间内不挂
     /// </summary>
     /// <param name="msg"></param>
-    private void BuffImmuePush(IExtensible msg)
+    private void BuffImmunePush(IExtensible msg)
     {
         oSERVER_MSG_BUFF_IMMUNE_PUSH info = msg as oSERVER_MSG_BUFF_IMMUNE_PUSH;
         RoleBase role;

@@ -23,7 +23,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         // Registers the listeners for the current player only; position and kill_food listeners
         // are not registered here.
         OnOwnItemChange(CoreDataManager.instance.CurrentPlayer);
-        OnCurrPoiontChange(CoreDataManager.instance.CurrentPlayer);
+        OnCurrPointChange(CoreDataManager.instance.CurrentPlayer);
         OnkillEnemyChange(CoreDataManager.instance.CurrentPlayer);
 
 
@@ -31,11 +31,11 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         OnInvincibleChange(CoreDataManager.instance.CurrentPlayer);
         OnCloakingChange(CoreDataManager.instance.CurrentPlayer);
         OnAnchorageChange(CoreDataManager.instance.CurrentPlayer);
-        OnResverseChange(CoreDataManager.instance.CurrentPlayer);
+        OnReverseChange(CoreDataManager.instance.CurrentPlayer);
         OnCoinChange(CoreDataManager.instance.CurrentPlayer);
 
         OnSeasonHonorMaxChange(CoreDataManager.instance.CurrentPlayer);
-        OnMxaStrekKillChange(CoreDataManager.instance.CurrentPlayer);
+        OnMaxStreakKillChange(CoreDataManager.instance.CurrentPlayer);
     }
     public void OnPositionChange(NetPLAYER player)
     {
@@ -57,15 +57,15 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         }
     }
 
-    public void OnCurrPoiontChange(NetPLAYER player)
+    public void OnCurrPointChange(NetPLAYER player)
     {
-        player.RegAttrModifyCall("cur_point", OnCurrPoiontChangeEvent);
+        player.RegAttrModifyCall("cur_point", OnCurrPointChangeEvent);
     }
 
     /// <summary>
     /// The point value is read as int64 and truncated to int.
     /// </summary>
-    void OnCurrPoiontChangeEvent(long id, tframework.oAttribute arr)
+    void OnCurrPointChangeEvent(long id, tframework.oAttribute arr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
@@ -127,10 +127,10 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
 
     public void OnkillEnemyChange(NetPLAYER player)
     {
-        player.RegAttrModifyCall("kill_enemy", OnKillEneyChangeEvent);
+        player.RegAttrModifyCall("kill_enemy", OnKillEnemyChangeEvent);
     }
 
-    void OnKillEneyChangeEvent(long id, tframework.oAttribute arr)
+    void OnKillEnemyChangeEvent(long id, tframework.oAttribute arr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
@@ -144,7 +144,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         }
     }
 
-    public void OnResverseChange(NetPLAYER player)
+    public void OnReverseChange(NetPLAYER player)
     {
         player.RegAttrModifyCall("attr_reverse", OnReverseChangeEvent);
     }
@@ -273,12 +273,12 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
     }
 
 
-    public void OnMxaStrekKillChange(NetPLAYER player)
+    public void OnMaxStreakKillChange(NetPLAYER player)
     {
-        player.RegAttrModifyCall("kill_streakmax", OnMxaStrekKillChangeEvent);
+        player.RegAttrModifyCall("kill_streakmax", OnMaxStreakKillChangeEvent);
     }
 
-    void OnMxaStrekKillChangeEvent(long id, tframework.oAttribute arr)
+    void OnMaxStreakKillChangeEvent(long id, tframework.oAttribute arr)
     {
         
     }

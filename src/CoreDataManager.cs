@@ -1181,7 +1181,7 @@ public class CoreDataManager : MessageHandlerController
     /// <summary>
     /// 进入游戏
     /// </summary>
-    public void SendEneterGame(int sceneConfigId)
+    public void SendEnterGame(int sceneConfigId)
     {
         oCLIENT_ENTER_GAME_REQ msg = new oCLIENT_ENTER_GAME_REQ();
         // Marks this entry as a human player.
@@ -1220,7 +1220,7 @@ public class CoreDataManager : MessageHandlerController
     /// 吞噬怪兽
     /// </summary>
     /// <param name="account"></param>
-    public void SendDevoulEnemy(long killedAccount)
+    public void SendDevourEnemy(long killedAccount)
     {
         oCLIENT_MSG_DEVOUR_ENEMY_REQ msg = new oCLIENT_MSG_DEVOUR_ENEMY_REQ();
         msg.KilledAccount = killedAccount;
@@ -1231,7 +1231,7 @@ public class CoreDataManager : MessageHandlerController
     /// 吞噬食物
     /// </summary>
     /// <param name="devourNum"></param>
-    public void SendDevoulFood(long foodSerialID)
+    public void SendDevourFood(long foodSerialID)
     {
         oCLIENT_MSG_DEVOUR_FOOD_REQ msg = new oCLIENT_MSG_DEVOUR_FOOD_REQ();
         msg.FoodSerialID = foodSerialID;

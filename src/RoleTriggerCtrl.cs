@@ -44,7 +44,7 @@ public class RoleTriggerCtrl : MonoBehaviour
         if (ctrl is FoodCtrl)
         {
             m_triggerDic.Add(ctrl.serialID);
-            CoreDataManager.instance.SendDevoulFood(ctrl.serialID);
+            CoreDataManager.instance.SendDevourFood(ctrl.serialID);
         }
         else if (ctrl is PropCtrl && m_role.currProp == null)
         {
@@ -57,7 +57,7 @@ public class RoleTriggerCtrl : MonoBehaviour
             if (other != null && m_role.CanEatRole(other))
             {
                 other.inEat = true;
-                CoreDataManager.instance.SendDevoulEnemy(other.serialID);
+                CoreDataManager.instance.SendDevourEnemy(other.serialID);
             }
         }
     }

@@ -323,7 +323,7 @@ public class UIMatchRoom : UIBaseWindow, IWindowAnimation
         // The handler is registered before the enter request is sent, so the server's reply is
         // never missed.
         RegisterUIEvent();
-        CoreDataManager.instance.SendEneterGame(sceneConfigId);
+        CoreDataManager.instance.SendEnterGame(sceneConfigId);
     }
 
     public void RegisterUIEvent()

@@ -595,7 +595,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
 		DataStatisticsManager.GetInstance().GuidancePlayerMisson(20);
 		
 		UICenterMasterManager.Instance.ShowWindow(WindowID.WindowID_Loading);
-	    CoreDataManager.instance.SendEneterGame(CoreDataManager.instance.EnterGameInfo.scene_config_id);
+	    CoreDataManager.instance.SendEnterGame(CoreDataManager.instance.EnterGameInfo.scene_config_id);
     }
     //跳转到游戏界面
     void RegisterUIEvent()

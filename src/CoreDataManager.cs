@@ -94,12 +94,12 @@ public class CoreDataManager : MessageHandlerController
     /// </summary>
     private Dictionary<long, NetPLAYER> m_PlayerDic = new Dictionary<long, NetPLAYER>();//其他角色
     /// <summary>
-    /// Same players as m_PlayerDic, kept as a list so GetAllpLayers can copy them in order of
+    /// Same players as m_PlayerDic, kept as a list so GetAllPlayers can copy them in order of
     /// arrival.
     /// </summary>
     private List<NetPLAYER> m_netPlayerList = new List<NetPLAYER>();
     /// <summary>
-    /// Scratch list returned by GetAllpLayers and reused on each call.
+    /// Scratch list returned by GetAllPlayers and reused on each call.
     /// </summary>
     private List<NetPLAYER> _lst = new List<NetPLAYER>();
 
@@ -1837,7 +1837,7 @@ public class CoreDataManager : MessageHandlerController
     /// <summary>
     /// 获取所有角色(包括当前角色)
     /// </summary>
-    public List<NetPLAYER> GetAllpLayers()
+    public List<NetPLAYER> GetAllPlayers()
     {
         // The same list is returned every time, so a caller's earlier result changes on the next
         // call.

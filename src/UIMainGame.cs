@@ -686,7 +686,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     {
         if (CoreDataManager.IsInstanced)
         {
-            m_sortInfo = Singleton<UIArithmeticManager>.GetInstance().SortByWinCondition(type, CoreDataManager.instance.GetAllpLayers());
+            m_sortInfo = Singleton<UIArithmeticManager>.GetInstance().SortByWinCondition(type, CoreDataManager.instance.GetAllPlayers());
 
             if (type == eWinCondition.SingleKillCount)
             {
@@ -978,11 +978,11 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         long killCount = 0;//计算杀死个数
         // The scan runs only while first is set. After first blood, every kill goes straight to
         // CheckKillAnim.
-        if (first && CoreDataManager.instance.GetAllpLayers().Count > 0)
+        if (first && CoreDataManager.instance.GetAllPlayers().Count > 0)
         {
-            for (int i = 0; i < CoreDataManager.instance.GetAllpLayers().Count; i++)
+            for (int i = 0; i < CoreDataManager.instance.GetAllPlayers().Count; i++)
             {
-                killCount += CoreDataManager.instance.GetAllpLayers()[i].kill_enemy;
+                killCount += CoreDataManager.instance.GetAllPlayers()[i].kill_enemy;
             }
 
             // The total is summed before this kill is added to anyone's kill_enemy, so a sum of

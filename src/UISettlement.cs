@@ -235,12 +235,12 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
     {
 	    // If there is no player data, nothing is shown and both panels keep their previous
 	    // visibility.
-	    if (CoreDataManager.instance.GetAllpLayers() != null)
+	    if (CoreDataManager.instance.GetAllPlayers() != null)
 	    {
 		    SetObj(tran_SingleSettlement.gameObject, true);
 		    SetObj(tran_TeamSettlement.gameObject, false);
 		    m_singleSettlementItems.Clear();
-		    m_singlePlayerinfo = UIArithmeticManager.GetInstance().SortByWinCondition(type, CoreDataManager.instance.GetAllpLayers());
+		    m_singlePlayerinfo = UIArithmeticManager.GetInstance().SortByWinCondition(type, CoreDataManager.instance.GetAllPlayers());
 		    if (single_warpContent != null)
 		    {
 			    single_warpContent.goItemPrefabPath = "SingleSettlementItem";

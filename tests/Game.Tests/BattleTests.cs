@@ -154,7 +154,7 @@ public class BattleTests : IDisposable
         Assert.Contains(scene.Victory.ToString(), ui.txt_condition.text);
         Assert.Equal(Data.CurrentPlayer.team_tag, Game.CurrRole.teamTag);
         // The rows share out every player's points and the own points show below, refreshed twice a second.
-        Until(() => ui.teamItemList.Sum(t => long.Parse(t.txt_Score.text)) == Data.GetAllpLayers().Sum(p => p.cur_point)
+        Until(() => ui.teamItemList.Sum(t => long.Parse(t.txt_Score.text)) == Data.GetAllPlayers().Sum(p => p.cur_point)
             && ui.txt_currPoint.text.EndsWith(Data.CurrentPlayer.cur_point.ToString()), "team scores");
     }
 

@@ -458,7 +458,7 @@ public class MenuTests : IDisposable
         Assert.Equal(mine.Rank.ToString(), Label(settlement, "txt_rank"));
         Assert.Equal(Me.cur_point.ToString(), Label(settlement, "txt_currPoint"));
         SingleSettlementItem[] rows = settlement.GetComponentsInChildren<SingleSettlementItem>();
-        Assert.Equal(CoreDataManager.instance.GetAllpLayers().Count, rows.Length);
+        Assert.Equal(CoreDataManager.instance.GetAllPlayers().Count, rows.Length);
         Assert.Equal("1", rows[0].rank.text);
         UIGradeSettlement grade = Window<UIGradeSettlement>(WindowID.WindowID_GradeSettlement);
         Assert.True(grade.gameObject.activeSelf);

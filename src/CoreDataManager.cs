@@ -101,7 +101,7 @@ public class CoreDataManager : MessageHandlerController
     /// <summary>
     /// Scratch list returned by GetAllPlayers and reused on each call.
     /// </summary>
-    private List<NetPLAYER> _lst = new List<NetPLAYER>();
+    private List<NetPLAYER> m_allPlayers = new List<NetPLAYER>();
 
     #region signleton
     /// <summary>
@@ -700,13 +700,13 @@ public class CoreDataManager : MessageHandlerController
     /// </summary>
     private void UpdateTaskCompletedCount()
     {
-        int _value = 0;
+        int completedCount = 0;
         // Needs m_taskListInfo; calling this before the first task list push throws.
         foreach (oTaskInfo task in m_taskListInfo.tasklist)
         {
             if (task.taskflag == eTaskFlag.taskflag_completed)
             {
-                _value++;
+                completedCount++;
             }
         }
 
@@ -714,7 +714,7 @@ public class CoreDataManager : MessageHandlerController
         UIMainMenu obj = UICenterMasterManager.Instance.GetGameWindowScript<UIMainMenu>(WindowID.WindowID_MainMenu);
         if (obj != null)
         {
-            obj.UpdateTaskCompletedCount(_value);
+            obj.UpdateTaskCompletedCount(completedCount);
         }
     }
 
@@ -1841,11 +1841,11 @@ public class CoreDataManager : MessageHandlerController
     {
         // The same list is returned every time, so a caller's earlier result changes on the next
         // call.
-        _lst.Clear();
-        _lst.AddRange(m_netPlayerList);
+        m_allPlayers.Clear();
+        m_allPlayers.AddRange(m_netPlayerList);
         // CurrentPlayer is appended last, and it is null if no player has been set.
-        _lst.Add(CurrentPlayer);
-        return _lst;
+        m_allPlayers.Add(CurrentPlayer);
+        return m_allPlayers;
     }
 
 

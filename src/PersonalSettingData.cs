@@ -20,7 +20,7 @@ public class PersonalSettingData :Singleton<PersonalSettingData>
             {
                 // Default is 0, cast to eCtrlType. An out-of-range stored int is cast as it is,
                 // without being checked.
-                PlayerPrefs.SetInt("MoveCtrlType", 0);
+                PlayerPrefs.SetInt("MoveCtrlType", (int)eCtrlType.fixedType);
             }
             return (eCtrlType)PlayerPrefs.GetInt("MoveCtrlType");
         }
@@ -78,7 +78,7 @@ public class PersonalSettingData :Singleton<PersonalSettingData>
             if (!PlayerPrefs.HasKey("language"))
             {
                 // Default 0 is cast to LanguageType, and any stored int is cast the same way.
-                PlayerPrefs.SetInt("language", 0);
+                PlayerPrefs.SetInt("language", (int)LanguageType.CN);
             }
             return (LanguageType)PlayerPrefs.GetInt("language");
         }

@@ -232,22 +232,21 @@ public class CoreStaticData : Singleton<CoreStaticData>
         object effOBJ = null;
         string str = "Effect";
 
-        List<RESOURCE> resouceList = resourceList;
-        for (int i = 0; i < resouceList.Count; i++)
+        for (int i = 0; i < resourceList.Count; i++)
         {
             //咱们现在Resource带有特效前缀的只有去找3开头的 300+
-            if (resouceList[i].ID / 100 == 300)
+            if (resourceList[i].ID / 100 == 300)
             {
                 try
                 {
-                    effOBJ = Resources.Load(str + resouceList[i].resource);//加载完毕
+                    effOBJ = Resources.Load(str + resourceList[i].resource);//加载完毕
                     // A duplicate resource name makes Add throw, which is caught and logged with
                     // the resource ID.
-                    effectDic.Add(resouceList[i].resource, effOBJ);//加入词典
+                    effectDic.Add(resourceList[i].resource, effOBJ);//加入词典
                }
                 catch
                 {
-                    Debug.Error("can not load effect ,resource id is : " + resouceList[i].ID);
+                    Debug.Error("can not load effect ,resource id is : " + resourceList[i].ID);
                 }
             }
         }

@@ -12,13 +12,12 @@ public class YwTest : MonoBehaviour {
 	{
 
 	}
-	public string GetStr(string aaa)
+	public string GetStr(string text)
 	{
         // Round-trips through the platform default encoding; characters it cannot represent come
         // back replaced.
-        byte[] a = System.Text.Encoding.Default.GetBytes(aaa);  
-        string b = System.Text.Encoding.Default.GetString(a);  
-        return b;
+        byte[] bytes = System.Text.Encoding.Default.GetBytes(text);  
+        return System.Text.Encoding.Default.GetString(bytes);  
 	}
 	
 	/// <summary>

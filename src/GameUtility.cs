@@ -257,12 +257,12 @@ public class GameUtility
     {
         //定义幕布的大小
         UnityEngine.UI.CanvasScaler canvasScaler = GameObject.Find("UI Root").GetComponent<UnityEngine.UI.CanvasScaler>();
-        float numA = canvasScaler.referenceResolution.x;
-        float numB = canvasScaler.referenceResolution.y;
+        float refWidth = canvasScaler.referenceResolution.x;
+        float refHeight = canvasScaler.referenceResolution.y;
         Vector3 ViewportPoint = Camera.main.WorldToViewportPoint(pos);
         // Viewport 0..1 is mapped onto the reference size, centred. With 1280x720, viewport (0.5,
         // 0.5) gives (0, 0) and (1, 1) gives (640, 360). Depth is dropped.
-        Vector2 vec2 = (Vector2)new Vector3(ViewportPoint.x * numA - numA * 0.5f, ViewportPoint.y * numB - numB * 0.5f);
+        Vector2 vec2 = (Vector2)new Vector3(ViewportPoint.x * refWidth - refWidth * 0.5f, ViewportPoint.y * refHeight - refHeight * 0.5f);
         return vec2;
     }
 

@@ -85,8 +85,7 @@ namespace Assets.Scripts.Network.tnet
                     return _pool.Dequeue();
             }
 
-            var tmp = new NetEventUnit();
-            return tmp;
+            return new NetEventUnit();
         }
 
         internal void DestoryEventUnit(NetEventUnit ev)

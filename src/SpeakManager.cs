@@ -128,12 +128,12 @@ public class SpeakManager : Singleton<SpeakManager>
                 mainUI.HideSelfSpeakNotice();
             }
         }
-        YunVaImSDK.instance.RecordStopRequest(delegate (ImRecordStopResp data1)
+        YunVaImSDK.instance.RecordStopRequest(delegate (ImRecordStopResp stopResp)
         {
-        }, delegate (ImUploadFileResp data2)
+        }, delegate (ImUploadFileResp uploadResp)
         {
-            CoreDataManager.instance.SendBattleVoiceReq(data2.fileurl);
-        }, delegate (ImSpeechStopResp data3)
+            CoreDataManager.instance.SendBattleVoiceReq(uploadResp.fileurl);
+        }, delegate (ImSpeechStopResp speechResp)
         {
         });
 

@@ -200,7 +200,7 @@ public class HttpDataManager : MonoBehaviour
         {
             IxrilorCustom.Debug.Error(_www.error);
         }
-        else if (_www.text != null && _www.text != string.Empty && _www.text != string.Empty)
+        else if (_www.text != null && _www.text != string.Empty)
         {
             //调取成功！拉取数据成功
             GetHttpData(_www.text, type);

@@ -65,23 +65,23 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
     /// <summary>
     /// The point value is read as int64 and truncated to int.
     /// </summary>
-    void OnCurrPointChangeEvent(long id, tframework.oAttribute arr)
+    void OnCurrPointChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
         {
-            role.SetSatition((int)arr.value.value_int64);
+            role.SetSatition((int)attr.value.value_int64);
             // lastPoint moves only when the value differs, so an unchanged value never triggers a
             // level-progress update; a drop passes true, a rise passes false.
-            if (role.lastPoint < (int)arr.value.value_int64)
+            if (role.lastPoint < (int)attr.value.value_int64)
             {
                 role.SetLevelProgress(false);
-                role.lastPoint = (int)arr.value.value_int64;
+                role.lastPoint = (int)attr.value.value_int64;
             }
-            else if (role.lastPoint > (int)arr.value.value_int64)
+            else if (role.lastPoint > (int)attr.value.value_int64)
             {
                 role.SetLevelProgress(true);
-                role.lastPoint = (int)arr.value.value_int64;
+                role.lastPoint = (int)attr.value.value_int64;
             }
         }
     }
@@ -92,22 +92,22 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("own_item_id", OnOwnItemChangeEvent);
     }
 
-    void OnOwnItemChangeEvent(long id, tframework.oAttribute arr)
+    void OnOwnItemChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
         {
             // An item id of zero means the player holds nothing.
-            if (arr.value.value_int64 == 0)
+            if (attr.value.value_int64 == 0)
             {
                 role.ClearCurrProp();
             }
-            else if (Singleton<CoreStaticData>.GetInstance().itemDic.ContainsKey((int)arr.value.value_int64))
-                role.SetCurrProp(Singleton<CoreStaticData>.GetInstance().itemDic[(int)arr.value.value_int64]);
+            else if (Singleton<CoreStaticData>.GetInstance().itemDic.ContainsKey((int)attr.value.value_int64))
+                role.SetCurrProp(Singleton<CoreStaticData>.GetInstance().itemDic[(int)attr.value.value_int64]);
             else
             {
                 // An unknown id leaves the currently held prop unchanged.
-                IxrilorCustom.Debug.Error("can not find ITEM id is : " + (int)arr.value.value_int64);
+                IxrilorCustom.Debug.Error("can not find ITEM id is : " + (int)attr.value.value_int64);
             }
         }
     }
@@ -117,7 +117,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("kill_food", OnKillFoodChangeEvent);
     }
 
-    void OnKillFoodChangeEvent(long id, tframework.oAttribute arr)
+    void OnKillFoodChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
@@ -130,7 +130,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("kill_enemy", OnKillEnemyChangeEvent);
     }
 
-    void OnKillEnemyChangeEvent(long id, tframework.oAttribute arr)
+    void OnKillEnemyChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
@@ -149,14 +149,14 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("attr_reverse", OnReverseChangeEvent);
     }
 
-    void OnReverseChangeEvent(long id, tframework.oAttribute arr)
+    void OnReverseChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
         {
             // Any positive value turns the buff on; zero or negative turns it off, and the same
             // rule holds for the other buff handlers.
-            if (arr.value.value_int64 > 0)
+            if (attr.value.value_int64 > 0)
             {
                 role.SetDir(-1);
                 role.SetReverse(true);
@@ -175,12 +175,12 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("attr_invincible", OnInvincibleChangeEvent);
     }
 
-    void OnInvincibleChangeEvent(long id, tframework.oAttribute arr)
+    void OnInvincibleChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
         {
-            if (arr.value.value_int64 > 0)
+            if (attr.value.value_int64 > 0)
             {
                 role.Setinvincible(true);
             }
@@ -197,12 +197,12 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         
     }
 
-    void OnAnchorageChangeEvent(long id, tframework.oAttribute arr)
+    void OnAnchorageChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
         {
-            if (arr.value.value_int64 > 0)
+            if (attr.value.value_int64 > 0)
             {
                 role.SetFixedBody(true);
             }
@@ -218,12 +218,12 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("attr_cloaking", OnCloakingChangeEvent);
     }
 
-    void OnCloakingChangeEvent(long id, tframework.oAttribute arr)
+    void OnCloakingChangeEvent(long id, tframework.oAttribute attr)
     {
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
         {
-            if (arr.value.value_int64 > 0)
+            if (attr.value.value_int64 > 0)
             {
                 // Cloaking starts with an argument of 0.
                 role.InvisibleBody(0f);
@@ -241,7 +241,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("diamond", OnCoinChangeEvent);
     }
 
-    void OnCoinChangeEvent(long id, tframework.oAttribute arr)
+    void OnCoinChangeEvent(long id, tframework.oAttribute attr)
     {
         // Coin changes refresh menus only for the local player; both windows may be closed, so
         // each is null-checked.
@@ -265,7 +265,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("seasonhonormax", OnSeasonHonorMaxChangeEvent);
     }   
 
-    void OnSeasonHonorMaxChangeEvent(long id, tframework.oAttribute arr)
+    void OnSeasonHonorMaxChangeEvent(long id, tframework.oAttribute attr)
     {
         // Reads seasonhonormax from the current player rather than from the changed unit, whatever
         // id fired the event.
@@ -278,7 +278,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         player.RegAttrModifyCall("kill_streakmax", OnMaxStreakKillChangeEvent);
     }
 
-    void OnMaxStreakKillChangeEvent(long id, tframework.oAttribute arr)
+    void OnMaxStreakKillChangeEvent(long id, tframework.oAttribute attr)
     {
         
     }

@@ -105,8 +105,8 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
     {
         // The cast assumes the dispatcher only routes GAME_INIT payloads here. Any other type
         // throws InvalidCastException.
-        oSERVER_ENTER_GAME_AWS buff = (oSERVER_ENTER_GAME_AWS)msg;
-        if (buff.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)buff.code); return; }
+        oSERVER_ENTER_GAME_AWS info = (oSERVER_ENTER_GAME_AWS)msg;
+        if (info.code != (int)ErrorCode.SUCCESS) { IxrilorCustom.Debug.Log("err ! err code is : " + (ErrorCode)info.code); return; }
 
         // The analytics counters only move on a fresh entry. A reconnect into the same match must
         // not count as another game start.
@@ -116,7 +116,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
             // eMatchType. Each counter stops at 3, so only the first three starts of each mode are
             // reported. For example, a count of 2 becomes 3, fires ThirdGameStart, and the block
             // never runs again.
-            if (PlayerUmengData.GetInstance().StartSingleGameCount < 3 && CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_melee)
+            if (PlayerUmengData.GetInstance().StartSingleGameCount < 3 && CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type == (int)eMatchType.match_type_melee)
             {
                 PlayerUmengData.GetInstance().StartSingleGameCount += 1;
                 if (PlayerUmengData.GetInstance().StartSingleGameCount == 1)
@@ -127,42 +127,42 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
                 {
                     // Both SecendGameStart and ThirdGameStart are shared with the team branch
                     // below. The mode is told apart only by the match type passed in.
-                    DataStatisticsManager.GetInstance().SecendGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type);
+                    DataStatisticsManager.GetInstance().SecendGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type);
                 }
                 if (PlayerUmengData.GetInstance().StartSingleGameCount == 3)
                 {
-                    DataStatisticsManager.GetInstance().ThirdGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type);
+                    DataStatisticsManager.GetInstance().ThirdGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type);
                 }
             }
             // The team count runs on its own, separate from the single count. The first team start
             // calls FristGameStart, while the first single start calls GuidancePlayerMisson(12).
-            if (PlayerUmengData.GetInstance().StartTeamGameCount < 3 && CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_team)
+            if (PlayerUmengData.GetInstance().StartTeamGameCount < 3 && CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type == (int)eMatchType.match_type_team)
             {
                 PlayerUmengData.GetInstance().StartTeamGameCount += 1;
                 if (PlayerUmengData.GetInstance().StartTeamGameCount == 1)
                 {
-                    DataStatisticsManager.GetInstance().FristGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type);
+                    DataStatisticsManager.GetInstance().FristGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type);
                 }
                 if (PlayerUmengData.GetInstance().StartTeamGameCount == 2)
                 {
-                    DataStatisticsManager.GetInstance().SecendGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type);
+                    DataStatisticsManager.GetInstance().SecendGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type);
                 }
                 if (PlayerUmengData.GetInstance().StartTeamGameCount == 3)
                 {
-                    DataStatisticsManager.GetInstance().ThirdGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type);
+                    DataStatisticsManager.GetInstance().ThirdGameStart(CoreDataManager.instance.CurrentPlayer.ID, (monster.eMatchType)CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type);
                 }
             }
 
             // Both dictionary lookups throw KeyNotFoundException if the current monster id or skin
             // id has no entry in the static tables.
             DataStatisticsManager.GetInstance().SelectMonster(CoreStaticData.GetInstance().GetText(CoreStaticData.GetInstance().monsterDic[CoreDataManager.instance.CurrMonsterId].MonsterName), CoreStaticData.GetInstance().GetText(CoreStaticData.GetInstance().skinDic[CoreDataManager.instance.CurrMonsterSkin].SkinName));
-            if (CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_melee)
+            if (CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type == (int)eMatchType.match_type_melee)
             {
-                DataStatisticsManager.GetInstance().SingleGameCount(buff.SceneID, CoreDataManager.instance.CurrentPlayer.ID);
+                DataStatisticsManager.GetInstance().SingleGameCount(info.SceneID, CoreDataManager.instance.CurrentPlayer.ID);
             }
-            else if (CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type == (int)eMatchType.match_type_team)
+            else if (CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type == (int)eMatchType.match_type_team)
             {
-                DataStatisticsManager.GetInstance().TeamGameCount(buff.SceneID, CoreDataManager.instance.CurrentPlayer.ID);
+                DataStatisticsManager.GetInstance().TeamGameCount(info.SceneID, CoreDataManager.instance.CurrentPlayer.ID);
             }
         }
 
@@ -172,21 +172,21 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
         //清空缓存列表
         PlayerEnterInfoList.Clear();
         //初始化游戏时间
-        MainGameManager.GetInstance().SetCurrTime((float)buff.LeftTime / 1000);
+        MainGameManager.GetInstance().SetCurrTime((float)info.LeftTime / 1000);
         //设置当前游戏模式
-        MainGameManager.GetInstance().SetCurrMod((eMatchType)CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].match_type);
+        MainGameManager.GetInstance().SetCurrMod((eMatchType)CoreStaticData.GetInstance().sceneDic[info.scene_config_id].match_type);
 
         //如果当前游戏模式种为队伍模式
         if (MainGameManager.GetInstance().IsGameType(eMatchType.match_type_team))
         {
             //初始化队伍列表
-            MainGameManager.GetInstance().InitTeamList(CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].camp_count);
+            MainGameManager.GetInstance().InitTeamList(CoreStaticData.GetInstance().sceneDic[info.scene_config_id].camp_count);
             //初始化胜利积分条件
-            MainGameManager.GetInstance().SetTeamTarPoint(CoreStaticData.GetInstance().sceneDic[buff.scene_config_id].Victory);
+            MainGameManager.GetInstance().SetTeamTarPoint(CoreStaticData.GetInstance().sceneDic[info.scene_config_id].Victory);
         }
 
         //刷新玩家
-        foreach (oBATTLE_INIT_PLAYER player in buff.BattleInitPlayer)
+        foreach (oBATTLE_INIT_PLAYER player in info.BattleInitPlayer)
         {
             NetPLAYER playerData;
             // The local player is skipped. Attribute events are only raised for other players

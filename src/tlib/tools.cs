@@ -7,10 +7,10 @@ namespace tlib
 
         public static short BytesToShort(byte[] buff, int offset)
         {
-            int a1, a2;
-            a1 = (int)buff[offset] & 0xff;
-            a2 = ((int)buff[offset + 1] & 0xff) << 8;
-            return (short)(a1 | a2);
+            int low, high;
+            low = buff[offset] & 0xff;
+            high = (buff[offset + 1] & 0xff) << 8;
+            return (short)(low | high);
         }
 
         public static void ShortToBytes(int value, ref byte[] buff, int offset)

@@ -31,9 +31,9 @@ namespace xproject
             object[] attrs = type_t.GetCustomAttributes(typeof(AInstanceNumber), true);
             if (attrs == null || attrs.Length == 0)
                 return;
-            AInstanceNumber attrinstancenumner = attrs[0] as AInstanceNumber;            
-            CInstacePoolKeepNumber<T>._activeInstances = new T[attrinstancenumner.Num];
-            CInstacePoolKeepNumber<T>._inactiveInstances = new Stack<T>(attrinstancenumner.Num);
+            AInstanceNumber instanceNumber = attrs[0] as AInstanceNumber;            
+            CInstacePoolKeepNumber<T>._activeInstances = new T[instanceNumber.Num];
+            CInstacePoolKeepNumber<T>._inactiveInstances = new Stack<T>(instanceNumber.Num);
         }
 
         public static T Alloc()

@@ -107,7 +107,7 @@ public class AppInit : MonoBehaviour
         net.Connect();
     }
 
-    public void LoadScenen(string sceneName)
+    public void LoadScene(string sceneName)
     {
         SceneManager.LoadScene(sceneName);
     }

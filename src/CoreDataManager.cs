@@ -244,7 +244,7 @@ public class CoreDataManager : MessageHandlerController
         NetWorkManager.instance.OnEvtDisconnect -= ConnectLoginServer;
         // The scene load is started right after Connect, without waiting for the connection to
         // finish.
-        AppInit.instance.LoadScenen("MainMenu");
+        AppInit.instance.LoadScene("MainMenu");
     }
 
 

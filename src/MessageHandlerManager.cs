@@ -180,9 +180,9 @@ public class MessageHandlerManager : Singleton<MessageHandlerManager>
             else if (++check.checkTime >= maxCheckTime)
             {
                 MsgEventCheck.Remove(check);
-                if (check.OnDestoryEvent != null)
+                if (check.OnDestroyEvent != null)
                 {
-                    check.OnDestoryEvent();
+                    check.OnDestroyEvent();
                 }
             }
         }

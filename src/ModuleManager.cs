@@ -16,7 +16,7 @@ public abstract class IModule
 
     public abstract bool Launch();
 
-    public abstract void Destory();
+    public abstract void Destroy();
 
     /// <summary>
     /// If two modules share the same _name, Dictionary.Add throws when the second one is

@@ -7,12 +7,12 @@ public class MsgEventCheck
 {
     public int checkTime;
     public System.Action checkEvent;
-    public System.Action OnDestoryEvent;
+    public System.Action OnDestroyEvent;
 
-    public MsgEventCheck(System.Action _ac, System.Action destoryAc = null)
+    public MsgEventCheck(System.Action checkAction, System.Action destroyAction = null)
     {
         checkTime = 0;
-        checkEvent = _ac;
-        OnDestoryEvent = destoryAc;
+        checkEvent = checkAction;
+        OnDestroyEvent = destroyAction;
     }
 }

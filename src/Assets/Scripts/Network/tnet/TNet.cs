@@ -67,7 +67,7 @@ namespace Assets.Scripts.Network.tnet
                     default:
                         break;
                 }
-                DestoryEventUnit(unit);
+                DestroyEventUnit(unit);
             }
         }
         
@@ -88,7 +88,7 @@ namespace Assets.Scripts.Network.tnet
             return new NetEventUnit();
         }
 
-        internal void DestoryEventUnit(NetEventUnit ev)
+        internal void DestroyEventUnit(NetEventUnit ev)
         {
             lock (_pool)
             {

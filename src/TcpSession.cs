@@ -39,7 +39,7 @@ public class TcpSession : ITcpSession
             }
         }
 
-        public void OnConnectFaild()
+        public void OnConnectFailed()
         {
             UnityEngine.Debug.Log("[Network] Tcp session connect failed");
             if (OnEvtConnectFailed != null)

@@ -101,7 +101,7 @@ namespace Assets.Scripts.Network.tnet
             catch (Exception ex)
             {
                 _status = connectstatus.Closed;
-                _session.OnConnectFaild();
+                _session.OnConnectFailed();
                 _socket.Close();
                 _socket = null;
                 Debug.Exception(ex);
@@ -277,7 +277,7 @@ namespace Assets.Scripts.Network.tnet
             {
                 _status = connectstatus.Closed;
                 _session._pipe = null;
-                _session.OnConnectFaild();
+                _session.OnConnectFailed();
                 _socket.Close();
                 _socket = null;
                 _session = null;

@@ -32,7 +32,7 @@ namespace Assets.Scripts.Network.tnetapi
 
         void OnConnected();
 
-        void OnConnectFaild();
+        void OnConnectFailed();
 
         void OnDisconnect();
 

@@ -9,10 +9,10 @@ public class PlotItemCtrl : ItemCtrl
     {
         base.Init(_id, _sId);
         // An existing layer component is reused so that a pooled object does not get duplicates.
-        RendererLayerCtrl unrealRender0 = spineGameobj.GetComponent<RendererLayerCtrl>();
-        if (unrealRender0 != null)
+        RendererLayerCtrl layerCtrl = spineGameobj.GetComponent<RendererLayerCtrl>();
+        if (layerCtrl != null)
         {
-            unrealRender0.SetParaValue(false, eLayerAddValue.map, 10);
+            layerCtrl.SetParaValue(false, eLayerAddValue.map, 10);
         }
         else
         {

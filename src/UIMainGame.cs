@@ -129,9 +129,9 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     private string c_string_currPoint;
 
 
-    private string c_string01;
-    private string c_string02;
-    private string c_string03;
+    private string c_string_ate;
+    private string c_string_streak_01;
+    private string c_string_streak_02;
     #region 聊天
     /// <summary>
     /// 语音聊天UI
@@ -1308,13 +1308,13 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     //单人、组队一句话
     public void SetPlayerName(eTeamColorTag killerColor, string _name, long Count)
     {
-        c_textDes.text = _name + "  " + c_string02 + "  " + Count + "   " + c_string03;
+        c_textDes.text = _name + "  " + c_string_streak_01 + "  " + Count + "   " + c_string_streak_02;
 
     }
 
     public void SetPlayerName(eTeamColorTag killerColor, eTeamColorTag killedColor, string _nameL, string _nameR)
     {
-        c_textDes.text = _nameL + "  " + c_string01 + "  " + _nameR;
+        c_textDes.text = _nameL + "  " + c_string_ate + "  " + _nameR;
     }
 
     public string SetNameByID(long _id)
@@ -2206,9 +2206,9 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
 
         //击杀
 
-        c_string03 = Singleton<CoreStaticData>.GetInstance().GetText(803);
-        c_string02 = Singleton<CoreStaticData>.GetInstance().GetText(802);
-        c_string01 = Singleton<CoreStaticData>.GetInstance().GetText(801);
+        c_string_streak_02 = Singleton<CoreStaticData>.GetInstance().GetText(803);
+        c_string_streak_01 = Singleton<CoreStaticData>.GetInstance().GetText(802);
+        c_string_ate = Singleton<CoreStaticData>.GetInstance().GetText(801);
         ////////////////////聊天界面相关
         btn_Chat.onClick.AddListener(() =>
         {

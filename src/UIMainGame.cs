@@ -1117,7 +1117,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         SetObjActive(obj_OchouKillView.gameObject, true);
         // Streak banners show only the killer and his streak number, while first blood and
         // shutdown banners name both players.
-        SetPlayerName(((eTeamColorTag)killer.team_tag), SetNameByID(killer.ID), killer.kill_streak);
+        SetPlayerName(((eTeamColorTag)killer.team_tag), GetNameByID(killer.ID), killer.kill_streak);
         text_killTitle.text = KillTitle(killTitle);
 
         SoundManager.instance.PlaySound(KillSoundID(killTitle));
@@ -1133,7 +1133,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     {
         isShowKill = true;
         SetObjActive(obj_OchouKillView.gameObject, true);
-        SetPlayerName(((eTeamColorTag)killer.team_tag), ((eTeamColorTag)killed.team_tag), SetNameByID(killer.ID), SetNameByID(killed.ID));
+        SetPlayerName(((eTeamColorTag)killer.team_tag), ((eTeamColorTag)killed.team_tag), GetNameByID(killer.ID), GetNameByID(killed.ID));
         text_killTitle.text = KillTitle(killTitle);
         SoundManager.instance.PlaySound(KillSoundID(killTitle));
         PlayAniByType(killTitle);
@@ -1317,7 +1317,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         c_textDes.text = _nameL + "  " + c_string_ate + "  " + _nameR;
     }
 
-    public string SetNameByID(long _id)
+    public string GetNameByID(long _id)
     {
         NetPLAYER info;
         if (CoreDataManager.instance.GetNetPlayer(_id, out info))

@@ -88,7 +88,7 @@ public class PlayerRole : RoleBase
         UIMainGame ui = Singleton<MainGameManager>.GetInstance().GameUI;
         if (ui != null)
         {
-            ui.GetPropIcon(_item.ItemID);
+            ui.SetPropIcon(_item.ItemID);
             ui.StartPropScale();
         }
     }

@@ -828,7 +828,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     /// 设置图标
     /// </summary>
     /// <param name="_id"></param>
-    public void GetPropIcon(int _id)
+    public void SetPropIcon(int _id)
     {
         tran_prop.gameObject.SetActive(true);
         img_PropIcon.sprite = SpriteByID(_id);

@@ -1098,7 +1098,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         return teamSh;
     }
 
-    public void ShowKillAniBySter(NetPLAYER killer, NetPLAYER killed, eKillTitleType type)
+    public void ShowKillAnimByType(NetPLAYER killer, NetPLAYER killed, eKillTitleType type)
     {
         if (type == eKillTitleType.firstBlood || type == eKillTitleType.shutdown)
         {
@@ -1338,7 +1338,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
                     // Only the head of the queue is shown. It stays in the list until CheckMessg
                     // removes it two seconds later, and isShowKill stops a second entry from
                     // starting in the meantime.
-                    ShowKillAniBySter(m_killInfoData[0].killer, m_killInfoData[0].killed, m_killInfoData[0].killTitle);
+                    ShowKillAnimByType(m_killInfoData[0].killer, m_killInfoData[0].killed, m_killInfoData[0].killTitle);
                 }
             }
 

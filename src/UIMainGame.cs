@@ -930,14 +930,14 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
 
     public IEnumerator ResurTime(int _time)
     {
-        int _vlaue = 0;
+        int _seconds = 0;
         float _tempTime = _time;
         while (_tempTime > 0)
         {
             // The countdown is rounded up, so 2.4 s left shows "3", and "1" stays up until the
             // time reaches zero.
-            _vlaue = (int)_tempTime + 1;
-            txt_ResurTime.text = _vlaue.ToString();
+            _seconds = (int)_tempTime + 1;
+            txt_ResurTime.text = _seconds.ToString();
             // Unscaled time keeps the respawn countdown running even when Time.timeScale is
             // changed or set to 0.
             _tempTime -= Time.unscaledDeltaTime;
@@ -1059,24 +1059,24 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     //个人是否终结
     public bool SingleShutdown(long killed, eWinCondition type)
     {
-        bool isS = false;
+        bool isShutdown = false;
         // Ranks 0 to 2 are the three places that show crowns on the map. Killing any of those
         // players counts as a personal shutdown.
         for (int i = 0; i < 3; i++)
         {
             if (GetIdByRank(i, type) == killed)
             {
-                isS = true;
+                isShutdown = true;
                 break;
             }
         }
-        return isS;
+        return isShutdown;
     }
 
     //团队是否终结
     public bool TeamShutdown(NetPLAYER killed, eWinCondition type)
     {
-        bool teamSh = false;
+        bool isShutdown = false;
         if (CoreDataManager.instance.netPlayerDic.ContainsKey(killed.ID))
         {
             // TeamKing returns null when no one on the team has scored above zero, so a kill in a
@@ -1087,15 +1087,15 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
                 // own team, as chosen by TeamKing for this win condition.
                 if (killed.ID == TeamKing(type, (eTeamTag)killed.team_tag).ID || killed.ID == TeamKing(type, (eTeamTag)killed.team_tag).ID)
                 {
-                    teamSh = true;
+                    isShutdown = true;
                 }
                 else
                 {
-                    teamSh = false;
+                    isShutdown = false;
                 }
             }
         }
-        return teamSh;
+        return isShutdown;
     }
 
     public void ShowKillAnimByType(NetPLAYER killer, NetPLAYER killed, eKillTitleType type)

@@ -838,22 +838,17 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
 
     public Sprite SpriteByID(int _id)
     {
-        Sprite sp = Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().itemDic[_id].ItemIcon].resource);
-        return sp;
+        return Singleton<ResourcesManager>.GetInstance().GetSprite(Singleton<CoreStaticData>.GetInstance().resourceDic[Singleton<CoreStaticData>.GetInstance().itemDic[_id].ItemIcon].resource);
     }
 
     public string PropNameByID(int _id)
     {
-        string name = string.Empty;
-        name = Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().itemDic[_id].ItemName);
-        return name;
+        return Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().itemDic[_id].ItemName);
     }
 
     string PropDesById(int id)
     {
-        string descptn = string.Empty;
-        descptn = Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().itemDic[id].ItemDesc);
-        return descptn;
+        return Singleton<CoreStaticData>.GetInstance().GetText(Singleton<CoreStaticData>.GetInstance().itemDic[id].ItemDesc);
     }
 
     #region IWindowAnimation implementation

@@ -1628,9 +1628,9 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         }
     }
 
-    public float GetFillValue(float a, float b)
+    public float GetFillValue(float point, float top)
     {
-        return (float)a / (float)b;
+        return point / top;
     }
 
     /// <summary>根据ID获取团队得分</summary>

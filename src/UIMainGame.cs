@@ -40,7 +40,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
 
     public Text txt_DoubleKill_Right;
     public Text txt_KillName_Right;
-    public Image img_Face_Riht;
+    public Image img_Face_Right;
 
     public Text txt_DoubleKill_Left;
     public Text txt_KillName_Left;
@@ -114,7 +114,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     public Text txt_condition;
     public Text txt_currPoint;
 
-    public Transform tan_gradeView;
+    public Transform tran_gradeView;
 
     private GRADE _currGradeData;
 
@@ -1715,11 +1715,11 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         gradeConditionItem.Clear();
         GradeConditionItem item = null;
 
-        if (tan_gradeView != null && tan_gradeView.childCount > 0)
+        if (tran_gradeView != null && tran_gradeView.childCount > 0)
         {
-            for (int i = 0; i < tan_gradeView.childCount; i++)
+            for (int i = 0; i < tran_gradeView.childCount; i++)
             {
-                item = tan_gradeView.GetChild(i).GetComponent<GradeConditionItem>();
+                item = tran_gradeView.GetChild(i).GetComponent<GradeConditionItem>();
                 // Color takes 0–1 components, so values of 255 are clamped and give white.
                 item.txt_condition.color = new Color(255f, 255f, 255f, 255f);
                 item.txt_rewardCount.color = new Color(255f, 255f, 255f, 255f);
@@ -2163,7 +2163,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         // The respawn image is the button's own graphic. Greying it out and turning off
         // raycastTarget blocks presses.
         img_Resur = GameUtility.FindDeepChild<Image>(gameObject, "N_Btn_Resurgence");
-        img_Face_Riht = GameUtility.FindDeepChild<Image>(gameObject, "Face_Right");
+        img_Face_Right = GameUtility.FindDeepChild<Image>(gameObject, "Face_Right");
         img_Face_Left = GameUtility.FindDeepChild<Image>(gameObject, "Face_Left");
         // The prop icon image and the prop button are the same object, so scaling the icon also
         // scales the button.
@@ -2173,7 +2173,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         tran_mapPoints = GameUtility.FindDeepChild<RectTransform>(gameObject, "tran_mapPoints");
         tran_prop = GameUtility.FindDeepChild<Transform>(gameObject, "N_Btn_UseProp");
 
-        tan_gradeView = GameUtility.FindDeepChild<Transform>(gameObject, "GradeView");
+        tran_gradeView = GameUtility.FindDeepChild<Transform>(gameObject, "GradeView");
 
 
         // Star goals are fixed when the window wakes up, using the player's season honour peak at
@@ -2278,7 +2278,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         SetObjActive(obj_TimeOverView.gameObject, false);
         SetObjActive(obj_OchouKillView.gameObject, false);
         SetObjActive(rect_teamCondition.gameObject, false);
-        SetObjActive(tan_gradeView.gameObject, true);
+        SetObjActive(tran_gradeView.gameObject, true);
         InitPropScale();
         InitFontColor();
         HideVoiceNotice();

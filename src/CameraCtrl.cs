@@ -20,7 +20,7 @@ public class CameraCtrl : MonoBehaviour {
     [HideInInspector]
     public delegate void CameraMoveEvent();
     [HideInInspector]
-    public delegate void CmaeraSceneEvent();
+    public delegate void CameraSceneEvent();
 
     [Header("相机索引名称,根据此名称查找CameraCtrl")]
     public string CameraName = null;
@@ -33,7 +33,7 @@ public class CameraCtrl : MonoBehaviour {
     [HideInInspector]
     public bool isRunning = false;
     private bool openTransparentObstacle = false;
-    private CmaeraSceneEvent transparentObstacleFun;
+    private CameraSceneEvent transparentObstacleFun;
     private CameraFunctionBase currentFunction;
     private Transform currentTargetTrans;
 
@@ -71,7 +71,7 @@ public class CameraCtrl : MonoBehaviour {
         }
         // Registered in Awake so scripts in the same scene can look this camera up from their
         // Start.
-        CameraManager.instance.AddCmaeraCtrl(this);
+        CameraManager.instance.AddCameraCtrl(this);
     }
 
     void Start()
@@ -123,7 +123,7 @@ public class CameraCtrl : MonoBehaviour {
         CurrentFunction = camerAnimInfoDic[_functionKey];
         CurrentFunction.SetCameraShake(_time, _strength);
     }
-    public void StartFllow(string _functionKey, Transform _target)
+    public void StartFollow(string _functionKey, Transform _target)
     {
         // Stop runs the old function's cleanup and the one-shot change callback before switching.
         if (CurrentFunction != null) { Stop(); }

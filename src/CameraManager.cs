@@ -50,7 +50,7 @@ public class CameraManager
     /// 添加激活摄像机控制器
     /// </summary>
     /// <param name="_ctrl"></param>
-    public void AddCmaeraCtrl(CameraCtrl _ctrl)
+    public void AddCameraCtrl(CameraCtrl _ctrl)
     {
 
         // A later controller with the same name replaces the earlier one instead of throwing.
@@ -77,7 +77,7 @@ public class CameraManager
 
     public void CameraFollowStart(string _cameraName, string _functiongKey, Transform _target)
     {
-        GetCameraCtrl(_cameraName).StartFllow(_functiongKey, _target);
+        GetCameraCtrl(_cameraName).StartFollow(_functiongKey, _target);
     }
     public void SetCameraSize(string _cameraName, string _functiongKey, float _value)
     {

@@ -75,35 +75,35 @@ public class CameraManager
         }
     }
 
-    public void CameraFollowStart(string _cameraName, string _functiongKey, Transform _target)
+    public void CameraFollowStart(string _cameraName, string _functionKey, Transform _target)
     {
-        GetCameraCtrl(_cameraName).StartFollow(_functiongKey, _target);
+        GetCameraCtrl(_cameraName).StartFollow(_functionKey, _target);
     }
-    public void SetCameraSize(string _cameraName, string _functiongKey, float _value)
+    public void SetCameraSize(string _cameraName, string _functionKey, float _value)
     {
-        GetCameraCtrl(_cameraName).SetCameraSize(_functiongKey, _value);
+        GetCameraCtrl(_cameraName).SetCameraSize(_functionKey, _value);
     }
-    public void SetCameraShake(string _cameraName, string _functiongKey, float _time, float _strength)
+    public void SetCameraShake(string _cameraName, string _functionKey, float _time, float _strength)
     {
-        GetCameraCtrl(_cameraName).SetCameraShake(_functiongKey, _time, _strength);
+        GetCameraCtrl(_cameraName).SetCameraShake(_functionKey, _time, _strength);
     }
     /// <summary>
     /// Passes a null target, so the controller keeps its last target.
     /// </summary>
-    public void ChangeCameraFunction(string _canmerName, string _functionKey, bool _smoothTrans)
+    public void ChangeCameraFunction(string _cameraName, string _functionKey, bool _smoothTrans)
     {
-        GetCameraCtrl(_canmerName).ChangeCameraFunction(_functionKey, null, _smoothTrans);
+        GetCameraCtrl(_cameraName).ChangeCameraFunction(_functionKey, null, _smoothTrans);
     }
     /// <summary>
     /// Switches immediately without smoothing.
     /// </summary>
-    public void ChangeCameraFunction(string _canmerName, string _functionKey, Transform _target)
+    public void ChangeCameraFunction(string _cameraName, string _functionKey, Transform _target)
     {
-        GetCameraCtrl(_canmerName).ChangeCameraFunction(_functionKey, _target);
+        GetCameraCtrl(_cameraName).ChangeCameraFunction(_functionKey, _target);
     }
-    public void ChangeCameraFunction(string _canmerName, string _functionKey, Transform _target,bool _smoothTrans)
+    public void ChangeCameraFunction(string _cameraName, string _functionKey, Transform _target,bool _smoothTrans)
     {
-        GetCameraCtrl(_canmerName).ChangeCameraFunction(_functionKey, _target, _smoothTrans);
+        GetCameraCtrl(_cameraName).ChangeCameraFunction(_functionKey, _target, _smoothTrans);
     }
 
 

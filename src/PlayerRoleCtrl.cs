@@ -15,12 +15,12 @@ public class PlayerRoleCtrl : RoleCtrl
     /// Fixed-rate accumulator. Subtracting FrameLength, rather than resetting to zero, keeps the
     /// leftover time. Each step sends at most one move, about ten per second.
     /// </summary>
-    float AccumilatedTime = 0;
+    float AccumulatedTime = 0;
     float FrameLength = 0.1f;
     public void FixedUpdate()
     {
-        AccumilatedTime += Time.deltaTime;
-        if (AccumilatedTime > FrameLength)
+        AccumulatedTime += Time.deltaTime;
+        if (AccumulatedTime > FrameLength)
         {
             // A move is sent only while the game is running, the role is alive and it is moving.
             // The accumulator still drains when no move is sent.
@@ -31,7 +31,7 @@ public class PlayerRoleCtrl : RoleCtrl
                     (role as PlayerRole).SendMove();
                 }
             }
-            AccumilatedTime -= FrameLength;
+            AccumulatedTime -= FrameLength;
         }
         OnUpdate();
     }

@@ -82,7 +82,7 @@ public class MonsterInfoCtrl : MonoBehaviour
     /// 弹出框字符串长度
     /// </summary>
     int m_labelCount;
-    float m_wdith;
+    float m_width;
     float m_height;
 
     /// <summary>
@@ -158,41 +158,41 @@ public class MonsterInfoCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Animates the experience bar to vaule, a fraction from 0 to 1. A drop means a level-up: the
+    /// Animates the experience bar to value, a fraction from 0 to 1. A drop means a level-up: the
     /// bar fills to 1, then restarts from 0. Duration equals the fill distance in seconds. For
     /// example, going from 0.8 to 0.3 takes 0.2s to reach full, then 0.3s.
     /// </summary>
-    public void SetExpProgress(float vaule, bool reset = false)
+    public void SetExpProgress(float value, bool reset = false)
     {
         if (reset)
         {
             // Reset jumps with no tween and records the new base value.
-            m_lastFillValue = vaule;
-            img_LevelExp.fillAmount = vaule;
+            m_lastFillValue = value;
+            img_LevelExp.fillAmount = value;
             return;
         }
 
         float _time = 0;
-        if (m_lastFillValue > vaule)
+        if (m_lastFillValue > value)
         {
             _time = 1 - m_lastFillValue;
             img_LevelExp.DOFillAmount(1, _time).OnComplete(() =>
             {
-                _time = vaule;
+                _time = value;
                 img_LevelExp.fillAmount = 0f;
-                img_LevelExp.DOFillAmount(vaule, _time);
+                img_LevelExp.DOFillAmount(value, _time);
             });
             // m_lastFillValue updates at once, before the chained tween ends.
-            m_lastFillValue = vaule;
+            m_lastFillValue = value;
             return;
         }
 
 
 
         // A value equal to the current one gives a zero-length tween.
-        _time = vaule - m_lastFillValue;
-        img_LevelExp.DOFillAmount(vaule, _time);
-        m_lastFillValue = vaule;
+        _time = value - m_lastFillValue;
+        img_LevelExp.DOFillAmount(value, _time);
+        m_lastFillValue = value;
     }
 
     public void SetName(string name)
@@ -447,9 +447,9 @@ public class MonsterInfoCtrl : MonoBehaviour
         tran_teachingPop.localScale = Vector3.zero;
         tran_teachingPop.DOScale(1f, 0.5f);
         m_labelCount = Encoding.Default.GetBytes(content).Length;
-        m_wdith = (m_labelCount > m_maxStrRow ? m_maxStrRow : m_labelCount) * txt_teachingStr.fontSize * 0.5f + txt_teachingStr.fontSize*2;
+        m_width = (m_labelCount > m_maxStrRow ? m_maxStrRow : m_labelCount) * txt_teachingStr.fontSize * 0.5f + txt_teachingStr.fontSize*2;
         m_height = ((m_labelCount / m_maxStrRow) * txt_teachingStr.fontSize) + 75;
-        img_popBg.rectTransform.sizeDelta = new Vector2(m_wdith, m_height);
+        img_popBg.rectTransform.sizeDelta = new Vector2(m_width, m_height);
 
         if (txt_teachingStr.text != content)
         {

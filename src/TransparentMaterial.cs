@@ -30,7 +30,7 @@ public class TransparentMaterial :MonoBehaviour
         }  
     }
     //开始淡出
-    public void StartChangle()
+    public void StartChange()
     {
         resetChange = false;
         alpha = 1;
@@ -55,9 +55,9 @@ public class TransparentMaterial :MonoBehaviour
     {
         if (startChange)
         {
-            // changSpeed 6 at 60 fps gives a Lerp factor of 0.1 per frame, the same alpha for every
+            // changeSpeed 6 at 60 fps gives a Lerp factor of 0.1 per frame, the same alpha for every
             // slot.
-            alpha = Mathf.Lerp(alpha, targetAlpha, changSpeed * Time.deltaTime);
+            alpha = Mathf.Lerp(alpha, targetAlpha, changeSpeed * Time.deltaTime);
             for (int i = 0; i < transparentMats.Length; i++)
             {
                 transparentMats[i].SetColor("_Color", new Color(0.6f, 0.6f, 0.6f, alpha));
@@ -70,7 +70,7 @@ public class TransparentMaterial :MonoBehaviour
         }
         else if (resetChange)
         {
-            alpha = Mathf.Lerp(alpha, targetAlpha, changSpeed * Time.deltaTime);
+            alpha = Mathf.Lerp(alpha, targetAlpha, changeSpeed * Time.deltaTime);
             for (int i = 0; i < transparentMats.Length; i++)
             {
                 transparentMats[i].SetColor("_Color", new Color(0.6f, 0.6f, 0.6f, alpha));
@@ -89,6 +89,6 @@ public class TransparentMaterial :MonoBehaviour
     private Material[] transparentMats;
     private Material[] selfMat;
     private float alpha = 1;
-    private float changSpeed = 6;
+    private float changeSpeed = 6;
     private float targetAlpha = 0.5f;
 }

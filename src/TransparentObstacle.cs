@@ -31,7 +31,7 @@ public class TransparentObstacle :CameraFunctionBase
                 if (rd != null)
                 {
                     TransparentMaterial tm=null;
-                    // Objects already faded are skipped, so StartChangle runs once per object
+                    // Objects already faded are skipped, so StartChange runs once per object
                     // until the ray is clear.
                     if (!ownerMaterialDic.ContainsKey(rd.gameObject.gameObject.GetInstanceID()))
                     {
@@ -46,7 +46,7 @@ public class TransparentObstacle :CameraFunctionBase
                             tm = rd.gameObject.GetComponent<TransparentMaterial>();
                         }
                         ownerMaterialDic.Add(rd.gameObject.gameObject.GetInstanceID(), tm);
-                        tm.StartChangle();
+                        tm.StartChange();
                     }
                 }
             }

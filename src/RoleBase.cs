@@ -32,7 +32,7 @@ public class RoleBase : ObjectBase
     private Vector3 m_dir = Vector3.zero;
     private BaseRoleData roleData;
     public int lastPoint;
-    private int m_lastLevl = 0;
+    private int m_lastLevel = 0;
     public eBehaveState roleBehaveState;
     public eMoveState roleMoveState;
 
@@ -73,10 +73,10 @@ public class RoleBase : ObjectBase
     {
         if (!invincible)
         {
-            if (buffParticleData.invicinblePs != null)
+            if (buffParticleData.invinciblePs != null)
             {
-                EffectManager.GetInstance().DespawnEffect(this.serialID, this.buffParticleData.invicinblePs);
-                buffParticleData.invicinblePs = null;
+                EffectManager.GetInstance().DespawnEffect(this.serialID, this.buffParticleData.invinciblePs);
+                buffParticleData.invinciblePs = null;
             }
         }
 
@@ -401,7 +401,7 @@ public class RoleBase : ObjectBase
         // Crossing level 6 or level 11 plays the evolution sound and effect once. Levels are
         // compared with the previous level, so a jump from 4 to 12 triggers only the level 6
         // branch.
-        if (m_lastLevl < 6 && roleData.currLevel >= 6)
+        if (m_lastLevel < 6 && roleData.currLevel >= 6)
         {
             if (objType == eObjType.PlayerRole)
             {
@@ -415,7 +415,7 @@ public class RoleBase : ObjectBase
                 EffectManager.GetInstance().GetEffect(serialID, ParticleTran, 300401, evolveData.SpecialZoom);
             }
         }
-        else if (m_lastLevl < 11 && roleData.currLevel >= 11)
+        else if (m_lastLevel < 11 && roleData.currLevel >= 11)
         {
             ObjPlaySound(2028);
 
@@ -434,7 +434,7 @@ public class RoleBase : ObjectBase
         }
         // The previous level must be stored after the threshold checks or the crossings would
         // never be seen.
-        m_lastLevl = roleData.currLevel;
+        m_lastLevel = roleData.currLevel;
         (objCtrl as RoleCtrl).Level = roleData.currLevel;
     }
 
@@ -893,7 +893,7 @@ public class RoleBase : ObjectBase
     private int m_lastImageLevel = -1;
 
     /// <summary>
-    /// m_lastLevl is set to the server level before SetSatition so joining mid-match does not
+    /// m_lastLevel is set to the server level before SetSatition so joining mid-match does not
     /// replay evolution effects for thresholds already passed.
     /// </summary>
     private void ResetRoleData()
@@ -901,12 +901,12 @@ public class RoleBase : ObjectBase
         roleData = new BaseRoleData();
 
         lastPoint = 0;
-        m_lastLevl = 1;
+        m_lastLevel = 1;
         m_lastImageLevel = -1;
 
         if (thisNetPlayer != null)
         {
-            m_lastLevl = RoleEvolveManager.GetInstance().GetLevelBySatiation((int)thisNetPlayer.cur_point);
+            m_lastLevel = RoleEvolveManager.GetInstance().GetLevelBySatiation((int)thisNetPlayer.cur_point);
 
             SetSatition((int)thisNetPlayer.cur_point);
 
@@ -1306,7 +1306,7 @@ public class BuffParticleData
 {
     public ParticleSystem changeSpeedPs;
     public ParticleSystem reversePs;
-    public ParticleSystem invicinblePs;
+    public ParticleSystem invinciblePs;
     public ParticleSystem fixedBodyPs;
     public ParticleSystem disappearPs;
 
@@ -1314,7 +1314,7 @@ public class BuffParticleData
     {
         changeSpeedPs = null;
         reversePs = null;
-        invicinblePs = null;
+        invinciblePs = null;
         fixedBodyPs = null;
         disappearPs = null;
     }

@@ -90,8 +90,8 @@ public class SkillBase : Singleton<SkillBase>
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(_tarId, out role, true))
         {
-            DestoryParticle(_tarId, role.buffParticleData.invicinblePs);
-            role.buffParticleData.invicinblePs = _particle;
+            DestoryParticle(_tarId, role.buffParticleData.invinciblePs);
+            role.buffParticleData.invinciblePs = _particle;
         }
     }
 

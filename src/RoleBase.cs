@@ -47,7 +47,7 @@ public class RoleBase : ObjectBase
     float m_lastDis = -1;
     float m_currDis = -1;
 
-    public Dictionary<long, BuffDada> buffList = new Dictionary<long, BuffDada>();
+    public Dictionary<long, BuffData> buffList = new Dictionary<long, BuffData>();
 
     public NetPLAYER thisNetPlayer
     {
@@ -116,7 +116,7 @@ public class RoleBase : ObjectBase
     {
         if (!buffList.ContainsKey(objId))
         {
-            buffList.Add(objId, new BuffDada(objId, buffId));
+            buffList.Add(objId, new BuffData(objId, buffId));
             buffList[objId].BuffEffect(this.serialID);
         }
     }
@@ -150,7 +150,7 @@ public class RoleBase : ObjectBase
             buff.BuffStop(serialID);
 
         buffList.Clear();
-        buffList = new Dictionary<long, BuffDada>();
+        buffList = new Dictionary<long, BuffData>();
     }
 
     /// <summary>
@@ -976,7 +976,7 @@ public class RoleBase : ObjectBase
 
         this.spineModel.Reset();
 
-        this.buffList = new Dictionary<long, BuffDada>();
+        this.buffList = new Dictionary<long, BuffData>();
         this.buffParticleData = new BuffParticleData();
         this.roleMoveState = eMoveState.idle;
         this.roleBehaveState = eBehaveState.none;
@@ -1266,13 +1266,13 @@ public class BaseRoleData
     }
 }
 
-public class BuffDada
+public class BuffData
 {
     public long objectId;
     public int buffId;
     public bool effect;
 
-    public BuffDada(long objId, int id)
+    public BuffData(long objId, int id)
     {
         this.objectId = objId;
         this.buffId = id;

@@ -22,17 +22,17 @@ public class BattleTopCamera : CameraFunctionBase
     Vector3 offset;
 
     /// <summary>
-    /// Requires TargetTrans, because CalculateTransfrom reads its position. SmoothTransition uses
+    /// Requires TargetTrans, because CalculateTransform reads its position. SmoothTransition uses
     /// this as the pose to ease toward.
     /// </summary>
     public override Vector3 GetStartPos()
     {
-        CalculateTransfrom();
+        CalculateTransform();
         return targetCamPos;
     }
     public override Quaternion GetStartAngle()
     {
-        CalculateTransfrom();
+        CalculateTransform();
         return cameraQuaternion;
     }
     public override void Reset()
@@ -44,8 +44,8 @@ public class BattleTopCamera : CameraFunctionBase
     {
         if (TargetTrans != null)
         {
-            CalculateTransfrom();
-            SetTransfrom();
+            CalculateTransform();
+            SetTransform();
         }
         if (Camera!=null)
         {
@@ -53,7 +53,7 @@ public class BattleTopCamera : CameraFunctionBase
         }
     }
 
-    void CalculateTransfrom()
+    void CalculateTransform()
     {
         // Example: angle 60, distance 20, height 1 give forward (0, -0.866, 0.5) and offset (0,
         // 18.32, -10).
@@ -63,7 +63,7 @@ public class BattleTopCamera : CameraFunctionBase
         targetCamPos = TargetTrans.position + offset;
     }
 
-    void SetTransfrom()
+    void SetTransform()
     {
         // The factor is smoothing*deltaTime: at 10 and 60 fps it covers about 17% of the remaining
         // gap per frame, and a factor of 1 or more snaps.

@@ -70,7 +70,7 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role, false))
         {
-            role.SetSatition((int)attr.value.value_int64);
+            role.SetSatiation((int)attr.value.value_int64);
             // lastPoint moves only when the value differs, so an unchanged value never triggers a
             // level-progress update; a drop passes true, a rise passes false.
             if (role.lastPoint < (int)attr.value.value_int64)
@@ -182,11 +182,11 @@ public class PlayerAttributeEvent : Singleton<PlayerAttributeEvent>
         {
             if (attr.value.value_int64 > 0)
             {
-                role.Setinvincible(true);
+                role.SetInvincible(true);
             }
             else
             {
-                role.Setinvincible(false);
+                role.SetInvincible(false);
             }
         }
     }

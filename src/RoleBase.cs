@@ -363,7 +363,7 @@ public class RoleBase : ObjectBase
         CheckSatiation(this.roleData.satiation);
     }
 
-    public void SetSatition(int value)
+    public void SetSatiation(int value)
     {
         this.roleData.satiation = value;
         CheckSatiation(this.roleData.satiation);
@@ -534,7 +534,7 @@ public class RoleBase : ObjectBase
         this.roleData.currProp = _item;
     }
 
-    public void Setinvincible(bool _value)
+    public void SetInvincible(bool _value)
     {
         this.roleData.invincible = _value;
     }
@@ -893,7 +893,7 @@ public class RoleBase : ObjectBase
     private int m_lastImageLevel = -1;
 
     /// <summary>
-    /// m_lastLevel is set to the server level before SetSatition so joining mid-match does not
+    /// m_lastLevel is set to the server level before SetSatiation so joining mid-match does not
     /// replay evolution effects for thresholds already passed.
     /// </summary>
     private void ResetRoleData()
@@ -908,9 +908,9 @@ public class RoleBase : ObjectBase
         {
             m_lastLevel = RoleEvolveManager.GetInstance().GetLevelBySatiation((int)thisNetPlayer.cur_point);
 
-            SetSatition((int)thisNetPlayer.cur_point);
+            SetSatiation((int)thisNetPlayer.cur_point);
 
-            this.Setinvincible(thisNetPlayer.attr_invincible > 0 ? true : false);
+            this.SetInvincible(thisNetPlayer.attr_invincible > 0 ? true : false);
             this.SetFixedBody(thisNetPlayer.attr_anchorage > 0 ? true : false);
             if (thisNetPlayer.attr_cloaking > 0)
             {

@@ -754,7 +754,7 @@ public class RoleBase : ObjectBase
                 this.spineModel.Move(faceDir);
                 break;
             case eMoveState.idle:
-                this.spineModel.Idel();
+                this.spineModel.Idle();
                 break;
             default:
                 break;

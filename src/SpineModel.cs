@@ -39,7 +39,7 @@ public class SpineModel : MonoBehaviour
         PlayLoop("run");
     }
 
-    public void Idel()
+    public void Idle()
     {
         PlayLoop("daiji");
     }

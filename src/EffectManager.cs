@@ -19,7 +19,7 @@ public class EffectManager : Singleton<EffectManager>
     {
         return this.m_effectPath + _name;
     }
-    public ParticleSystem GetEffect(long owner, Transform _tran, int _particleid, float _scale, bool _loop = false, bool _needDestory = false)
+    public ParticleSystem GetEffect(long owner, Transform _tran, int _particleid, float _scale, bool _loop = false, bool _needDestroy = false)
     {
         // An id of 0 means no effect. The resourceDic lookup below throws for any other id it
         // lacks.
@@ -50,13 +50,13 @@ public class EffectManager : Singleton<EffectManager>
         RemoveRendererLayerCtrl(tempScript.transform);
         RendererLayerCtrl layerCtrl = tempScript.gameObject.AddComponent<RendererLayerCtrl>();
         layerCtrl.SetParaValue(true, eLayerAddValue.buffParticle, 10);
-        if (_needDestory)
+        if (_needDestroy)
         {
             // Only non-looping effects self-despawn after main.duration. A looping one must be
             // despawned by its owner.
             if (!curMain.loop)
             {
-                layerCtrl.StartCoroutine(ParticleDestorySelf(owner, tempScript.main.duration, tempScript));
+                layerCtrl.StartCoroutine(ParticleDestroySelf(owner, tempScript.main.duration, tempScript));
             }
         }
 
@@ -115,9 +115,9 @@ public class EffectManager : Singleton<EffectManager>
     /// <param name="_scale">特效缩放</param>
     /// <param name="_loop">是否循环播放</param>
     /// <param name="type">层级类型</param>
-    /// <param name="_needDestory">是否需要销毁</param>
+    /// <param name="_needDestroy">是否需要销毁</param>
     /// <param name="complete">完成时委托</param>
-    public ParticleSystem GetEffect(Vector3 _pos, int _particleid, float _scale, bool _loop, eLayerAddValue type, bool _needDestory = false, System.Action complete = null)
+    public ParticleSystem GetEffect(Vector3 _pos, int _particleid, float _scale, bool _loop, eLayerAddValue type, bool _needDestroy = false, System.Action complete = null)
     {
         // Unlike the other overloads, there is no 0 check here, so the id must be in resourceDic.
         string path = Singleton<CoreStaticData>.GetInstance().resourceDic[_particleid].resource;
@@ -145,13 +145,13 @@ public class EffectManager : Singleton<EffectManager>
         RendererLayerCtrl layerCtrl = tempScript.gameObject.AddComponent<RendererLayerCtrl>();
         layerCtrl.SetParaValue(true, type, 10);
         //判断是否需要回收
-        if (_needDestory)
+        if (_needDestroy)
         {
             if (!curMain.loop)
             {
                 // complete runs after main.duration, just before the despawn, and only on this
                 // auto-despawn path.
-                layerCtrl.StartCoroutine(ParticleDestorySelf(defaultEffOwner, tempScript.main.duration, tempScript, complete));
+                layerCtrl.StartCoroutine(ParticleDestroySelf(defaultEffOwner, tempScript.main.duration, tempScript, complete));
             }
         }
 
@@ -180,7 +180,7 @@ public class EffectManager : Singleton<EffectManager>
     /// <summary>
     /// 粒子播放完后销毁
     /// </summary>
-    private IEnumerator ParticleDestorySelf(long owner, float time, ParticleSystem tar, System.Action ac = null)
+    private IEnumerator ParticleDestroySelf(long owner, float time, ParticleSystem tar, System.Action ac = null)
     {
         yield return new WaitForSeconds(time);
         if (ac != null) { ac(); }

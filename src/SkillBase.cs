@@ -64,7 +64,7 @@ public class SkillBase : Singleton<SkillBase>
         {
             // Any earlier particle of the same buff is despawned before the new one is stored, so
             // one role holds at most one per buff; a null particle just clears the slot.
-            DestoryParticle(_tarId, role.buffParticleData.changeSpeedPs);
+            DestroyParticle(_tarId, role.buffParticleData.changeSpeedPs);
             role.buffParticleData.changeSpeedPs = _particle;
         }
 
@@ -80,7 +80,7 @@ public class SkillBase : Singleton<SkillBase>
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(_tarId, out role, true))
         {
-            DestoryParticle(_tarId, role.buffParticleData.reversePs);
+            DestroyParticle(_tarId, role.buffParticleData.reversePs);
             role.buffParticleData.reversePs = _particle;
         }
     }
@@ -90,7 +90,7 @@ public class SkillBase : Singleton<SkillBase>
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(_tarId, out role, true))
         {
-            DestoryParticle(_tarId, role.buffParticleData.invinciblePs);
+            DestroyParticle(_tarId, role.buffParticleData.invinciblePs);
             role.buffParticleData.invinciblePs = _particle;
         }
     }
@@ -100,7 +100,7 @@ public class SkillBase : Singleton<SkillBase>
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(_tarId, out role, true))
         {
-            DestoryParticle(_tarId, role.buffParticleData.fixedBodyPs);
+            DestroyParticle(_tarId, role.buffParticleData.fixedBodyPs);
             role.buffParticleData.fixedBodyPs = _particle;
         }
     }
@@ -110,7 +110,7 @@ public class SkillBase : Singleton<SkillBase>
         RoleBase role;
         if (Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(_tarId, out role, true))
         {
-            DestoryParticle(_tarId, role.buffParticleData.disappearPs);
+            DestroyParticle(_tarId, role.buffParticleData.disappearPs);
             role.buffParticleData.disappearPs = _particle;
         }
 
@@ -488,7 +488,7 @@ public class SkillBase : Singleton<SkillBase>
 
     }
 
-    void DestoryParticle(long id, ParticleSystem _ps)
+    void DestroyParticle(long id, ParticleSystem _ps)
     {
         // A null particle, or one whose GameObject is already destroyed, is skipped.
         if (_ps == null || _ps.gameObject == null) return;

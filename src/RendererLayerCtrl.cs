@@ -107,11 +107,10 @@ public class RendererLayerCtrl : MonoBehaviour
 
     void SetLayer(int _value)
     {
-        List<Renderer> _renderList = renderList;
-        for (int i = 0; i < _renderList.Count; i++)
+        for (int i = 0; i < renderList.Count; i++)
 		{
-            if (_renderList[i] != null)
-                _renderList[i].sortingOrder = _value;
+            if (renderList[i] != null)
+                renderList[i].sortingOrder = _value;
             else
             {
                 // Destroyed renderers are pruned as they are found; the index is stepped back so

@@ -10,8 +10,7 @@ public class TransparentMaterial :MonoBehaviour
     {
         // Shader.Find returns null if the shader is not included in the build.
         Shader shader = Shader.Find("Transparent/Diffuse");
-        Material transMat = new Material(shader);
-        return transMat;
+        return new Material(shader);
     }
 
     void Awake()

@@ -531,7 +531,6 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     //根据排名获取玩家ID
     long GetIdByRank(int rank, eWinCondition condition)
     {
-        long id = -1;
         int currIndex = 0;
 
         foreach (var item in m_sortInfo)
@@ -563,7 +562,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
 
         // This is -1 when the rank is past the end of the list, for example rank 2 with only two
         // players.
-        return id;
+        return -1;
     }
 
     public void ResetAllPlayerPoint()

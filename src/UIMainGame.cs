@@ -47,7 +47,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     public Text txt_DoubleKill_Left_02;
     public Image img_Face_Left;
 
-    public Text txt_FixTure;
+    public Text txt_Time;
     public Text txt_ResurTime;
 
     public int TimeBase;
@@ -758,7 +758,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     /// <param name="_time"></param>
     public void GameTimes(string _time)
     {
-        txt_FixTure.text = _time.ToString();
+        txt_Time.text = _time.ToString();
     }
 
     /// <summary>
@@ -2131,7 +2131,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
 
         text_killTitle = GameUtility.FindDeepChild<Text>(gameObject, "text_killTitle");
 
-        txt_FixTure = GameUtility.FindDeepChild<Text>(gameObject, "Text_Time");
+        txt_Time = GameUtility.FindDeepChild<Text>(gameObject, "Text_Time");
         txt_DoubleKill_Right = GameUtility.FindDeepChild<Text>(gameObject, "DoubleKill_Right");
         txt_KillName_Right = GameUtility.FindDeepChild<Text>(gameObject, "KillName_Right");
 

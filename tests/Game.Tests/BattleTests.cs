@@ -126,9 +126,9 @@ public class BattleTests : IDisposable
         UIMainGame ui = Window<UIMainGame>(WindowID.WindowID_MainGame);
         Assert.True(ui.gameObject.activeSelf);
         Assert.Equal(info.BattleInitPlayer.Count + ObjectManager.GetInstance().AllObjects.Count(o => o is FoodItem || o is PropItem), ui.mapItemList.Count);
-        string shown = ui.txt_FixTure.text;
+        string shown = ui.txt_Time.text;
         Run(1.5f);
-        Assert.NotEqual(shown, ui.txt_FixTure.text);
+        Assert.NotEqual(shown, ui.txt_Time.text);
         Assert.Equal(Data.CurrentPlayer.name, ui.gameRankItem[5].NickName.text);
     }
 

@@ -121,10 +121,10 @@ public class ObjCtrl : MonoBehaviour
     /// Box test rather than a distance test: 750 units vertically, and 750 times screenRate
     /// horizontally. For example, screenRate 1.5 gives a half-width of 1125.
     /// </summary>
-    private bool CheckDis(Vector3 _pos01, Vector3 _pos2)
+    private bool CheckDis(Vector3 _pos1, Vector3 _pos2)
     {
-        if ((_pos01.y - _pos2.y > 750) || (_pos2.y - _pos01.y > 750)) { return false; }
-        if ((_pos01.x - _pos2.x > 750 * Singleton<MainGameManager>.GetInstance().screenRate) || (_pos2.x - _pos01.x > 750 * Singleton<MainGameManager>.GetInstance().screenRate)) { return false; }
+        if ((_pos1.y - _pos2.y > 750) || (_pos2.y - _pos1.y > 750)) { return false; }
+        if ((_pos1.x - _pos2.x > 750 * Singleton<MainGameManager>.GetInstance().screenRate) || (_pos2.x - _pos1.x > 750 * Singleton<MainGameManager>.GetInstance().screenRate)) { return false; }
         return true;
     }
 

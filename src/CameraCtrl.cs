@@ -27,7 +27,7 @@ public class CameraCtrl : MonoBehaviour {
     [HideInInspector]
     public List<CameraInfo> cameraInfos = new List<CameraInfo>();
     [HideInInspector]
-    public Dictionary<string, CameraFunctionBase> camerAnimInfoDic = new Dictionary<string, CameraFunctionBase>();
+    public Dictionary<string, CameraFunctionBase> cameraAnimInfoDic = new Dictionary<string, CameraFunctionBase>();
 
     public System.Action changeTypeEvent;
     [HideInInspector]
@@ -67,7 +67,7 @@ public class CameraCtrl : MonoBehaviour {
                 openTransparentObstacle = true;
             }
 
-            camerAnimInfoDic.Add(animData.NameID, animData.Function);
+            cameraAnimInfoDic.Add(animData.NameID, animData.Function);
         }
         // Registered in Awake so scripts in the same scene can look this camera up from their
         // Start.
@@ -78,7 +78,7 @@ public class CameraCtrl : MonoBehaviour {
     {
         if (openTransparentObstacle)
         {
-            transparentObstacleFun = camerAnimInfoDic["TransparentObstacle"].Update;
+            transparentObstacleFun = cameraAnimInfoDic["TransparentObstacle"].Update;
         }
     }
 
@@ -99,7 +99,7 @@ public class CameraCtrl : MonoBehaviour {
         {
             // The obstacle check uses the target of the last immediate switch and stays idle until
             // one is set.
-            camerAnimInfoDic["TransparentObstacle"].TargetTrans = currentTargetTrans;
+            cameraAnimInfoDic["TransparentObstacle"].TargetTrans = currentTargetTrans;
             transparentObstacleFun();
         }
     }
@@ -115,25 +115,25 @@ public class CameraCtrl : MonoBehaviour {
 
     public void SetCameraSize(string _functionKey, float _value)
     {
-        CurrentFunction = camerAnimInfoDic[_functionKey];
+        CurrentFunction = cameraAnimInfoDic[_functionKey];
         CurrentFunction.SetCameraSize(_value);
     }
     public void SetCameraShake(string _functionKey, float _time, float _strength)
     {
-        CurrentFunction = camerAnimInfoDic[_functionKey];
+        CurrentFunction = cameraAnimInfoDic[_functionKey];
         CurrentFunction.SetCameraShake(_time, _strength);
     }
     public void StartFollow(string _functionKey, Transform _target)
     {
         // Stop runs the old function's cleanup and the one-shot change callback before switching.
         if (CurrentFunction != null) { Stop(); }
-        CurrentFunction = camerAnimInfoDic[_functionKey];
+        CurrentFunction = cameraAnimInfoDic[_functionKey];
 
         // Animated functions only fire their one-shot event; they get no per-frame update or
         // target.
-        if (camerAnimInfoDic[_functionKey] is AnimateCamera)
+        if (cameraAnimInfoDic[_functionKey] is AnimateCamera)
         {
-            camerAnimInfoDic[_functionKey].OnceEvent();
+            cameraAnimInfoDic[_functionKey].OnceEvent();
         }
         else
         {
@@ -170,16 +170,16 @@ public class CameraCtrl : MonoBehaviour {
             };
             if (_target != null) 
             { 
-                camerAnimInfoDic[_functionKey].TargetTrans = _target; 
+                cameraAnimInfoDic[_functionKey].TargetTrans = _target; 
             }
             else if (currentTargetTrans != null)
             {
-                camerAnimInfoDic[_functionKey].TargetTrans = currentTargetTrans;
+                cameraAnimInfoDic[_functionKey].TargetTrans = currentTargetTrans;
             }
             else 
             { 
                 // Without any target, only animated functions can be eased to.
-                if (!(camerAnimInfoDic[_functionKey] is AnimateCamera))
+                if (!(cameraAnimInfoDic[_functionKey] is AnimateCamera))
                 {
                     Debug.LogError("Cont find camera target transfrom....");
                     return; 
@@ -190,14 +190,14 @@ public class CameraCtrl : MonoBehaviour {
             // no function yet is eased by the next one, from where it stands.
             m_Event = () => 
             { 
-                (CurrentFunction ?? camerAnimInfoDic[_functionKey]).SmoothTransition(camerAnimInfoDic[_functionKey], onComplete); 
+                (CurrentFunction ?? cameraAnimInfoDic[_functionKey]).SmoothTransition(cameraAnimInfoDic[_functionKey], onComplete); 
             };
         }
         else
         {
             // A null target keeps the previous one, so callers may pass null to reuse it.
             if (_target != null) { currentTargetTrans = _target; }
-            CurrentFunction = camerAnimInfoDic[_functionKey];
+            CurrentFunction = cameraAnimInfoDic[_functionKey];
             CurrentFunction.TargetTrans = currentTargetTrans;
             m_Event = CurrentFunction.Update;
         }

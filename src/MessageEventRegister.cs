@@ -859,7 +859,7 @@ public class MessageEventRegister : Singleton<MessageEventRegister>
             {
                 // The 64-bit accounts are cut down to int for the UI. Ids above int range would
                 // wrap.
-                script.GetKillPlayerID((int)killAccount, (int)killedAccount);
+                script.ShowKillInfo((int)killAccount, (int)killedAccount);
             }
         }
 

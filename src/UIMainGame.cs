@@ -945,7 +945,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     #endregion
 
     //根据IDS   显示击杀信息
-    public void GetKillPlayerID(int killer, int beKilled)
+    public void ShowKillInfo(int killer, int beKilled)
     {
         //获取两个玩家的ID
         NetPLAYER killPlayer;

@@ -28,7 +28,7 @@ public class AppInit : MonoBehaviour
     {
         instance = this;
         // A fresh start is not logged in (the flag is static).
-        CoreDataManager.LoginSucces = false;
+        CoreDataManager.LoginSuccess = false;
         DontDestroyOnLoad(gameObject);
         Keep<CoreDataManager>("CoreDataManager");
         Keep<NetWorkManager>("NetWorkManager");
@@ -70,7 +70,7 @@ public class AppInit : MonoBehaviour
     {
         // The menu shows once the login reply has hidden the Login window; a new player gets it
         // when the character push follows the accepted name.
-        if (!menuShown && CoreDataManager.LoginSucces && !IsShown(WindowID.WindowID_Login))
+        if (!menuShown && CoreDataManager.LoginSuccess && !IsShown(WindowID.WindowID_Login))
         {
             menuShown = true;
             // Its constructor registers the match callbacks, which must be in place before a match.

@@ -113,7 +113,7 @@ public class CoreDataManager : MessageHandlerController
     /// <summary>
     /// Static, so it keeps its value across scene loads. It is only ever set true here.
     /// </summary>
-    public static bool LoginSucces = false;
+    public static bool LoginSuccess = false;
     #endregion
     public void Awake()
     {
@@ -456,7 +456,7 @@ public class CoreDataManager : MessageHandlerController
         }
         else
         {
-            // Without player data the handler returns early; LoginSucces stays false and no
+            // Without player data the handler returns early; LoginSuccess stays false and no
             // heartbeat is sent.
             if (msg.player == null)
             {
@@ -464,7 +464,7 @@ public class CoreDataManager : MessageHandlerController
                 return;
             }
 
-            LoginSucces = true;
+            LoginSuccess = true;
             // The first heartbeat goes out here, so the clock offset is 0 until its reply arrives.
             instance.SendHeartBeatReq();
             this.SetCurrPlayer(msg.player.id, msg.player);

@@ -1802,7 +1802,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
     }
     #endregion
 
-    void RestigerUIEvent()
+    void RegisterUIEvent()
     {
     }
 
@@ -2267,7 +2267,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         InitView();
         ResetRankLabel();
        
-        RestigerUIEvent();
+        RegisterUIEvent();
     }
 
     public void InitView()

@@ -438,7 +438,7 @@ public class MonsterInfoCtrl : MonoBehaviour
     public void SetPop(string content)
     {
         SetPopActive(true);
-        // An earlier HidePop's fades are dropped, so their end no longer hides this popup; fades
+        // An earlier HidePop's fades are dropped, so their end cannot hide this popup; fades
         // with zero duration restore full alpha. The popup lasts 3 seconds.
         img_popBg.DOKill();
         txt_teachingStr.DOKill();

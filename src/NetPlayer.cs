@@ -114,7 +114,7 @@ public class NetPLAYER : NetObject
     /// <summary>
     /// 胆魄等级
     /// </summary>
-    public int alllv
+    public int couragelv
     {
         get { return GetAttr_int(eEntityAttr.attr_courage_lv); }
     }

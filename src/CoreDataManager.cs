@@ -103,7 +103,7 @@ public class CoreDataManager : MessageHandlerController
     /// </summary>
     private List<NetPLAYER> m_allPlayers = new List<NetPLAYER>();
 
-    #region signleton
+    #region Singleton
     /// <summary>
     /// Set in Awake. Code that runs before Awake sees null; IsInstanced checks for that.
     /// </summary>

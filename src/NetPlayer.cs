@@ -81,7 +81,7 @@ public class NetPLAYER : NetObject
     /// <summary>
     /// 静步灵敏度
     /// </summary>
-    public int therishold
+    public int threshold
     {
         get { return GetAttr_int(eEntityAttr.attr_sense_threhold); }
     }

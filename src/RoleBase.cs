@@ -342,7 +342,7 @@ public class RoleBase : ObjectBase
 
     #endregion
 
-    #region ---- Chang Props------
+    #region ---- Change Props------
     public void SetTeamTag(monster.eTeamTag tag)
     {
         roleData.teamTag = tag;

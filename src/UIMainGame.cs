@@ -1827,7 +1827,7 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         }
     }
 
-    #region Pubilc
+    #region Public
 
     //刷新排名
     public void UpdateSort(eWinCondition type)

@@ -59,7 +59,7 @@ public class YwTest : MonoBehaviour {
     /// <summary>
     /// Logs each UTF-16 code unit of the text as uppercase hex, one warning per char.
     /// </summary>
-    public void nimabi()
+    public void LogCharHexValues()
     {
         string text = "示例"; 
         char[] array = text.ToCharArray(); 

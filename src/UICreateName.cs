@@ -94,7 +94,7 @@ public class UICreateName : UIBaseWindow {
 
     // 注册事件回调
     private void RegisterUIEvent() {
-        MessageHandlerManager.Instance.AddMsgCallBack(10004, CreatPlayerCallBack, true);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)monster.ServerProtoID.SERVER_MSG_CHARACTER_INFO_PUSH, CreatPlayerCallBack, true);
     }
 
     public void CreatPlayerCallBack(IExtensible msg) {

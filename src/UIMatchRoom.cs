@@ -328,7 +328,7 @@ public class UIMatchRoom : UIBaseWindow, IWindowAnimation
 
     public void RegisterUIEvent()
     {
-        MessageHandlerManager.Instance.AddMsgCallBack(10100, GameInfoPushOver, true);
+        MessageHandlerManager.Instance.AddMsgCallBack((int)ServerProtoID.SERVER_ENTER_GAME_AWS, GameInfoPushOver, true);
     }
 
     /// <summary>

@@ -602,7 +602,7 @@ public class UISettlement : UIBaseWindow, IWindowAnimation
     {
 	    // The callback is registered before the enter-game request is sent, so the response always
 	    // finds a handler. It switches to the main game window and closes this one.
-	    MessageHandlerManager.Instance.AddMsgCallBack(10100, GameInfoPushOver, true);
+	    MessageHandlerManager.Instance.AddMsgCallBack((int)monster.ServerProtoID.SERVER_ENTER_GAME_AWS, GameInfoPushOver, true);
     }
 
     public void GameInfoPushOver(ProtoBuf.IExtensible msg)

@@ -81,7 +81,7 @@ public class CreateObjCenter : Singleton<CreateObjCenter>
 
                 if (CoreDataManager.instance.IsCurrPlayer(roleId))
                 {
-                    if (CreatePlayerRole((int)(_netPlayer.monsterid), pos, _netPlayer.ID, out objCtrl))
+                    if (CreatePlayerRole(_netPlayer.monsterid, pos, _netPlayer.ID, out objCtrl))
                     {
                         Singleton<MainGameManager>.GetInstance().AddRoleToList(objCtrl as RoleCtrl);
                         (objCtrl as RoleCtrl).role.ObjPlaySound(2035);
@@ -91,7 +91,7 @@ public class CreateObjCenter : Singleton<CreateObjCenter>
                 else
                 {
                     
-                    if (CreateRole((int)(_netPlayer.monsterid), pos, _netPlayer.ID, out objCtrl))
+                    if (CreateRole(_netPlayer.monsterid, pos, _netPlayer.ID, out objCtrl))
                     {
                         Singleton<MainGameManager>.GetInstance().AddRoleToList(objCtrl as RoleCtrl);
                         (objCtrl as RoleCtrl).role.ObjPlaySound(2035);
@@ -250,7 +250,7 @@ public class CreateObjCenter : Singleton<CreateObjCenter>
 
         if (CoreDataManager.instance.CurrentPlayer.state != (uint)ePlayerState.kWatched)
         {
-            if (CreatePlayerRole((int)CoreDataManager.instance.CurrentPlayer.monsterid, GetCurrPlayPos(_roles), CoreDataManager.instance.CurrentPlayer.ID, out objCtrl))
+            if (CreatePlayerRole(CoreDataManager.instance.CurrentPlayer.monsterid, GetCurrPlayPos(_roles), CoreDataManager.instance.CurrentPlayer.ID, out objCtrl))
             {
                 Singleton<MainGameManager>.GetInstance().AddRoleToList(objCtrl as RoleCtrl);
             }
@@ -292,7 +292,7 @@ public class CreateObjCenter : Singleton<CreateObjCenter>
                     }
                     else
                     {
-                        if (CreateRole((int)(_netPlayer.monsterid), new Vector3(_role.X, _role.Y, 0), _netPlayer.ID, out objCtrl))
+                        if (CreateRole(_netPlayer.monsterid, new Vector3(_role.X, _role.Y, 0), _netPlayer.ID, out objCtrl))
                         {
                             Singleton<MainGameManager>.GetInstance().AddRoleToList(objCtrl as RoleCtrl);
                         }

@@ -170,7 +170,7 @@ public class MainGameManager : Singleton<MainGameManager>
             long id = info.BattleInitPlayer.player.id;
             if (CoreDataManager.instance.GetNetPlayer(id, out player) && player.state != (uint)ePlayerState.kWatched
                 && !Singleton<ObjectManager>.GetInstance().GetRoleByUnitId(id, out role)
-                && Singleton<CreateObjCenter>.GetInstance().CreateRole((int)player.monsterid, new Vector3(info.BattleInitPlayer.X, info.BattleInitPlayer.Y), id, out ctrl))
+                && Singleton<CreateObjCenter>.GetInstance().CreateRole(player.monsterid, new Vector3(info.BattleInitPlayer.X, info.BattleInitPlayer.Y), id, out ctrl))
             {
                 AddRoleToList(ctrl as RoleCtrl);
             }

@@ -1075,11 +1075,11 @@ public class UIMainGame : UIBaseWindow, IWindowAnimation
         {
             // TeamKing returns null when no one on the team has scored above zero, so a kill in a
             // scoreless team is never a shutdown.
-            if (TeamKing(type, (eTeamTag)killed.team_tag) != null && TeamKing(type, (eTeamTag)killed.team_tag) != null)
+            if (TeamKing(type, killed.team_tag) != null && TeamKing(type, killed.team_tag) != null)
             {
                 // The player counts as a shutdown only when he is the current top scorer of his
                 // own team, as chosen by TeamKing for this win condition.
-                if (killed.ID == TeamKing(type, (eTeamTag)killed.team_tag).ID || killed.ID == TeamKing(type, (eTeamTag)killed.team_tag).ID)
+                if (killed.ID == TeamKing(type, killed.team_tag).ID || killed.ID == TeamKing(type, killed.team_tag).ID)
                 {
                     isShutdown = true;
                 }
